@@ -1,0 +1,12 @@
+using System.Threading.Tasks;
+
+namespace Telbedex.Tellato.App.Api
+{
+    /// <summary>
+    /// Fetches app-wide data from the server.
+    /// </summary>
+    public interface IAppApiClient
+    {
+        Task<DadosDoApp> ObterDadosDoApp();
+    }
+}

@@ -1,0 +1,11 @@
+using System.Threading.Tasks;
+namespace Telbedex.Tellato.App.Api
+{
+    public interface IAppApiClient
+    {
+        /// <summary>
+        /// Returns the app-level data, including any announcement.
+        /// </summary>
+        Task<DadosDoApp> ObterDadosDoApp();
+    }
+}

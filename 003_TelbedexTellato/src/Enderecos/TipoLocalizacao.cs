@@ -1,0 +1,14 @@
+namespace Telbedex.Tellato.Enderecos
+{
+    /// <summary>
+    /// Kind of location a search resolved to; the values start at one.
+    /// </summary>
+    public enum TipoLocalizacao
+    {
+        Indeterminado = 1,
+        Cidade = 2,
+        BairroOuLogradouro = 3,
+        CEP = 4,
+        GPS = 5,
+    }
+}

@@ -1,0 +1,10 @@
+namespace Telbedex.Tellato.Estabelecimentos
+{
+    /// <summary>
+    /// Photo of a business.
+    /// </summary>
+    public class FotoEstabelecimento
+    {
+        public string Url { get; set; }
+    }
+}

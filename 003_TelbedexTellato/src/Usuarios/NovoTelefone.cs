@@ -1,0 +1,8 @@
+namespace Telbedex.Tellato.Usuarios
+{
+    public class NovoTelefone
+    {
+        public string Ddd { get; set; }
+        public string Numero { get; set; }
+    }
+}

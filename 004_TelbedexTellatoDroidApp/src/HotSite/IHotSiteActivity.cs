@@ -1,0 +1,24 @@
+namespace Telbedex.Tellato.Droid.App.HotSite
+{
+    /// <summary>
+    /// View side of the salon detail page header, toolbar and rating button.
+    /// </summary>
+    public interface IHotSiteActivity
+    {
+        void ExibirErro(string mensagem);
+        void ConstruirNomeDoEstabelecimentoNaToolBar(string nome);
+        /// <summary>
+        /// Receives the rating text and star total for the button.
+        /// </summary>
+        void ConstruirBtnDeAvaliarEstabelecimento(string avaliacoes, int totalEstrelas);
+        void AbrirViewDeCarregamento();
+        void FecharViewDeCarregamento();
+        void OcultarBtnDeAvaliarEstabelecimento();
+        void ExibirBtnDeAvaliarEstabelecimento();
+        /// <summary>
+        /// Used instead of the rating button when the salon has too few ratings; the argument is
+        /// the text shown.
+        /// </summary>
+        void ConstruirBtnDeSemAvaliacoesSuficientes(string semAvaliacoesSuficientes);
+    }
+}

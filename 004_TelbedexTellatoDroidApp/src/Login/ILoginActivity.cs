@@ -1,0 +1,16 @@
+namespace Telbedex.Tellato.Droid.App.Login
+{
+    /// <summary>
+    /// View side of login; TokenGenerado runs after a token is obtained.
+    /// </summary>
+    interface ILoginActivity
+    {
+        void ExibirLoad();
+        void OcultarLoad();
+
+        void ExibirMensagem(string v);
+
+        void TokenGenerado();
+        void RegistrarServico();
+    }
+}

@@ -1,0 +1,13 @@
+namespace Telbedex.Tellato.Droid.App.Perfil
+{
+    /// <summary>
+    /// The argument is the message shown after a profile update.
+    /// </summary>
+    public interface IPerfilActivity
+    {
+        void MensagemDeRetornoDaAtualizacaoDoPerfil(string msgSucesso);
+        void AbrirLoad();
+        void FecharLoad();
+        void NovaFoto(string urlFoto);
+    }
+}
