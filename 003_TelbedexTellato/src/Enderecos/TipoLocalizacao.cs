@@ -10,5 +10,12 @@ namespace Telbedex.Tellato.Enderecos
         BairroOuLogradouro = 3,
         CEP = 4,
         GPS = 5,
+        Atual = 6,
+        EnderecoCliente = 7,
+        EnderecoSelecionado = 8,
+        Logradouro = 9,
+        NoMapa = 10,
+        PorCep = 11,
+        PorLogradouro = 12,
     }
 }

@@ -1,5 +1,4 @@
 using Telbedex.Tellato.Core.Helpers;
-using Telbedex.Tellato.Extensions;
 using System;
 
 namespace Telbedex.Tellato.Notificacoes

@@ -41,6 +41,6 @@ namespace Telbedex.Tellato.Pagamentos
         /// Profissional que realizará o serviço.
         /// </summary>
         /// <returns>The profissional.</returns>
-        public ProfissionalAgendamento Profissional { get; set; }
+        public Agendamentos.AgendamentoProfissional Profissional { get; set; }
     }
 }

@@ -184,5 +184,21 @@ namespace Telbedex.Tellato.Properties {
 				return ResourceManager.GetString("DimensaoDaFotoDePerfilDousuario", resourceCulture);
 			}
 		}
+		/// <summary>
+		///   Looks up the base address of the Google Maps APIs.
+		/// </summary>
+		internal static string GoogleMapsBaseAddress {
+			get {
+				return ResourceManager.GetString("GoogleMapsBaseAddress", resourceCulture);
+			}
+		}
+		/// <summary>
+		///   Looks up the base address of the ViaCep API.
+		/// </summary>
+		internal static string ViaCepBaseAddress {
+			get {
+				return ResourceManager.GetString("ViaCepBaseAddress", resourceCulture);
+			}
+		}
 	}
 }

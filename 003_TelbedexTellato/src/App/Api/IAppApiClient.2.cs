@@ -5,8 +5,7 @@ namespace Telbedex.Tellato.App.Api
     /// <summary>
     /// Fetches app-wide data from the server.
     /// </summary>
-    public interface IAppApiClient
+    public partial interface IAppApiClient
     {
-        Task<DadosDoApp> ObterDadosDoApp();
     }
 }

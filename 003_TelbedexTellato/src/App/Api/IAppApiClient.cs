@@ -1,7 +1,7 @@
 using System.Threading.Tasks;
 namespace Telbedex.Tellato.App.Api
 {
-    public interface IAppApiClient
+    public partial interface IAppApiClient
     {
         /// <summary>
         /// Returns the app-level data, including any announcement.

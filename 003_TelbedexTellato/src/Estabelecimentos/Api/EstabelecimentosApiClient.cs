@@ -46,11 +46,9 @@ namespace Telbedex.Tellato.Estabelecimentos.Api
                 .SetQueryParam(QueryStringParameters.PesquisaEstabelecimento.AreaDeBusca, filtro.AreaDeBusca)
                 .SetQueryParam(QueryStringParameters.PesquisaEstabelecimento.Latitude, filtro.Latitude)
                 .SetQueryParam(QueryStringParameters.PesquisaEstabelecimento.Longitude, filtro.Longitude);
-            // SetQueryParam on the same name is assumed to add a repeated parameter per amenity;
-            // if it replaced the value instead, only the last amenity would reach the server. An
-            // empty Facilidades adds nothing, and a null one throws.
-            foreach (var facilidade in filtro.Facilidades)
-                parametros = parametros.SetQueryParam(QueryStringParameters.PesquisaEstabelecimento.Facilidades, facilidade);
+            // The whole list goes at once, as a repeated parameter per amenity. An empty
+            // Facilidades adds nothing.
+            parametros = parametros.SetQueryParam(QueryStringParameters.PesquisaEstabelecimento.Facilidades, filtro.Facilidades);
 
             return await Executar(parametros.GetJsonAsync<PaginaDeEstabelecimentos>());
         }
@@ -72,8 +70,7 @@ namespace Telbedex.Tellato.Estabelecimentos.Api
                 .SetQueryParam(QueryStringParameters.PesquisaEstabelecimento.PrecoInicial, filtro.PrecoInicial)
                 .SetQueryParam(QueryStringParameters.PesquisaEstabelecimento.SomenteComDesconto, filtro.SomenteComDesconto)
                 .SetQueryParam(QueryStringParameters.PesquisaEstabelecimento.Texto, filtro.NomeDoEstabelecimentoOuServico);
-            foreach (var facilidade in filtro.Facilidades)
-                parametros = parametros.SetQueryParam(QueryStringParameters.PesquisaEstabelecimento.Facilidades, facilidade);
+            parametros = parametros.SetQueryParam(QueryStringParameters.PesquisaEstabelecimento.Facilidades, filtro.Facilidades);
 
             return await Executar(parametros.GetJsonAsync<PaginaDeServicos>());
         }

@@ -10,7 +10,7 @@ namespace Telbedex.Tellato.External.Api
     {
         private const string GOOGLE_MAPS_BASE_URL = "https://maps.googleapis.com/maps/api";
 
-        public GeocodingApiClient() : base(GOOGLE_MAPS_BASE_URL)
+        public GeocodingApiClient() : base(Properties.Resources.GoogleMapsBaseAddress)
         {
         }
 

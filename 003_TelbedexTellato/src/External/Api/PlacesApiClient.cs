@@ -14,7 +14,7 @@ namespace Telbedex.Tellato.External.Api
     {
         private const string GOOGLE_MAPS_BASE_URL = "https://maps.googleapis.com/maps/api";
 
-        public PlacesApiClient() : base(GOOGLE_MAPS_BASE_URL)
+        public PlacesApiClient() : base(Properties.Resources.GoogleMapsBaseAddress)
         {
         }
 

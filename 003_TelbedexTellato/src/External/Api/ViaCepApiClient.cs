@@ -9,7 +9,7 @@ namespace Telbedex.Tellato.External.Api
     {
         private const string VIA_CEP_BASE_URL = "https://viacep.com.br/";
 
-        public ViaCepApiClient() : base(VIA_CEP_BASE_URL)
+        public ViaCepApiClient() : base(Properties.Resources.ViaCepBaseAddress)
         {
         }
 

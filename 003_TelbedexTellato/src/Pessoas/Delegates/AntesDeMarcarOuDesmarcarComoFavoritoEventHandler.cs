@@ -1,4 +1,3 @@
-using Telbedex.Tellato.Pessoas.EventArgs;
 
 namespace Telbedex.Tellato.Pessoas.Delegates
 {

@@ -1,7 +1,7 @@
 using Flurl;
 using Flurl.Http;
 using Telbedex.Tellato.Api;
-using Telbedex.Tellato.Api.QueryStringParameters;
+using static Telbedex.Tellato.Api.QueryStringParameters;
 using Telbedex.Tellato.Estabelecimentos;
 using System;
 using System.Collections.Generic;

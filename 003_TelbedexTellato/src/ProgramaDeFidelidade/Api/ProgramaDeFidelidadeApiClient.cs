@@ -2,7 +2,7 @@ using Flurl;
 using Flurl.Http;
 using Newtonsoft.Json;
 using Telbedex.Tellato.Api;
-using Telbedex.Tellato.Api.QueryStringParameters;
+using static Telbedex.Tellato.Api.QueryStringParameters;
 using Telbedex.Tellato.ProgramaDeFidelidade.DTO;
 using Telbedex.Tellato.ProgramaDeFidelidade.Filtro;
 using System.Collections.Generic;

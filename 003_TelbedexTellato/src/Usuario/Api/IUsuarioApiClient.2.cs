@@ -2,7 +2,7 @@ using System.Threading.Tasks;
 
 namespace Telbedex.Tellato.Usuario.Api
 {
-    public interface IUsuarioApiClient
+    public partial interface IUsuarioApiClient
     {
         Task<InformacoesDoUsuario> ObterInformacoesDoUsuario();
 

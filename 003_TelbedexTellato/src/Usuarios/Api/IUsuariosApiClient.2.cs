@@ -2,11 +2,11 @@ using System.Threading.Tasks;
 
 namespace Telbedex.Tellato.Usuarios.Api
 {
-    public interface IUsuariosApiClient
+    public partial interface IUsuariosApiClient
     {
         /// <summary>
         /// Registers a new account in a single call.
         /// </summary>
-        Task CadastrarNovoUsuario(NovoUsuario novoUsuarios);
+        Task CadastrarNovoUsuario(NovoUsuario novoUsuario);
     }
 }

@@ -2,8 +2,7 @@ using System.Threading.Tasks;
 
 namespace Telbedex.Tellato.Usuarios.Api
 {
-	public interface IUsuariosApiClient
+	public partial interface IUsuariosApiClient
 	{
-		Task CadastrarNovoUsuario(NovoUsuario novoUsuario);
 	}
 }

@@ -1,9 +1,9 @@
-namespace Telbedex.Tellato.Pagamentos
+namespace Telbedex.Tellato.Agendamentos
 {
 	/// <summary>
 	/// Informações do profissional que será realizado o serviço.
 	/// </summary>
-	public class ProfissionalAgendamento
+	public class AgendamentoProfissional
 	{
 		/// <summary>
 		/// Identificador do profissional.
