@@ -1,5 +1,6 @@
 using System;
 using System.Threading.Tasks;
+using Flurl.Http;
 using Telbedex.Tellato.Api;
 
 namespace Telbedex.Tellato.App.Api
@@ -16,9 +17,7 @@ namespace Telbedex.Tellato.App.Api
         protected override string ResourceName { get { return "app"; } }
         public async Task<DadosDoApp> ObterDadosDoApp()
         {
-            // Returns a fixed result without making any HTTP call, so Comunicado is always null
-            // here.
-            return await Task.FromResult<DadosDoApp>(new DadosDoApp { Comunicado = null });
+            return await Executar(ResourceUrl.GetJsonAsync<DadosDoApp>());
         }
     }
 }
