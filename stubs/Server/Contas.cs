@@ -3,6 +3,7 @@
 using Microsoft.AspNetCore.Builder;
 using Microsoft.AspNetCore.Http;
 using Telbedex.Tellato;
+using Telbedex.Tellato.Agendamentos.Enums;
 using Telbedex.Tellato.Feedback;
 using Telbedex.Tellato.Notificacoes;
 using Telbedex.Tellato.Notificacoes.Models;
@@ -80,7 +81,7 @@ namespace Tellato.Server
                 dados.Fotos.TryGetValue(id, out var bytes) ? Results.File(bytes, "image/jpeg") : Results.NotFound());
 
             var usuario = app.MapGroup("/api/usuario");
-            usuario.MapGet("/info", (HttpContext ctx) => ComUsuario(dados, ctx, u => Json(new InformacoesDoUsuario())));
+            usuario.MapGet("/info", (HttpContext ctx) => ComUsuario(dados, ctx, u => Json(Informacoes(dados, u))));
             usuario.MapGet("", (HttpContext ctx) => ComUsuario(dados, ctx, u => Json(u.Perfil)));
             usuario.MapMethods("", new[] { "PATCH" }, async (HttpContext ctx) =>
             {
@@ -199,6 +200,26 @@ namespace Tellato.Server
                         return ErroDeToken("unsupported_grant_type", "Tipo de concessão não suportado.");
                 }
             }
+        }
+
+        /// <summary>The user's last finished service and whether there are appointments today or before.</summary>
+        private static InformacoesDoUsuario Informacoes(Dados dados, UsuarioDados u)
+        {
+            var meus = dados.Agendamentos.Where(a => a.IdUsuario == u.Id && a.Status != (int)AgendamentoStatusEnum.Cancelado).ToList();
+            var ultimo = meus.Where(a => a.Status == (int)AgendamentoStatusEnum.Finalizado).OrderByDescending(a => a.DataHora).FirstOrDefault();
+            var e = dados.Estabelecimentos.FirstOrDefault(x => x.Id == ultimo?.IdEstabelecimento);
+            return new InformacoesDoUsuario
+            {
+                PossuiServicosNaDataAtual = meus.Any(a => a.DataHora.Date == DateTime.Today),
+                PossuiServicosAnterioresADataAtual = meus.Any(a => a.DataHora.Date < DateTime.Today),
+                UltimoServicoRealizado = e == null ? null : new UltimoServicoRealizado
+                {
+                    IdEstabelecimento = e.Id, NomeEstabelecimento = e.Nome, EnderecoEstabelecimento = e.Endereco,
+                    IdServicoEstabelecimento = ultimo.IdServico, NomeServico = e.Servicos.First(s => s.Id == ultimo.IdServico).Nome,
+                    IdProfissionalEstabelecimento = ultimo.IdProfissional, NomeProfissional = e.Profissionais.First(p => p.Id == ultimo.IdProfissional).Nome,
+                    PermiteAgendamentoHotsite = e.Configuracoes.PermiteAgendamentoHotsite, PermiteBuscaHotsite = e.Configuracoes.PermiteBuscaHotsite
+                }
+            };
         }
 
         private static TokenResponse EmitirToken(Dados dados, UsuarioDados usuario)

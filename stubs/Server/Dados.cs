@@ -1,6 +1,9 @@
 // Stand-in back end: the data it keeps in memory, seeded at start from seed.json.
 using Newtonsoft.Json;
 using Telbedex.Tellato.App;
+using Telbedex.Tellato.Estabelecimentos;
+using Telbedex.Tellato.Servicos;
+using Telbedex.Tellato.Ufs;
 using Telbedex.Tellato.Feedback;
 using Telbedex.Tellato.Notificacoes;
 using Telbedex.Tellato.Notificacoes.Models;
@@ -15,6 +18,12 @@ namespace Tellato.Server
         public List<UsuarioDados> Usuarios { get; set; } = new();
         public List<NotificacaoDados> Notificacoes { get; set; } = new();
         public DadosDoApp App { get; set; } = new();
+        public List<Facilidade> Facilidades { get; set; } = new();
+        public List<CategoriaServicoBusca> Categorias { get; set; } = new();
+        public List<EstabelecimentoDados> Estabelecimentos { get; set; } = new();
+        public List<UfDados> Ufs { get; set; } = new();
+        public List<LugarDados> Lugares { get; set; } = new();
+        public List<AgendamentoDados> Agendamentos { get; set; } = new();
 
         public List<FeedbackDoUsuario> Feedbacks { get; } = new();
         public List<(int IdUsuario, NotificacaoEstabelecimento Aviso)> AvisosAosEstabelecimentos { get; } = new();
@@ -35,6 +44,98 @@ namespace Tellato.Server
         public bool ExclusaoSolicitada { get; set; }
         public int QtdNotificacoesNaoLidas { get; set; }
         public Perfil Perfil { get; set; } = new();
+        public List<int> EstabelecimentosFavoritos { get; set; } = new();
+        public List<int> ProfissionaisFavoritos { get; set; } = new();
+    }
+
+    public class EstabelecimentoDados
+    {
+        public int Id { get; set; }
+        public string Nome { get; set; }
+        public string Endereco { get; set; }
+        public int IdCidade { get; set; }
+        public double Latitude { get; set; }
+        public double Longitude { get; set; }
+        public string UrlFoto { get; set; }
+        public string UrlPromocao { get; set; }
+        public bool PagamentoOnline { get; set; }
+        public List<string> Fotos { get; set; } = new();
+        public List<int> Facilidades { get; set; } = new();
+        public List<HorarioDeFuncionamento> Horarios { get; set; } = new();
+        public ConfiguracoesDoEstabelecimento Configuracoes { get; set; } = new();
+        public InformacoesAdicionaisDeEstabelecimento Informacoes { get; set; } = new();
+        public List<ServicoDados> Servicos { get; set; } = new();
+        public List<ProfissionalDados> Profissionais { get; set; } = new();
+        public List<PacoteServicoEstabelecimento> Pacotes { get; set; } = new();
+        public List<AvaliacaoDados> Avaliacoes { get; set; } = new();
+    }
+
+    public class ServicoDados
+    {
+        public int Id { get; set; }
+        public int IdCategoria { get; set; }
+        public string Nome { get; set; }
+        public string Descricao { get; set; }
+        public int IdPrecoTipo { get; set; }
+        public decimal? Preco { get; set; }
+        public decimal? PrecoAnterior { get; set; }
+        public int DuracaoEmMinutos { get; set; }
+        public bool ExibePreco { get; set; } = true;
+        public DisponibilidadeServico Disponibilidade { get; set; } = new();
+        public List<int> Profissionais { get; set; } = new();
+        public int? PercentualDesconto => PrecoAnterior > 0 && Preco < PrecoAnterior ? (int?)Math.Round(100 * (1 - Preco.Value / PrecoAnterior.Value)) : null;
+    }
+
+    public class ProfissionalDados
+    {
+        public int Id { get; set; }
+        public string Nome { get; set; }
+        public string UrlFoto { get; set; }
+        public int Recomendacoes { get; set; }
+        public List<string> Tags { get; set; } = new();
+    }
+
+    public class AvaliacaoDados
+    {
+        public int IdUsuario { get; set; }
+        public string NomeUsuario { get; set; }
+        public int Avaliacao { get; set; }
+        public string TextoAvaliacao { get; set; }
+        public DateTime DataHora { get; set; }
+    }
+
+    public class UfDados : Uf
+    {
+        public List<Cidade> Cidades { get; set; } = new();
+    }
+
+    /// <summary>A place of the gazetteer that answers the Google and ViaCep paths.</summary>
+    public class LugarDados
+    {
+        public string Endereco { get; set; }
+        public string Logradouro { get; set; }
+        public string Bairro { get; set; }
+        public string Cidade { get; set; }
+        public string UF { get; set; }
+        public string CEP { get; set; }
+        public string Tipo { get; set; }
+        public double Latitude { get; set; }
+        public double Longitude { get; set; }
+    }
+
+    /// <summary>One booked service of a customer.</summary>
+    public class AgendamentoDados
+    {
+        public int Id { get; set; }
+        public int IdUsuario { get; set; }
+        public int IdEstabelecimento { get; set; }
+        public int IdServico { get; set; }
+        public int IdProfissional { get; set; }
+        public DateTime DataHora { get; set; }
+        public int DuracaoEmMinutos { get; set; }
+        public int Status { get; set; }
+        public string Comentarios { get; set; }
+        public bool Pago { get; set; }
     }
 
     public class NotificacaoDados : Notificacao

@@ -21,6 +21,7 @@ namespace Tellato.Server
             var app = builder.Build();
             var dados = Dados.Carregar(Path.Combine(AppContext.BaseDirectory, "seed.json"));
             Contas.Mapear(app, dados);
+            Catalogo.Mapear(app, dados);
             return app;
         }
 

@@ -18,7 +18,7 @@ namespace Tellato.Tests.Core
 {
     public class CoreJobsTests
     {
-        private class DimensaoFixa : IDimensaoBaseService
+        public class DimensaoFixa : IDimensaoBaseService
         {
             public int ObterValor() => 300;
         }

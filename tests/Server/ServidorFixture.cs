@@ -16,6 +16,7 @@ namespace Tellato.Tests.Server
         public async Task InitializeAsync()
         {
             TellatoApp.SettingsStorage = new MemorySettingsStorage();
+            TellatoApp.DimensaoBaseService = new CoreJobsTests.DimensaoFixa();
             Telbedex.Tellato.Usuario.Usuario.Logout();
             app = ServidorTellato.Criar(Array.Empty<string>());
             await app.StartAsync();

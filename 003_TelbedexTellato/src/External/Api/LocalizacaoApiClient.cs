@@ -54,11 +54,16 @@ namespace Telbedex.Tellato.External.Api
 
         #region Methods
         /// <summary>
-        /// Always returns null, whatever the postal code.
+        /// Looks the postal code up in ViaCep and places its address through geocoding; null when
+        /// the code is unknown or its address has no position.
         /// </summary>
         public async Task<ResultadoBuscaLocalizacao> BuscarLocalizacaoPorCEP(string cep)
         {
-            return await Task.FromResult<ResultadoBuscaLocalizacao>(null);
+            var endereco = await ViaCepApiClient.ConsultarCEP(cep);
+            if (endereco == null || endereco.Erro)
+                return null;
+
+            return (await BuscarLocalizacao(endereco.DisplayName)).FirstOrDefault();
         }
 
         public async Task<List<ResultadoBuscaLocalizacao>> BuscarLocalizacao(string texto)
@@ -84,8 +89,13 @@ namespace Telbedex.Tellato.External.Api
 
         public async Task<List<ResultadoBuscaLocalizacao>> BuscarPorTexto(string texto)
         {
-            // Always returns an empty list.
-            return await Task.FromResult<List<ResultadoBuscaLocalizacao>>(new List<ResultadoBuscaLocalizacao>());
+            // Each suggestion of the autocomplete is placed through geocoding.
+            var sugestoes = await PlacesApiClient.Autocomplete(texto);
+            var lista = new List<ResultadoBuscaLocalizacao>();
+            foreach (var sugestao in sugestoes.Predictions ?? new List<GooglePlacesAutocompleteResult>())
+                lista.AddRange((await BuscarLocalizacao(sugestao.Description)).Take(1));
+
+            return lista;
         }
 
         public async Task<ResultadoBuscaLocalizacao> BuscarPorCoordenadas(double latitude, double longitude)

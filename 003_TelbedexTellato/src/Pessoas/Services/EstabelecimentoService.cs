@@ -1,41 +1,28 @@
 using Telbedex.Tellato.Pessoas.DTO;
 using Telbedex.Tellato.Pessoas.Models;
+using Telbedex.Tellato.Estabelecimentos.Api;
 using System.Collections.Generic;
+using System.Linq;
 using System.Threading.Tasks;
 
 namespace Telbedex.Tellato.Pessoas.Services
 {
     /// <summary>
-    /// Returns fixed data without any network call.
+    /// Fetches the establishment's name and professionals from the API.
     /// </summary>
     public class EstabelecimentoService : IEstabelecimentoService
     {
-        public Task<ObterProfissionaisParaAvaliacaoResponse> ObterProfissionaisParaAvaliacao(ObterProfissionaisParaAvaliacaoRequest request)
+        public async Task<ObterProfissionaisParaAvaliacaoResponse> ObterProfissionaisParaAvaliacao(ObterProfissionaisParaAvaliacaoRequest request)
         {
-            var profissionais = new List<ProfissionalParaAvaliacao>();
-            profissionais.Add(new ProfissionalParaAvaliacao()
-            {
-                Id = 1,
-                Nome = "Amanda",
-                UrlFoto = "http://fotos.example:8085/profile_001.jpg"
-            });
-            profissionais.Add(new ProfissionalParaAvaliacao()
-            {
-                Id = 2,
-                Nome = "Carol",
-                UrlFoto = "http://fotos.example:8085/profile_002.jpg"
-            });
+            var cliente = new EstabelecimentosApiClient();
+            var estabelecimento = await cliente.ObterDadosDeEstabelecimento(request.IdEstabelecimento);
+            var profissionais = await cliente.ObterProfissionaisDeEstabelecimento(request.IdEstabelecimento);
 
-            // The response is built on a thread pool task, so callers can await it like a remote
-            // call.
-            return Task.Run<ObterProfissionaisParaAvaliacaoResponse>(() =>
+            return new ObterProfissionaisParaAvaliacaoResponse
             {
-                return new ObterProfissionaisParaAvaliacaoResponse
-                {
-                    Profissionais = profissionais,
-                    NomeEstabelecimento = "Empório Tellato"
-                };
-            });
+                Profissionais = profissionais.Select(p => new ProfissionalParaAvaliacao { Id = p.idProfissionalEstabelecimento, Nome = p.Nome, UrlFoto = p.UrlFoto }).ToList(),
+                NomeEstabelecimento = estabelecimento.Nome
+            };
         }
     }
 }
