@@ -354,14 +354,14 @@ namespace Tellato.Server
         /// Starts every 30 minutes within the day's opening hours where the service fits, the
         /// professional has no other appointment and the time has not passed.
         /// </summary>
-        public static IEnumerable<DateTime> HorariosLivres(Dados dados, EstabelecimentoDados e, ServicoDados s, int idProfissional, DateTime dia)
+        public static IEnumerable<DateTime> HorariosLivres(Dados dados, EstabelecimentoDados e, ServicoDados s, int idProfissional, DateTime dia, int? exceto = null)
         {
             var disponivel = new[] { s.Disponibilidade.Domingo, s.Disponibilidade.SegundaFeira, s.Disponibilidade.TercaFeira, s.Disponibilidade.QuartaFeira,
                                      s.Disponibilidade.QuintaFeira, s.Disponibilidade.SextaFeira, s.Disponibilidade.Sabado }[(int)dia.DayOfWeek];
             var horario = e.Horarios.FirstOrDefault(h => h.DiaDaSemana == (int)dia.DayOfWeek + 1);
             if (!disponivel || horario == null || string.IsNullOrEmpty(horario.HoraAbertura) || string.IsNullOrEmpty(horario.HoraFechamento))
                 yield break;
-            var ocupados = dados.Agendamentos.Where(a => a.IdProfissional == idProfissional && a.DataHora.Date == dia.Date && a.Status != (int)AgendamentoStatusEnum.Cancelado).ToList();
+            var ocupados = dados.Agendamentos.Where(a => a.IdProfissional == idProfissional && a.Id != exceto && a.DataHora.Date == dia.Date && a.Status != (int)AgendamentoStatusEnum.Cancelado).ToList();
             var fim = dia.Date + TimeSpan.Parse(horario.HoraFechamento, CultureInfo.InvariantCulture);
             for (var inicio = dia.Date + TimeSpan.Parse(horario.HoraAbertura, CultureInfo.InvariantCulture); inicio.AddMinutes(s.DuracaoEmMinutos) <= fim; inicio = inicio.AddMinutes(30))
             {

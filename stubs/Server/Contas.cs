@@ -212,6 +212,7 @@ namespace Tellato.Server
             {
                 PossuiServicosNaDataAtual = meus.Any(a => a.DataHora.Date == DateTime.Today),
                 PossuiServicosAnterioresADataAtual = meus.Any(a => a.DataHora.Date < DateTime.Today),
+                PossuiCartaoCadastrado = u.Cartoes.Any(),
                 UltimoServicoRealizado = e == null ? null : new UltimoServicoRealizado
                 {
                     IdEstabelecimento = e.Id, NomeEstabelecimento = e.Nome, EnderecoEstabelecimento = e.Endereco,

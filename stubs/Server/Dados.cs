@@ -24,6 +24,7 @@ namespace Tellato.Server
         public List<UfDados> Ufs { get; set; } = new();
         public List<LugarDados> Lugares { get; set; } = new();
         public List<AgendamentoDados> Agendamentos { get; set; } = new();
+        public List<MovimentoDePontosDados> MovimentosDePontos { get; set; } = new();
 
         public List<FeedbackDoUsuario> Feedbacks { get; } = new();
         public List<(int IdUsuario, NotificacaoEstabelecimento Aviso)> AvisosAosEstabelecimentos { get; } = new();
@@ -32,7 +33,16 @@ namespace Tellato.Server
         public Dictionary<string, int> TokensDeRenovacao { get; } = new();
         public Dictionary<string, byte[]> Fotos { get; } = new();
 
-        public static Dados Carregar(string arquivo) => JsonConvert.DeserializeObject<Dados>(File.ReadAllText(arquivo));
+        /// <summary>The seed; dates given in days from today are placed on today's calendar.</summary>
+        public static Dados Carregar(string arquivo)
+        {
+            var dados = JsonConvert.DeserializeObject<Dados>(File.ReadAllText(arquivo));
+            foreach (var a in dados.Agendamentos.Where(a => a.DiasAPartirDeHoje.HasValue))
+                a.DataHora = DateTime.Today.AddDays(a.DiasAPartirDeHoje.Value) + a.DataHora.TimeOfDay;
+            foreach (var m in dados.MovimentosDePontos.Where(m => m.DiasAPartirDeHoje.HasValue))
+                m.Validade = DateTime.Today.AddDays(m.DiasAPartirDeHoje.Value);
+            return dados;
+        }
     }
 
     public class UsuarioDados
@@ -46,6 +56,31 @@ namespace Tellato.Server
         public Perfil Perfil { get; set; } = new();
         public List<int> EstabelecimentosFavoritos { get; set; } = new();
         public List<int> ProfissionaisFavoritos { get; set; } = new();
+        public List<CartaoDados> Cartoes { get; set; } = new();
+        public int? UltimoCartaoUsado { get; set; }
+    }
+
+    /// <summary>A card as stored: masked, with its expiry.</summary>
+    public class CartaoDados
+    {
+        public int IdCartao { get; set; }
+        public string Titular { get; set; }
+        public string UltimosDigitos { get; set; }
+        public int Bandeira { get; set; }
+        public DateTime ValidoAte { get; set; }
+    }
+
+    /// <summary>A movement of loyalty points of a user at an establishment.</summary>
+    public class MovimentoDePontosDados
+    {
+        public int IdUsuario { get; set; }
+        public int IdEstabelecimento { get; set; }
+        public DateTime Data { get; set; }
+        public int Pontos { get; set; }
+        public int Tipo { get; set; }
+        public string Texto { get; set; }
+        public DateTime? Validade { get; set; }
+        public int? DiasAPartirDeHoje { get; set; }
     }
 
     public class EstabelecimentoDados
@@ -68,6 +103,10 @@ namespace Tellato.Server
         public List<ProfissionalDados> Profissionais { get; set; } = new();
         public List<PacoteServicoEstabelecimento> Pacotes { get; set; } = new();
         public List<AvaliacaoDados> Avaliacoes { get; set; } = new();
+        public decimal PercentualDescontoPagamentoOnline { get; set; }
+        public int PontosPorPagamentoOnline { get; set; }
+        public Telbedex.Tellato.ProgramaDeFidelidade.DTO.DisponibilidadeDTO DisponibilidadeDaFidelidade { get; set; } = new();
+        public List<Telbedex.Tellato.ProgramaDeFidelidade.DTO.ItemQueClientePodeResgatarDTO> ItensDeFidelidade { get; set; } = new();
     }
 
     public class ServicoDados
@@ -136,6 +175,13 @@ namespace Tellato.Server
         public int Status { get; set; }
         public string Comentarios { get; set; }
         public bool Pago { get; set; }
+        public bool PagoAntecipadamente { get; set; }
+        public int Origem { get; set; }
+        public DateTime CriadoEm { get; set; }
+        public string DetalheCancelamento { get; set; }
+        public string QuemEfetuouCancelamento { get; set; }
+        public DateTime? DataHoraCancelamento { get; set; }
+        public int? DiasAPartirDeHoje { get; set; }
     }
 
     public class NotificacaoDados : Notificacao

@@ -22,6 +22,7 @@ namespace Tellato.Server
             var dados = Dados.Carregar(Path.Combine(AppContext.BaseDirectory, "seed.json"));
             Contas.Mapear(app, dados);
             Catalogo.Mapear(app, dados);
+            Agenda.Mapear(app, dados);
             return app;
         }
 
