@@ -10,7 +10,6 @@ using Android.Support.V7.Widget;
 using Android.Text.Method;
 using Android.Graphics;
 using Telbedex.Tellato.Usuario;
-using Telbedex.Tellato.Agendamentos.Api.Client;
 
 namespace Telbedex.Tellato.Droid.App.Tutorial.PagamentoOnline
 {

@@ -1,0 +1,290 @@
+// Stand-in for the Android device: the host-side API that launches the app, runs its single UI
+// thread until idle, keeps the activity back stack and lets a person or a test use the screen.
+using System;
+using System.Collections.Concurrent;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using Android.App;
+using Android.Content;
+using Android.Content.PM;
+using Android.Views;
+using Android.Widget;
+
+namespace Android.StandIn
+{
+    /// <summary>The app's single UI thread: a queue of work run by the pump, with async-void operations counted.</summary>
+    public sealed class LinhaDaInterface : SynchronizationContext
+    {
+        private readonly BlockingCollection<Action> fila = new BlockingCollection<Action>();
+        private int pendentes;
+
+        public override void Post(SendOrPostCallback d, object state) => fila.Add(() => d(state));
+
+        public override void Send(SendOrPostCallback d, object state) => d(state);
+
+        public override void OperationStarted() => Interlocked.Increment(ref pendentes);
+
+        public override void OperationCompleted() => Interlocked.Decrement(ref pendentes);
+
+        public override SynchronizationContext CreateCopy() => this;
+
+        public void Enfileirar(Action acao) => fila.Add(acao);
+
+        /// <summary>Work that is posted after a delay counts as pending until it is queued.</summary>
+        public void EnfileirarDepois(Action acao, long milissegundos)
+        {
+            Interlocked.Increment(ref pendentes);
+            new Timer(_ => { fila.Add(acao); Interlocked.Decrement(ref pendentes); }, null, milissegundos, Timeout.Infinite);
+        }
+
+        /// <summary>Runs the queue on this thread until it is empty and no operation is outstanding.</summary>
+        public void Bombear(TimeSpan limite)
+        {
+            var anterior = Current;
+            SetSynchronizationContext(this);
+            try
+            {
+                var fim = DateTime.UtcNow + limite;
+                while (true)
+                {
+                    if (fila.TryTake(out var acao))
+                    {
+                        acao();
+                        continue;
+                    }
+                    if (Volatile.Read(ref pendentes) <= 0)
+                        return;
+                    var restante = fim - DateTime.UtcNow;
+                    if (restante <= TimeSpan.Zero)
+                        throw new TimeoutException("The app's UI thread did not become idle in time.");
+                    if (fila.TryTake(out acao, restante < TimeSpan.FromMilliseconds(50) ? restante : TimeSpan.FromMilliseconds(50)))
+                        acao();
+                }
+            }
+            finally
+            {
+                SetSynchronizationContext(anterior);
+            }
+        }
+    }
+
+    /// <summary>A dialog as the device shows it: its texts and buttons.</summary>
+    public sealed class DialogoNaTela
+    {
+        public string Titulo { get; set; }
+        public string Mensagem { get; set; }
+        public List<(string Texto, Action Acao)> Botoes { get; } = new List<(string, Action)>();
+        public Dialog Dialogo { get; set; }
+    }
+
+    public static class Dispositivo
+    {
+        public static LinhaDaInterface Interface { get; private set; } = new LinhaDaInterface();
+        public static TimeSpan LimiteDeEspera { get; set; } = TimeSpan.FromSeconds(20);
+        public static List<Activity> Pilha { get; } = new List<Activity>();
+        public static List<string> Toasts { get; } = new List<string>();
+        public static List<DialogoNaTela> Dialogos { get; } = new List<DialogoNaTela>();
+        public static List<Intent> IntentsExternas { get; } = new List<Intent>();
+        /// <summary>Permissions not granted; every other permission is.</summary>
+        public static HashSet<string> PermissoesNegadas { get; } = new HashSet<string>();
+        /// <summary>The person's answer when the app asks for permissions.</summary>
+        public static bool ConcederPermissoesPedidas { get; set; } = true;
+        public static Assembly Aplicativo { get; private set; }
+
+        public static Activity Atual => Pilha.LastOrDefault(a => !a.IsFinishing);
+        public static string UltimoToast => Toasts.LastOrDefault();
+        public static DialogoNaTela DialogoAberto => Dialogos.LastOrDefault();
+
+        /// <summary>Starts the app as the launcher does: its Application, then its MainLauncher activity. Keeps the stored preferences when asked.</summary>
+        public static void Iniciar(Assembly aplicativo, bool manterDados = false)
+        {
+            Aplicativo = aplicativo;
+            Interface = new LinhaDaInterface();
+            Pilha.Clear();
+            Toasts.Clear();
+            Dialogos.Clear();
+            IntentsExternas.Clear();
+            if (!manterDados)
+                Preferencias.Limpar();
+            Android.Content.Res.Resources.Carregar(aplicativo);
+
+            var tipoDaAplicacao = aplicativo.GetTypes().FirstOrDefault(t => t.GetCustomAttribute<ApplicationAttribute>() != null && typeof(Application).IsAssignableFrom(t));
+            var aplicacao = tipoDaAplicacao == null ? new Application()
+                : (Application)Activator.CreateInstance(tipoDaAplicacao, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, new object[] { IntPtr.Zero, Runtime.JniHandleOwnership.DoNotTransfer }, null);
+            Application.Context = aplicacao;
+            Executar(aplicacao.OnCreate);
+
+            var principal = aplicativo.GetTypes().FirstOrDefault(t => t.GetCustomAttribute<ActivityAttribute>()?.MainLauncher == true)
+                ?? throw new InvalidOperationException("The app has no MainLauncher activity.");
+            Abrir(new Intent(aplicacao, principal));
+        }
+
+        /// <summary>Opens an activity as another app would, with the intent's extras.</summary>
+        public static void Abrir(Intent intent)
+        {
+            Interface.Enfileirar(() => IniciarActivity(Application.Context, intent, null));
+            Bombear();
+        }
+
+        public static void Bombear() => Interface.Bombear(LimiteDeEspera);
+
+        /// <summary>Runs an action on the UI thread, then lets the app settle.</summary>
+        public static void Executar(Action acao)
+        {
+            Interface.Enfileirar(acao);
+            Bombear();
+        }
+
+        /// <summary>The views of the screen: the open dialog's, else the current activity's.</summary>
+        public static View Raiz => (DialogoAberto?.Dialogo as Dialog)?.Conteudo ?? Atual?.Conteudo;
+
+        public static View Encontrar(string idNome)
+        {
+            var id = Android.Content.Res.Resources.IdDoNome("id", idNome);
+            return Raiz?.Descendentes().FirstOrDefault(v => v.Id == id && v.EstaVisivel);
+        }
+
+        public static T Encontrar<T>(string idNome) where T : View => (T)Encontrar(idNome);
+
+        private static View Exigir(string idNome) => Encontrar(idNome) ?? throw new InvalidOperationException($"No visible view '{idNome}' on {Atual?.GetType().Name}.");
+
+        public static void Tocar(string idNome)
+        {
+            var view = Exigir(idNome);
+            Executar(() => view.PerformClick());
+        }
+
+        public static void Digitar(string idNome, string texto)
+        {
+            var view = (TextView)Exigir(idNome);
+            Executar(() => view.Text = texto);
+        }
+
+        public static void Voltar()
+        {
+            if (DialogoAberto != null)
+                Executar(() => DialogoAberto.Dialogo.Cancel());
+            else
+                Executar(() => Atual?.OnBackPressed());
+        }
+
+        public static void PressionarBotaoDoDialogo(string texto)
+        {
+            var dialogo = DialogoAberto ?? throw new InvalidOperationException("No dialog is open.");
+            var botao = dialogo.Botoes.FirstOrDefault(b => string.Equals(b.Texto, texto, StringComparison.OrdinalIgnoreCase));
+            if (botao.Acao == null)
+                throw new InvalidOperationException($"The dialog has no button '{texto}'.");
+            Executar(() => { dialogo.Dialogo.Dismiss(); botao.Acao(); });
+        }
+
+        /// <summary>Starts the activity an intent names, after the code that asked for it has run.</summary>
+        internal static void IniciarActivity(Context origem, Intent intent, int? requestCode)
+        {
+            var tipo = intent.Componente;
+            if (tipo == null)
+            {
+                IntentsExternas.Add(intent);
+                return;
+            }
+            var chamador = origem as Activity;
+            Interface.Enfileirar(() =>
+            {
+                var atributo = tipo.GetCustomAttribute<ActivityAttribute>();
+                var topo = Atual;
+                if (topo != null && topo.GetType() == tipo && (atributo?.LaunchMode == LaunchMode.SingleTop || (intent.Flags & ActivityFlags.SingleTop) != 0))
+                {
+                    topo.Intent = intent;
+                    topo.ChamarOnNewIntent(intent);
+                    return;
+                }
+                var existente = Pilha.LastOrDefault(a => a.GetType() == tipo && !a.IsFinishing);
+                if (existente != null && (atributo?.LaunchMode == LaunchMode.SingleTask || (intent.Flags & ActivityFlags.ClearTop) != 0))
+                {
+                    foreach (var acima in Pilha.Skip(Pilha.IndexOf(existente) + 1).Reverse().ToList())
+                        Remover(acima);
+                    existente.Intent = intent;
+                    existente.ChamarOnNewIntent(intent);
+                    existente.ChamarOnResume();
+                    return;
+                }
+                if ((intent.Flags & ActivityFlags.ClearTask) != 0)
+                    foreach (var antiga in Pilha.AsEnumerable().Reverse().ToList())
+                        Remover(antiga);
+
+                topo = Atual;
+                topo?.ChamarOnPause();
+                if (topo != null && topo.GetType().GetCustomAttribute<ActivityAttribute>()?.NoHistory == true)
+                    Remover(topo);
+                var nova = (Activity)Activator.CreateInstance(tipo);
+                nova.Intent = intent;
+                nova.Chamador = chamador;
+                nova.CodigoDeRequisicao = requestCode;
+                Pilha.Add(nova);
+                nova.ChamarOnCreate();
+            });
+        }
+
+        /// <summary>Takes a finishing activity off the stack; the one below resumes and gets its result.</summary>
+        internal static void Terminar(Activity activity)
+        {
+            Interface.Enfileirar(() =>
+            {
+                var eraTopo = Pilha.LastOrDefault() == activity;
+                Remover(activity);
+                if (activity.CodigoDeRequisicao.HasValue && activity.Chamador != null && Pilha.Contains(activity.Chamador))
+                    activity.Chamador.ChamarOnActivityResult(activity.CodigoDeRequisicao.Value, activity.CodigoDoResultado, activity.DadosDoResultado);
+                if (eraTopo)
+                    Atual?.ChamarOnResume();
+            });
+        }
+
+        private static void Remover(Activity activity)
+        {
+            if (!Pilha.Remove(activity))
+                return;
+            activity.ChamarOnDestroy();
+        }
+
+        /// <summary>The screen as text: the activity, then each visible view with an id and its text.</summary>
+        public static string DescreverTela()
+        {
+            var linhas = new List<string> { $"== {Atual?.GetType().Name ?? "(no activity)"}" };
+            if (Raiz != null)
+                foreach (var view in Raiz.Descendentes().Where(v => v.Id > 0 && v.EstaVisivel))
+                {
+                    var nome = Android.Content.Res.Resources.NomeDoId(view.Id);
+                    var texto = view.TextoParaExibir();
+                    linhas.Add($"  {nome} [{view.GetType().Name}]{(string.IsNullOrEmpty(texto) ? "" : ": " + texto)}");
+                }
+            if (DialogoAberto != null)
+                linhas.Add($"  dialog: {DialogoAberto.Titulo} | {DialogoAberto.Mensagem} | buttons: {string.Join(", ", DialogoAberto.Botoes.Select(b => b.Texto))}");
+            if (UltimoToast != null)
+                linhas.Add($"  toast: {UltimoToast}");
+            return string.Join(Environment.NewLine, linhas);
+        }
+    }
+
+    /// <summary>The device's SharedPreferences store, shared by the whole process.</summary>
+    internal static class Preferencias
+    {
+        internal static readonly Dictionary<string, Dictionary<string, object>> Arquivos = new Dictionary<string, Dictionary<string, object>>();
+
+        internal static void Limpar()
+        {
+            lock (Arquivos)
+                Arquivos.Clear();
+        }
+
+        internal static Dictionary<string, object> Arquivo(string nome)
+        {
+            lock (Arquivos)
+            {
+                if (!Arquivos.TryGetValue(nome, out var arquivo))
+                    Arquivos[nome] = arquivo = new Dictionary<string, object>();
+                return arquivo;
+            }
+        }
+    }
+}

@@ -1,0 +1,275 @@
+// Stand-in for Mono.Android's Android.Widget: widgets that keep their state (text, error, checked,
+// image) and raise their events; toasts recorded by the device.
+using System;
+using System.Collections.Generic;
+using Android.Content;
+using Android.StandIn;
+using Android.Views;
+
+namespace Android.Widget
+{
+    public enum ToastLength { Short = 0, Long = 1 }
+
+    public enum ImeAction { Done = 6, Go = 2, Next = 5, Search = 3, Send = 4 }
+
+    public class Toast : Java.Lang.Object
+    {
+        private readonly string texto;
+        private Toast(string texto) { this.texto = texto; }
+        public static Toast MakeText(Context context, string text, ToastLength duration) => new Toast(text);
+        public static Toast MakeText(Context context, int resId, ToastLength duration) => new Toast(context.GetString(resId));
+        public void Show() => Dispositivo.Toasts.Add(texto);
+    }
+
+    public class TextView : View
+    {
+        private string texto = "";
+
+        public TextView(Context context) : base(context) { }
+        public TextView(Context context, Util.IAttributeSet attrs) : base(context) { }
+
+        public enum BufferType { Normal, Spannable, Editable }
+
+        public class TextChangedEventArgs : EventArgs
+        {
+            public TextChangedEventArgs(string text) { Text = text; }
+            public IEnumerable<char> Text { get; }
+        }
+
+        public class AfterTextChangedEventArgs : EventArgs { }
+
+        public class EditorActionEventArgs : EventArgs
+        {
+            public EditorActionEventArgs(ImeAction actionId) { ActionId = actionId; }
+            public ImeAction ActionId { get; }
+            public bool Handled { get; set; } = true;
+            public KeyEvent Event => null;
+        }
+
+        public interface IOnEditorActionListener { bool OnEditorAction(TextView v, ImeAction actionId, KeyEvent e); }
+
+        public event EventHandler<TextChangedEventArgs> TextChanged;
+        public event EventHandler<TextChangedEventArgs> BeforeTextChanged;
+        public event EventHandler<AfterTextChangedEventArgs> AfterTextChanged;
+        public event EventHandler<EditorActionEventArgs> EditorAction;
+        private IOnEditorActionListener ouvinteDeAcao;
+
+        public virtual string Text
+        {
+            get => texto;
+            set
+            {
+                var novo = value ?? "";
+                if (novo == texto)
+                    return;
+                BeforeTextChanged?.Invoke(this, new TextChangedEventArgs(texto));
+                texto = novo;
+                TextChanged?.Invoke(this, new TextChangedEventArgs(texto));
+                AfterTextChanged?.Invoke(this, new AfterTextChangedEventArgs());
+            }
+        }
+
+        public Text.ISpanned TextFormatted { get => new Text.SpannableString(Text); set => Text = value?.ToString(); }
+        public string Hint { get; set; }
+        public string Error { get; set; }
+        public int CorDoTexto { get; private set; }
+        public ImeAction ImeOptions { get; set; }
+        public Text.InputTypes InputType { get; set; }
+        public Text.Method.IMovementMethod MovementMethod { get; set; }
+        public int Length() => Text.Length;
+
+        public void SetText(string text, BufferType type) => Text = text;
+        public void SetText(int resid) => Text = Context.GetString(resid);
+        public void SetText(Text.ICharSequence text, BufferType type) => Text = text?.ToString();
+        public void SetError(string error, Graphics.Drawables.Drawable icon) => Error = error;
+        public void SetTextColor(Graphics.Color color) => CorDoTexto = color.ToArgb();
+        public void SetTextColor(int color) => CorDoTexto = color;
+        public void SetTypeface(Graphics.Typeface tf, Graphics.TypefaceStyle style) { }
+        public void SetTextSize(Util.ComplexUnitType unit, float size) { }
+        public void SetCompoundDrawablesWithIntrinsicBounds(int left, int top, int right, int bottom) { }
+        public void SetOnEditorActionListener(IOnEditorActionListener l) => ouvinteDeAcao = l;
+        public void Append(string text) => Text += text;
+
+        /// <summary>The keyboard's action key, as the person presses it.</summary>
+        public void OnEditorAction(ImeAction actionCode)
+        {
+            EditorAction?.Invoke(this, new EditorActionEventArgs(actionCode));
+            ouvinteDeAcao?.OnEditorAction(this, actionCode, null);
+        }
+
+        public override string TextoParaExibir() => string.IsNullOrEmpty(Error) ? Text : $"{Text} (error: {Error})";
+    }
+
+    public class EditText : TextView
+    {
+        public EditText(Context context) : base(context) { }
+        public EditText(Context context, Util.IAttributeSet attrs) : base(context) { }
+        public void SetSelection(int index) { }
+        public void SelectAll() { }
+        public override string TextoParaExibir() => string.IsNullOrEmpty(Text) && !string.IsNullOrEmpty(Hint) ? $"({Hint})" + (Error == null ? "" : $" (error: {Error})") : base.TextoParaExibir();
+    }
+
+    public class AutoCompleteTextView : EditText
+    {
+        public AutoCompleteTextView(Context context) : base(context) { }
+    }
+
+    public class Button : TextView
+    {
+        public Button(Context context) : base(context) { }
+        public Button(Context context, Util.IAttributeSet attrs) : base(context) { }
+    }
+
+    public class CompoundButton : Button
+    {
+        private bool marcado;
+        public CompoundButton(Context context) : base(context) { }
+
+        public class CheckedChangeEventArgs : EventArgs
+        {
+            public CheckedChangeEventArgs(bool isChecked) { IsChecked = isChecked; }
+            public bool IsChecked { get; }
+        }
+
+        public event EventHandler<CheckedChangeEventArgs> CheckedChange;
+
+        public bool Checked
+        {
+            get => marcado;
+            set
+            {
+                if (marcado == value)
+                    return;
+                marcado = value;
+                CheckedChange?.Invoke(this, new CheckedChangeEventArgs(value));
+                if (value && Pai is RadioGroup grupo)
+                    grupo.Marcado(this);
+            }
+        }
+
+        public void Toggle() => Checked = !Checked;
+
+        public override bool PerformClick()
+        {
+            if (Enabled)
+                Checked = this is RadioButton || !Checked;
+            return base.PerformClick();
+        }
+
+        public override string TextoParaExibir() => $"[{(Checked ? "x" : " ")}] {base.TextoParaExibir()}";
+    }
+
+    public class CheckBox : CompoundButton { public CheckBox(Context context) : base(context) { } }
+    public class RadioButton : CompoundButton { public RadioButton(Context context) : base(context) { } }
+    public class Switch : CompoundButton { public Switch(Context context) : base(context) { } }
+
+    public class ImageView : View
+    {
+        public ImageView(Context context) : base(context) { }
+        public ImageView(Context context, Util.IAttributeSet attrs) : base(context) { }
+
+        public enum ScaleType { CenterCrop, FitCenter, FitXy, CenterInside }
+
+        public int? ImagemDoRecurso { get; private set; }
+        public Graphics.Bitmap Bitmap { get; private set; }
+        public Graphics.Drawables.Drawable Drawable { get; private set; }
+        public int? Tinta { get; private set; }
+
+        public void SetImageResource(int resId) { ImagemDoRecurso = resId; Bitmap = null; Drawable = null; }
+        public void SetImageBitmap(Graphics.Bitmap bm) { Bitmap = bm; ImagemDoRecurso = null; }
+        public void SetImageDrawable(Graphics.Drawables.Drawable drawable) { Drawable = drawable; ImagemDoRecurso = drawable?.IdDoRecurso; }
+        public void SetColorFilter(Graphics.Color color) => Tinta = color.ToArgb();
+        public void SetScaleType(ScaleType scaleType) { }
+    }
+
+    public class ImageButton : ImageView { public ImageButton(Context context) : base(context) { } }
+
+    public class LinearLayout : ViewGroup
+    {
+        public LinearLayout(Context context) : base(context) { }
+        public LinearLayout(Context context, Util.IAttributeSet attrs) : base(context) { }
+        public Orientation Orientation { get; set; }
+
+        public new class LayoutParams : MarginLayoutParams
+        {
+            public LayoutParams(int width, int height) : base(width, height) { }
+            public LayoutParams(int width, int height, float weight) : base(width, height) { Weight = weight; }
+            public float Weight { get; set; }
+            public GravityFlags Gravity { get; set; }
+        }
+    }
+
+    public enum Orientation { Horizontal = 0, Vertical = 1 }
+
+    public class RelativeLayout : ViewGroup
+    {
+        public RelativeLayout(Context context) : base(context) { }
+        public RelativeLayout(Context context, Util.IAttributeSet attrs) : base(context) { }
+    }
+
+    public class FrameLayout : ViewGroup
+    {
+        public FrameLayout(Context context) : base(context) { }
+        public FrameLayout(Context context, Util.IAttributeSet attrs) : base(context) { }
+    }
+
+    public class ScrollView : FrameLayout
+    {
+        public ScrollView(Context context) : base(context) { }
+        public void ScrollTo(int x, int y) { }
+        public void FullScroll(FocusSearchDirection direction) { }
+    }
+
+    public enum FocusSearchDirection { Down = 130, Up = 33 }
+
+    public class HorizontalScrollView : FrameLayout { public HorizontalScrollView(Context context) : base(context) { } }
+
+    public class Space : View { public Space(Context context) : base(context) { } }
+
+    public class RadioGroup : LinearLayout
+    {
+        public RadioGroup(Context context) : base(context) { }
+
+        public class CheckedChangeEventArgs : EventArgs
+        {
+            public CheckedChangeEventArgs(int checkedId) { CheckedId = checkedId; }
+            public int CheckedId { get; }
+        }
+
+        public event EventHandler<CheckedChangeEventArgs> CheckedChange;
+        public int CheckedRadioButtonId { get; private set; } = -1;
+
+        internal void Marcado(CompoundButton botao)
+        {
+            foreach (var outro in Descendentes())
+                if (outro is RadioButton radio && radio != botao)
+                    radio.Checked = false;
+            CheckedRadioButtonId = botao.Id;
+            CheckedChange?.Invoke(this, new CheckedChangeEventArgs(botao.Id));
+        }
+
+        public void Check(int id) => ((CompoundButton)FindViewById(id)).Checked = true;
+    }
+
+    public class ProgressBar : View
+    {
+        public ProgressBar(Context context) : base(context) { }
+        public ProgressBar(Context context, Util.IAttributeSet attrs, int defStyleAttr) : base(context) { }
+        public bool Indeterminate { get; set; }
+        public int Progress { get; set; }
+        public int Max { get; set; } = 100;
+    }
+
+    public class RatingBar : View
+    {
+        public RatingBar(Context context) : base(context) { }
+        public float Rating { get; set; }
+        public int NumStars { get; set; } = 5;
+        public override string TextoParaExibir() => $"{Rating} stars";
+    }
+}
+
+namespace Android.Util
+{
+    public enum ComplexUnitType { Dip = 1, Px = 0, Sp = 2 }
+}

@@ -1,0 +1,152 @@
+// Stand-in for the Android support libraries v4 (compat helpers, local broadcasts) and v7 AppCompat
+// (AppCompatActivity, its action bar, Toolbar).
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using Android.App;
+using Android.Content;
+using Android.Content.PM;
+using Android.Graphics.Drawables;
+using Android.Runtime;
+using Android.StandIn;
+using Android.Views;
+
+namespace Android.Support.V4.Content
+{
+    public static class ContextCompat
+    {
+        public static Permission CheckSelfPermission(Context context, string permission) =>
+            Dispositivo.PermissoesNegadas.Contains(permission) ? Permission.Denied : Permission.Granted;
+
+        public static int GetColor(Context context, int id) => context.Resources.GetColor(id);
+
+        public static Drawable GetDrawable(Context context, int id) => context.Resources.GetDrawable(id);
+    }
+
+    /// <summary>Broadcasts inside the app, delivered to the receivers registered for their action.</summary>
+    public class LocalBroadcastManager : Java.Lang.Object
+    {
+        private static readonly List<(BroadcastReceiver Receptor, IntentFilter Filtro)> receptores = new List<(BroadcastReceiver, IntentFilter)>();
+        private static readonly LocalBroadcastManager instancia = new LocalBroadcastManager();
+
+        public static LocalBroadcastManager GetInstance(Context context) => instancia;
+
+        public void RegisterReceiver(BroadcastReceiver receiver, IntentFilter filter) => receptores.Add((receiver, filter));
+
+        public void UnregisterReceiver(BroadcastReceiver receiver) => receptores.RemoveAll(r => r.Receptor == receiver);
+
+        public bool SendBroadcast(Intent intent) => Entregar(intent);
+
+        internal static bool Entregar(Intent intent)
+        {
+            var destinos = receptores.Where(r => r.Filtro.Actions.Contains(intent.Action)).Select(r => r.Receptor).ToList();
+            foreach (var receptor in destinos)
+                new OS.Handler().Post(() => receptor.OnReceive(Application.Context, intent));
+            return destinos.Any();
+        }
+    }
+}
+
+namespace Android.Support.V4.App
+{
+    public static class ActivityCompat
+    {
+        public static void RequestPermissions(Activity activity, string[] permissions, int requestCode) => activity.RequestPermissions(permissions, requestCode);
+        public static bool ShouldShowRequestPermissionRationale(Activity activity, string permission) => false;
+    }
+}
+
+namespace Android.Support.V4.Graphics.Drawable
+{
+    public static class DrawableCompat
+    {
+        public static Android.Graphics.Drawables.Drawable Wrap(Android.Graphics.Drawables.Drawable drawable) => drawable;
+        public static void SetTint(Android.Graphics.Drawables.Drawable drawable, int tint) => drawable.Tinta = tint;
+    }
+}
+
+namespace Android.Support.V7.App
+{
+    public class ActionBar : Java.Lang.Object
+    {
+        public string Title { get; set; }
+        public bool MostraVoltar { get; private set; }
+        public void SetDisplayHomeAsUpEnabled(bool showHomeAsUp) => MostraVoltar = showHomeAsUp;
+        public void SetHomeButtonEnabled(bool enabled) { }
+        public void SetHomeAsUpIndicator(Drawable indicator) { }
+        public void SetHomeAsUpIndicator(int resId) { }
+        public void SetDisplayShowTitleEnabled(bool showTitle) { }
+        public void SetDisplayShowHomeEnabled(bool showHome) { }
+        public void SetDisplayShowCustomEnabled(bool showCustom) { }
+        public void SetIcon(int resId) { }
+        public void Hide() { }
+        public void Show() { }
+    }
+
+    public class AppCompatActivity : Activity
+    {
+        public AppCompatActivity() { SupportFragmentManager = new V4.App.FragmentManager { Activity = this }; }
+
+        public ActionBar SupportActionBar { get; private set; }
+        public V4.App.FragmentManager SupportFragmentManager { get; }
+
+        public void SetSupportActionBar(V7.Widget.Toolbar toolbar)
+        {
+            SupportActionBar = new ActionBar();
+            toolbar.NavigationClick += (s, e) => OnSupportNavigateUp();
+        }
+
+        public virtual bool OnSupportNavigateUp()
+        {
+            if (!OnOptionsItemSelected(new MenuItem { ItemId = Resource.Id.Home }))
+                OnBackPressed();
+            return true;
+        }
+
+        public void SupportInvalidateOptionsMenu() => InvalidateOptionsMenu();
+    }
+
+    public class AlertDialog : Android.App.AlertDialog
+    {
+        public AlertDialog(Context context) : base(context) { }
+    }
+}
+
+namespace Android
+{
+    /// <summary>Android's own resource ids the app names.</summary>
+    public static class Resource
+    {
+        public static class Id
+        {
+            public const int Home = 16908332;
+            public const int Content = 16908290;
+        }
+
+        public static class Layout
+        {
+            public const int SimpleListItem1 = 17367043;
+            public const int SimpleSpinnerItem = 17367048;
+            public const int SimpleSpinnerDropDownItem = 17367049;
+        }
+    }
+}
+
+namespace Android.Support.V7.Widget
+{
+    [Register("android/support/v7/widget/Toolbar")]
+    public class Toolbar : ViewGroup
+    {
+        public Toolbar(Context context) : base(context) { }
+        public event EventHandler<NavigationClickEventArgs> NavigationClick;
+        public class NavigationClickEventArgs : EventArgs { }
+        public string Title { get; set; }
+        public int? IconeDeNavegacao { get; private set; }
+        public void SetNavigationIcon(int resId) => IconeDeNavegacao = resId;
+        public void SetNavigationIcon(Drawable icon) => IconeDeNavegacao = icon?.IdDoRecurso;
+        public void SetTitleTextColor(int color) { }
+
+        /// <summary>The navigation (up) button, as the person taps it.</summary>
+        public void TocarNavegacao() => NavigationClick?.Invoke(this, new NavigationClickEventArgs());
+    }
+}

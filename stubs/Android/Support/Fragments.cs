@@ -1,0 +1,137 @@
+// Stand-in for the Android support library v4 fragments: fragments get their lifecycle from the
+// manager's transactions and from pager adapters.
+using System.Collections.Generic;
+using Android.Content;
+using Android.OS;
+using Android.Views;
+
+namespace Android.Support.V4.App
+{
+    public class Fragment : Java.Lang.Object
+    {
+        public Android.App.Activity Activity { get; internal set; }
+        public Context Context => Activity;
+        public Bundle Arguments { get; set; }
+        public View View { get; internal set; }
+        public bool IsAdded => Activity != null;
+        public FragmentManager FragmentManager { get; internal set; }
+        public FragmentManager ChildFragmentManager { get; } = new FragmentManager();
+        public Android.Content.Res.Resources Resources => Android.Content.Res.Resources.Atual;
+        public bool UserVisibleHint { get; set; } = true;
+
+        public virtual void OnCreate(Bundle savedInstanceState) { }
+        public virtual View OnCreateView(LayoutInflater inflater, ViewGroup container, Bundle savedInstanceState) => null;
+        public virtual void OnViewCreated(View view, Bundle savedInstanceState) { }
+        public virtual void OnActivityCreated(Bundle savedInstanceState) { }
+        public virtual void OnStart() { }
+        public virtual void OnResume() { }
+        public virtual void OnPause() { }
+        public virtual void OnStop() { }
+        public virtual void OnDestroyView() { }
+        public virtual void OnDestroy() { }
+        public virtual void OnAttach(Context context) { }
+        public virtual void OnActivityResult(int requestCode, Android.App.Result resultCode, Intent data) { }
+        public virtual void OnRequestPermissionsResult(int requestCode, string[] permissions, Android.Content.PM.Permission[] grantResults) { }
+
+        public string GetString(int resId) => Resources.GetString(resId);
+        public void StartActivity(Intent intent) => Activity.StartActivity(intent);
+        public void StartActivityForResult(Intent intent, int requestCode) => Activity.StartActivityForResult(intent, requestCode);
+        public void RequestPermissions(string[] permissions, int requestCode) => Activity.RequestPermissions(permissions, requestCode);
+
+        /// <summary>Attaches the fragment to the activity and runs its lifecycle up to resumed, inside the container when there is one.</summary>
+        internal void Anexar(Android.App.Activity activity, ViewGroup container, FragmentManager gerenciador)
+        {
+            Activity = activity;
+            FragmentManager = gerenciador;
+            OnAttach(activity);
+            OnCreate(Arguments);
+            View = OnCreateView(new LayoutInflater(activity), container, null);
+            if (View != null)
+            {
+                container?.AddView(View);
+                OnViewCreated(View, null);
+            }
+            OnActivityCreated(null);
+            OnStart();
+            OnResume();
+        }
+
+        internal void Desanexar()
+        {
+            OnPause();
+            OnStop();
+            OnDestroyView();
+            (View?.Parent as ViewGroup)?.RemoveView(View);
+            OnDestroy();
+        }
+    }
+
+    public class FragmentManager : Java.Lang.Object
+    {
+        internal List<(int Container, Fragment Fragment, string Tag)> Fragmentos { get; } = new List<(int, Fragment, string)>();
+        internal Android.App.Activity Activity { get; set; }
+
+        public FragmentTransaction BeginTransaction() => new FragmentTransaction(this);
+        public Fragment FindFragmentByTag(string tag) => Fragmentos.Find(f => f.Tag == tag).Fragment;
+        public Fragment FindFragmentById(int id) => Fragmentos.Find(f => f.Container == id).Fragment;
+        public IList<Fragment> Fragments => Fragmentos.ConvertAll(f => f.Fragment);
+        public bool ExecutePendingTransactions() => true;
+    }
+
+    public class FragmentTransaction : Java.Lang.Object
+    {
+        private readonly FragmentManager gerenciador;
+        private readonly List<System.Action<Android.App.Activity>> passos = new List<System.Action<Android.App.Activity>>();
+
+        internal FragmentTransaction(FragmentManager gerenciador) { this.gerenciador = gerenciador; }
+
+        public FragmentTransaction Add(int containerViewId, Fragment fragment) => Add(containerViewId, fragment, null);
+
+        public FragmentTransaction Add(int containerViewId, Fragment fragment, string tag)
+        {
+            passos.Add(activity =>
+            {
+                gerenciador.Fragmentos.Add((containerViewId, fragment, tag));
+                fragment.Anexar(activity, activity.FindViewById<ViewGroup>(containerViewId), gerenciador);
+            });
+            return this;
+        }
+
+        public FragmentTransaction Replace(int containerViewId, Fragment fragment) => Replace(containerViewId, fragment, null);
+
+        public FragmentTransaction Replace(int containerViewId, Fragment fragment, string tag)
+        {
+            passos.Add(activity =>
+            {
+                foreach (var antigo in gerenciador.Fragmentos.FindAll(f => f.Container == containerViewId))
+                {
+                    antigo.Fragment.Desanexar();
+                    gerenciador.Fragmentos.Remove(antigo);
+                }
+            });
+            return Add(containerViewId, fragment, tag);
+        }
+
+        public FragmentTransaction Remove(Fragment fragment)
+        {
+            passos.Add(activity =>
+            {
+                fragment.Desanexar();
+                gerenciador.Fragmentos.RemoveAll(f => f.Fragment == fragment);
+            });
+            return this;
+        }
+
+        public FragmentTransaction AddToBackStack(string name) => this;
+        public FragmentTransaction SetCustomAnimations(int enter, int exit) => this;
+
+        public int Commit()
+        {
+            var activity = gerenciador.Activity ?? Android.StandIn.Dispositivo.Atual;
+            new Handler().Post(() => passos.ForEach(p => p(activity)));
+            return 0;
+        }
+
+        public int CommitAllowingStateLoss() => Commit();
+    }
+}

@@ -1,0 +1,86 @@
+using System.Collections.Generic;
+using Android.Runtime;
+using Android.StandIn;
+using Com.Google.Android.Flexbox;
+using Telbedex.Tellato.Droid.App;
+using Telbedex.Tellato.Droid.App.Home;
+using Telbedex.Tellato.Droid.App.Tutorial.Agendamento;
+using Telbedex.Tellato.Droid.App.Tutorial.Localizacao;
+using Telbedex.Tellato.Droid.App.Tutorial.PagamentoOnline;
+using Telbedex.Tellato.Droid.Code.Core.Repositories;
+using Xunit;
+using Permissao = Android.Manifest.Permission;
+
+namespace Tellato.Tests.App
+{
+    public class InicioTests
+    {
+        [Fact]
+        public void PrimeiraExecucao_SemPermissao_PercorreOTourEChegaAHome()
+        {
+            Dispositivo.PermissoesNegadas.UnionWith(new[] { Permissao.AccessCoarseLocation, Permissao.AccessFineLocation });
+            Dispositivo.Iniciar(typeof(MainApplication).Assembly);
+            Assert.IsType<TutorialLocalizacaoActivity>(Dispositivo.Atual);
+
+            Dispositivo.Voltar();
+            Assert.IsType<TutorialLocalizacaoActivity>(Dispositivo.Atual);
+            Dispositivo.Tocar("button_tutorial_continuar");
+            Assert.Empty(Dispositivo.PermissoesNegadas);
+            Assert.IsType<TutorialAgendamentoActivity>(Dispositivo.Atual);
+            Dispositivo.Voltar();
+            Dispositivo.Tocar("button_tutorial_proximo");
+            Dispositivo.Tocar("button_tutorial_proximo");
+            Dispositivo.Tocar("button_tutorial_calendario_continuar");
+
+            Assert.IsType<HomeActivity>(Dispositivo.Atual);
+            Assert.True(new SettingsStorage().Get<bool>(AppDefaults.TutorialConcluido));
+            Assert.True(MainApplication.FromTutorial);
+        }
+
+        [Fact]
+        public void PrimeiraExecucao_ComPermissao_ComecaPeloAgendamento_EDepoisVaiDiretoParaHome()
+        {
+            Dispositivo.Iniciar(typeof(MainApplication).Assembly);
+            Assert.IsType<TutorialAgendamentoActivity>(Dispositivo.Atual);
+            Assert.Null(Dispositivo.Encontrar("button_tutorial_voltar"));
+
+            Dispositivo.Iniciar(typeof(MainApplication).Assembly, manterDados: true);
+            Assert.IsType<TutorialAgendamentoActivity>(Dispositivo.Atual);
+            new SettingsStorage().Save(AppDefaults.TutorialConcluido, true);
+            Dispositivo.Iniciar(typeof(MainApplication).Assembly, manterDados: true);
+            Assert.IsType<HomeActivity>(Dispositivo.Atual);
+            Assert.False(new SettingsStorage().Get<bool>(AppDefaults.RedirecionarParaPesquisa));
+        }
+
+        [Fact]
+        public void TourDoPagamentoOnline_SegurancaAte24HorasApos24HorasEFecha()
+        {
+            Dispositivo.Iniciar(typeof(MainApplication).Assembly);
+            Dispositivo.Abrir(new Android.Content.Intent(Android.App.Application.Context, typeof(TutorialPagamentoOnlineSegurancaActivity)));
+            Assert.Equal("Pagamento seguro", Dispositivo.Encontrar<Android.Widget.TextView>("textview_tutorial_pagamento_online_seguranca_titulo").Text);
+
+            Dispositivo.Tocar("button_tutorial_pagamento_online_seguranca_direita");
+            Assert.IsType<TutorialPagamentoOnlineCancelamentoAte24HorasActivity>(Dispositivo.Atual);
+            Assert.Equal("Cancelamento até 24 horas antes", Dispositivo.Encontrar<Android.Widget.TextView>("tutorial_titulo").Text);
+            Dispositivo.Tocar("proximo");
+            Assert.IsType<TutorialPagamentoOnlineCancelamentoApos24HorasActivity>(Dispositivo.Atual);
+            Dispositivo.Voltar();
+            Assert.IsType<TutorialPagamentoOnlineCancelamentoAte24HorasActivity>(Dispositivo.Atual);
+            Dispositivo.Tocar("proximo");
+            Dispositivo.Tocar("proximo");
+
+            Assert.IsType<TutorialAgendamentoActivity>(Dispositivo.Atual);
+        }
+
+        [Fact]
+        public void FlexLine_LeOsValoresDaLinha()
+        {
+            var handle = JNIEnv.NewObject("com/google/android/flexbox/FlexLine", new Dictionary<string, object> { ["getBottom"] = 120, ["getItemCount"] = 3, ["getTotalFlexGrow"] = 1.5f });
+            var linha = Java.Lang.Object.GetObject<FlexLine>(handle, JniHandleOwnership.DoNotTransfer);
+
+            Assert.Equal(120, linha.Bottom);
+            Assert.Equal(3, linha.ItemCount);
+            Assert.Equal(1.5f, linha.TotalFlexGrow);
+        }
+    }
+}
