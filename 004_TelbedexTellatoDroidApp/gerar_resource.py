@@ -3,16 +3,28 @@
 in the form of the Xamarin designer files. Run it whenever a resource changes:
     python3 gerar_resource.py
 Needs: apt-get install aapt android-framework-res"""
-import os, re, subprocess, tempfile
+import os, re, shutil, subprocess, tempfile
 
 AQUI = os.path.dirname(os.path.abspath(__file__))
 CLASSES = {'anim': 'Animation', 'array': 'Array', 'attr': 'Attribute', 'bool': 'Boolean', 'color': 'Color',
            'dimen': 'Dimension', 'drawable': 'Drawable', 'id': 'Id', 'integer': 'Integer', 'layout': 'Layout',
            'menu': 'Menu', 'mipmap': 'Mipmap', 'raw': 'Raw', 'string': 'String', 'style': 'Style', 'xml': 'Xml'}
 
+# aapt takes lower-case file names only: it gets a copy so named, and the designer keeps the
+# names of the files as the app writes them, as Xamarin does.
+nomes = {}
 with tempfile.TemporaryDirectory() as pasta:
+    copia = os.path.join(pasta, 'res')
+    for raiz, _, arquivos in os.walk(os.path.join(AQUI, 'Resources')):
+        for arquivo in arquivos:
+            if arquivo.endswith('.cs'):
+                continue
+            destino = os.path.join(copia, os.path.relpath(raiz, os.path.join(AQUI, 'Resources')))
+            os.makedirs(destino, exist_ok=True)
+            shutil.copy(os.path.join(raiz, arquivo), os.path.join(destino, arquivo.lower()))
+            nomes[os.path.splitext(arquivo)[0].lower()] = os.path.splitext(arquivo)[0]
     subprocess.run(['aapt', 'package', '-m', '-J', pasta, '-M', os.path.join(AQUI, 'Properties/AndroidManifest.xml'),
-                    '-S', os.path.join(AQUI, 'Resources'), '-I', '/usr/share/android-framework-res/framework-res.apk'], check=True)
+                    '-S', copia, '-I', '/usr/share/android-framework-res/framework-res.apk'], check=True)
     r_java = open(os.path.join(pasta, 'com/telbedex/tellato/R.java')).read()
 
 linhas = ['#pragma warning disable 1591', '',
@@ -25,7 +37,8 @@ for tipo, corpo in re.findall(r'public static final class (\w+) \{(.*?)\n    \}'
     if tipo not in CLASSES:
         continue
     linhas += ['', f'\t\tpublic partial class {CLASSES[tipo]}', '\t\t{']
-    for nome, valor in sorted(re.findall(r'public static final int (\w+)=(0x[0-9a-f]+);', corpo)):
+    por_arquivo = tipo in ('anim', 'drawable', 'layout', 'menu', 'mipmap')
+    for nome, valor in sorted((nomes.get(n, n) if por_arquivo else n, v) for n, v in re.findall(r'public static final int (\w+)=(0x[0-9a-f]+);', corpo)):
         linhas += ['', f'\t\t\t// aapt resource value: {valor}', f'\t\t\tpublic const int {nome} = {int(valor, 16)};']
     linhas += ['', f'\t\t\tprivate {CLASSES[tipo]}()', '\t\t\t{', '\t\t\t}', '\t\t}']
 linhas += ['\t}', '}', '#pragma warning restore 1591', '']

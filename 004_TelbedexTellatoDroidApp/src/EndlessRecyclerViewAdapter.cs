@@ -7,6 +7,7 @@ using Android.Support.V7.Widget;
 using Android.Views;
 using Java.Interop;
 using Java.Lang;
+using Telbedex.Tellato.Droid.App.EndLessRecyclerView;
 
 namespace Telbedex.Tellato.Droid.App
 {

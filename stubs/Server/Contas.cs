@@ -82,7 +82,11 @@ namespace Tellato.Server
 
             var usuario = app.MapGroup("/api/usuario");
             usuario.MapGet("/info", (HttpContext ctx) => ComUsuario(dados, ctx, u => Json(Informacoes(dados, u))));
-            usuario.MapGet("", (HttpContext ctx) => ComUsuario(dados, ctx, u => Json(u.Perfil)));
+            usuario.MapGet("", (HttpContext ctx) => ComUsuario(dados, ctx, u =>
+            {
+                u.Perfil.FacebookAssociado = u.TokenFacebook != null;
+                return Json(u.Perfil);
+            }));
             usuario.MapMethods("", new[] { "PATCH" }, async (HttpContext ctx) =>
             {
                 var perfil = await Ler<PerfilParaAtualizacao>(ctx.Request);
@@ -177,6 +181,19 @@ namespace Tellato.Server
                 return Results.Ok();
             });
             app.MapGet("/api/app", () => Json(dados.App));
+            app.MapPost("/api/dispositivos", async (HttpContext ctx) =>
+            {
+                var dispositivo = await Ler<Telbedex.Tellato.Dispositivos.Dispositivo>(ctx.Request);
+                return ComUsuario(dados, ctx, u =>
+                {
+                    if (string.IsNullOrWhiteSpace(dispositivo?.Token))
+                        return Erros("Informe o token do aparelho.");
+                    foreach (var outro in dados.Usuarios)
+                        outro.Dispositivos.RemoveAll(d => d.Token == dispositivo.Token);
+                    u.Dispositivos.Add(dispositivo);
+                    return Results.Ok();
+                });
+            });
         }
 
         private static IResult Token(Dados dados, IFormCollection form)

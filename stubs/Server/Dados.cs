@@ -58,6 +58,7 @@ namespace Tellato.Server
         public List<int> ProfissionaisFavoritos { get; set; } = new();
         public List<CartaoDados> Cartoes { get; set; } = new();
         public int? UltimoCartaoUsado { get; set; }
+        public List<Telbedex.Tellato.Dispositivos.Dispositivo> Dispositivos { get; set; } = new();
     }
 
     /// <summary>A card as stored: masked, with its expiry.</summary>

@@ -20,5 +20,6 @@ namespace Telbedex.Tellato.Usuario
         public DateTime? DataNascimento { get; set; }
         public bool Newsletter { get; set; }
         public List<Telefone> Telefones { get; set; }
+        public bool FacebookAssociado { get; set; }
     }
 }

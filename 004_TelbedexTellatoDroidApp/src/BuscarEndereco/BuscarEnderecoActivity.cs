@@ -8,19 +8,12 @@ using Android.Support.V7.Widget;
 using Android.Util;
 using Android.Views;
 using Android.Widget;
-using Telbedex.Tellato.App.BuscarEndereco.Busca;
 using Telbedex.Tellato.App.BuscarEndereco.Cep;
-using Telbedex.Tellato.App.BuscarEndereco.Mapa;
-using Telbedex.Tellato.App.BuscarEndereco.MapaCentral;
-using Telbedex.Tellato.App.HomePosLogin;
-using Telbedex.Tellato.App.PaginaInicial;
 using Telbedex.Tellato.Droid.App.BuscarEndereco.Busca;
 using Telbedex.Tellato.Droid.App.BuscarEndereco.Cep;
 using Telbedex.Tellato.Droid.App.ResultadoPesquisaPorEndereco;
 using Telbedex.Tellato.Droid.Util;
-using Telbedex.Tellato.Droid.View;
 using Plugin.CurrentActivity;
-using Telbedex.Tellato.Droid.App.UmClique;
 
 namespace Telbedex.Tellato.Droid.App.BuscarEndereco
 {

@@ -6,21 +6,6 @@ using Android.Content;
 
 namespace Telbedex.Tellato.Droid.App.EndLessRecyclerView
 {
-    public interface INotifyDataSetChanged
-    {
-        void CustomNotifyDataSetChanged();
-    }
-
-    public interface INotifyItemRemoved
-    {
-        void CustomNotifyItemRemoved(int position);
-    }
-
-    public interface INotifyItemInserted
-    {
-        void CustomNotifyItemInserted(int position);
-    }
-
     /// <summary>
     /// Adapter that appends a loading footer row after the data while a next page is being fetched.
     /// </summary>

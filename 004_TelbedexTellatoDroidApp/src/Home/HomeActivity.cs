@@ -1,15 +1,214 @@
+using System.Collections.Generic;
 using Android.App;
+using Android.Content;
 using Android.Content.PM;
+using Android.Locations;
 using Android.OS;
+using Android.Support.V4.App;
+using Android.Support.V4.Content;
+using Android.Views;
+using Android.Widget;
+using Telbedex.Tellato.Droid.App.BuscarEndereco;
+using Telbedex.Tellato.Droid.App.FormasDePagamento;
+using Telbedex.Tellato.Droid.App.Home.Favoritos;
+using Telbedex.Tellato.Droid.App.Login;
+using Telbedex.Tellato.Droid.App.MeusCompromisso;
+using Telbedex.Tellato.Droid.App.PontosDeFidelidade;
+using Telbedex.Tellato.Droid.Home.Carousel;
+using Telbedex.Tellato.Droid.Util;
+using Telbedex.Tellato.Servicos;
+using Fragment = Android.Support.V4.App.Fragment;
 
 namespace Telbedex.Tellato.Droid.App.Home
 {
     /// <summary>
-    /// The hub of the app, where the tour and the other screens lead.
+    /// The hub of the app: the categories of services, the search by text or near the user, the
+    /// carousel, and the way to the other screens through the options menu.
     /// </summary>
     [Activity(Label = "Estudio Exemplo", Icon = "@drawable/ic_tellato", LaunchMode = LaunchMode.SingleTask, ScreenOrientation = ScreenOrientation.Portrait)]
-    public class HomeActivity : BaseActivity
+    public class HomeActivity : BaseBuscandoEmActivity, IHomeActivity
     {
+        private IHomePresenter presenter;
+        private ProgressDialog progressDialog;
+        private EditText textoPesquisa;
+        private string textoPesquisado;
+
         protected override int LayoutResource => Resource.Layout.home_activity;
+
+        protected override void OnCreate(Bundle bundle)
+        {
+            base.OnCreate(bundle);
+            presenter = new HomePresenter(this);
+            progressDialog = new ProgressDialog(this);
+            textoPesquisa = FindViewById<EditText>(Resource.Id.home_texto_pesquisa);
+
+            FindViewById<Button>(Resource.Id.home_botao_pesquisar).Click += (s, e) => Pesquisar();
+            FindViewById<Button>(Resource.Id.home_botao_perto_de_mim).Click += (s, e) => BuscarPertoDeMim();
+            FindViewById<Android.Support.V4.View.ViewPager>(Resource.Id.home_carousel).Adapter =
+                new CarouselPagesAdapter(SupportFragmentManager, new List<Fragment> { new CarouselItem01Fragment(), new CarouselItem02Fragment(), new CarouselItem03Fragment() });
+            toolbarTitle.Click += (s, e) => StartActivity(new Intent(this, typeof(BuscarEnderecoActivity)));
+
+            // The tour has just ended: the first thing to do is to choose where to search.
+            if (MainApplication.FromTutorial)
+            {
+                MainApplication.FromTutorial = false;
+                if (!PossuiLocalSelecionado())
+                    ExibirMensagem(Mensagens.NaoPossuiLocalSelecionado);
+            }
+
+            presenter.ObterCategoriasDeServicos();
+        }
+
+        protected override void OnResume()
+        {
+            base.OnResume();
+            InvalidateOptionsMenu();
+        }
+
+        /// <summary>
+        /// The way to the other screens: the account's entries follow whether the user is signed
+        /// in, and the payment and loyalty entries follow this build's theme.
+        /// </summary>
+        public override bool OnCreateOptionsMenu(IMenu menu)
+        {
+            MenuInflater.Inflate(Resource.Menu.home_menu, menu);
+            var logado = Usuario.Usuario.Logado;
+            menu.FindItem(Resource.Id.menu_entrar).SetVisible(!logado);
+            menu.FindItem(Resource.Id.menu_perfil).SetVisible(logado);
+            menu.FindItem(Resource.Id.menu_sair).SetVisible(logado);
+            menu.FindItem(Resource.Id.menu_carteira).SetVisible(MainApplication.AppTheme.ExibeOpcaoPagamentoOnline);
+            menu.FindItem(Resource.Id.menu_pontos).SetVisible(MainApplication.AppTheme.ExibeOpcaoProgramaDeFidelidade);
+            return true;
+        }
+
+        public override bool OnOptionsItemSelected(IMenuItem item)
+        {
+            switch (item.ItemId)
+            {
+                case Resource.Id.menu_entrar:
+                    StartActivity(new Intent(this, typeof(LoginActivity)));
+                    return true;
+                case Resource.Id.menu_perfil:
+                    StartActivity(new Intent(this, typeof(Perfil.PerfilActivity)));
+                    return true;
+                case Resource.Id.menu_compromissos:
+                    StartActivity(new Intent(this, typeof(MeusCompromissosActivity)));
+                    return true;
+                case Resource.Id.menu_favoritos:
+                    StartActivity(new Intent(this, typeof(FavoritosActivity)));
+                    return true;
+                case Resource.Id.menu_carteira:
+                    StartActivity(new Intent(this, typeof(FormasDePagamentoActivity)));
+                    return true;
+                case Resource.Id.menu_pontos:
+                    StartActivity(new Intent(this, typeof(PontosDeFidelidadeActivity)));
+                    return true;
+                case Resource.Id.menu_sair:
+                    Usuario.Usuario.Logout();
+                    ExibirMensagem(Mensagens.Main.LogoutRealizadoComSucesso);
+                    InvalidateOptionsMenu();
+                    return true;
+            }
+            return base.OnOptionsItemSelected(item);
+        }
+
+        private void Pesquisar()
+        {
+            var texto = textoPesquisa.Text?.Trim();
+            if (string.IsNullOrEmpty(texto) || texto.Length < 3)
+            {
+                ExibirMensagem(Mensagens.HomeTab.NenhumTextoDigitadoNaBusca);
+                return;
+            }
+
+            textoPesquisado = texto;
+            IrParaResultadoDaBuscaPorEstabelecimentosEhAlterarTextoDoBuscarEm();
+        }
+
+        /// <summary>
+        /// Searches around the device's last known position, when the location permission allows.
+        /// </summary>
+        private void BuscarPertoDeMim()
+        {
+            var posicao = ContextCompat.CheckSelfPermission(this, Android.Manifest.Permission.AccessFineLocation) == Permission.Granted
+                ? ((LocationManager)GetSystemService(LocationService))?.GetLastKnownLocation(LocationManager.GpsProvider)
+                : null;
+            if (posicao == null)
+            {
+                ExibirMensagem(Mensagens.NaoFoiPossivelIdentificarALocalizacao);
+                return;
+            }
+
+            textoPesquisado = null;
+            presenter.BuscarEndereco(GetString(Resource.String.home_minha_localizacao), posicao.Latitude, posicao.Longitude);
+        }
+
+        public void CarregaListaDeCategoriasDeServico(List<CategoriaServicoBusca> listaDeCategoriasDeServicos)
+        {
+            var lista = FindViewById<LinearLayout>(Resource.Id.home_lista_categorias);
+            lista.RemoveAllViews();
+            foreach (var categoria in listaDeCategoriasDeServicos)
+            {
+                var item = LayoutInflater.Inflate(Resource.Layout.home_item_categoria, lista, false);
+                item.FindViewById<TextView>(Resource.Id.home_categoria_nome).Text = categoria.Nome;
+                item.Click += (s, e) => IrParaResultadoDaBuscaPorCategoria(categoria.Id);
+                lista.AddView(item);
+            }
+        }
+
+        private void IrParaResultadoDaBuscaPorCategoria(int idCategoria)
+        {
+            var intent = new Intent(this, typeof(ResultadoDaBuscaPorEstabelecimentos.ResultadoDaBuscaPorEstabalecimentosActivity));
+            NavigateApp.PutExtra(intent, "CategoriaDeServicoFragment.IdCategoriaDeServicoSelecionada", idCategoria.ToString());
+            NavigateApp.ToIntent(this, intent);
+        }
+
+        public void IrParaResultadoDaBuscaPorEstabelecimentosEhAlterarTextoDoBuscarEm()
+        {
+            SetTextEnderecoDeBuscarEm();
+            var intent = new Intent(this, typeof(ResultadoDaBuscaPorEstabelecimentos.ResultadoDaBuscaPorEstabalecimentosActivity));
+            if (!string.IsNullOrEmpty(textoPesquisado))
+                NavigateApp.PutExtra(intent, "HomeActivity.TextoPesquisado", textoPesquisado);
+            NavigateApp.ToIntent(this, intent);
+        }
+
+        public void ExibirLoadCategoriaDeServico()
+        {
+            FindViewById<ProgressBar>(Resource.Id.home_load_categorias).Visibility = ViewStates.Visible;
+        }
+
+        public void OcultarLoadCategoriaDeServico()
+        {
+            FindViewById<ProgressBar>(Resource.Id.home_load_categorias).Visibility = ViewStates.Gone;
+        }
+
+        public void ExibirLoad()
+        {
+            progressDialog.ConfigStartLoading();
+        }
+
+        public void OcultarLoad()
+        {
+            progressDialog.Dismiss();
+        }
+
+        public void ExibirMensagem(string v)
+        {
+            v.ToastShow(ToastLength.Long);
+        }
+
+        private class CarouselPagesAdapter : FragmentPagerAdapter
+        {
+            private readonly List<Fragment> paginas;
+
+            public CarouselPagesAdapter(Android.Support.V4.App.FragmentManager manager, List<Fragment> paginas) : base(manager)
+            {
+                this.paginas = paginas;
+            }
+
+            public override int Count => paginas.Count;
+
+            public override Fragment GetItem(int position) => paginas[position];
+        }
     }
 }

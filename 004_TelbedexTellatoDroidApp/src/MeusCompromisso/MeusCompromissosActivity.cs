@@ -9,8 +9,8 @@ using Android.Widget;
 using Telbedex.Tellato.Droid.App.MeusCompromisso.Atuais;
 using Telbedex.Tellato.Droid.App.MeusCompromisso.Passados;
 using Telbedex.Tellato.Droid.Util;
-using Telbedex.Tellato.Droid.Util.Error;
 using Telbedex.Tellato.Droid.App.MeusCompromisso;
+using Telbedex.Tellato.Droid.App.MeusCompromisso.Detalhe;
 
 namespace Telbedex.Tellato.Droid.App.MeusCompromisso
 {

@@ -13,7 +13,7 @@ namespace Telbedex.Tellato.Droid.App.PagamentoOnline
     using Android.Support.V7.Widget;
     using Android.Support.Design.Widget;
 
-    using Core.Helpers;
+    using Telbedex.Tellato.Core.Helpers;
     using Code.Core;
     using Util;
     using Telbedex.Tellato.Agendamentos.DTO;

@@ -9,7 +9,7 @@ namespace Telbedex.Tellato.Droid.App.PagamentoOnline
     using Android.Views;
     using Android.Support.V7.Widget;
 
-    using Core.Helpers;
+    using Telbedex.Tellato.Core.Helpers;
     using Util;
     using Telbedex.Tellato.Agendamentos.DTO;
 

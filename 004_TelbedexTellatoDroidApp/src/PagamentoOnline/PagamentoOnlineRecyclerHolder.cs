@@ -9,9 +9,7 @@ namespace Telbedex.Tellato.Droid.App.PagamentoOnline
     using Android.Support.V7.Widget;
 
     using Util;
-    using Core.Support;
-    using Core.Util.Base;
-    using Core.Helpers;
+    using Telbedex.Tellato.Core.Helpers;
 
     /// <summary>
     /// Holds the views of one row of the payment list. Which fields get looked up depends on

@@ -1,3 +1,4 @@
+using PrecoTipo = Telbedex.Tellato.Servicos.Enums.PrecoTipoEnum;
 using System;
 using System.Collections.Generic;
 using System.Linq;

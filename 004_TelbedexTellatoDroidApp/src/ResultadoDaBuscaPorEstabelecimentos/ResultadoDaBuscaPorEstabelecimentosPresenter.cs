@@ -1,7 +1,4 @@
-using Telbedex.Tellato.Droid.Code;
-using Telbedex.Tellato.Droid.Code.AcessaDados;
 using Telbedex.Tellato.Droid.Code.Core;
-using Telbedex.Tellato.Droid.Code.Enum;
 using Telbedex.Tellato.Enderecos;
 using Telbedex.Tellato.Estabelecimentos;
 using Telbedex.Tellato.Estabelecimentos.Api;

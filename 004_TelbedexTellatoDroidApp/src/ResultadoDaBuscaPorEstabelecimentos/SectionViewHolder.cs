@@ -1,6 +1,5 @@
 using Android.Views;
 using Android.Widget;
-using Telbedex.Tellato.Droid.Code.Enum;
 using Telbedex.Tellato.Estabelecimentos;
 using System;
 

@@ -66,6 +66,7 @@ namespace Android.App
 
         public Intent Intent { get; set; } = new Intent();
         public Window Window { get; } = new Window();
+        public IWindowManager WindowManager { get; } = new GerenciadorDeJanelas();
         public LayoutInflater LayoutInflater => new LayoutInflater(this);
         public virtual MenuInflater MenuInflater => new MenuInflater(this);
         public ScreenOrientation RequestedOrientation { get; set; }
@@ -96,6 +97,8 @@ namespace Android.App
         protected virtual void OnDestroy() { }
         protected virtual void OnRestart() { }
         protected virtual void OnNewIntent(Intent intent) { }
+        protected virtual void OnSaveInstanceState(Bundle outState) { }
+        protected virtual void OnRestoreInstanceState(Bundle savedInstanceState) { }
         protected virtual void OnActivityResult(int requestCode, Result resultCode, Intent data) { }
         public virtual void OnRequestPermissionsResult(int requestCode, string[] permissions, Permission[] grantResults) { }
         public virtual void OnBackPressed() => Finish();
@@ -333,5 +336,43 @@ namespace Android.App
     {
         public DialogClickEventArgs(int which) { Which = which; }
         public int Which { get; }
+    }
+}
+
+namespace Android.App
+{
+    [AttributeUsage(AttributeTargets.Class)]
+    public sealed class ServiceAttribute : Attribute
+    {
+        public bool Exported { get; set; }
+        public string Name { get; set; }
+    }
+
+    /// <summary>A service the device runs when the app starts it.</summary>
+    public abstract class Service : ContextWrapper
+    {
+        public virtual void OnCreate() { }
+        public virtual void OnDestroy() { }
+        internal abstract void Executar(Intent intent);
+    }
+
+    /// <summary>Handles each intent off the UI thread, as Android does; the device waits for it.</summary>
+    public abstract class IntentService : Service
+    {
+        protected IntentService(string name) { }
+        protected abstract void OnHandleIntent(Intent intent);
+
+        internal override void Executar(Intent intent)
+        {
+            OnCreate();
+            var trabalho = System.Threading.Tasks.Task.Run(() => OnHandleIntent(intent));
+            Dispositivo.Interface.OperationStarted();
+            trabalho.ContinueWith(t =>
+            {
+                if (t.Exception != null)
+                    Dispositivo.FalhasDeServicos.Add(t.Exception.GetBaseException());
+                Dispositivo.Interface.OperationCompleted();
+            });
+        }
     }
 }

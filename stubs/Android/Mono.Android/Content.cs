@@ -30,8 +30,14 @@ namespace Android.Content
 
         public virtual void StartActivity(Intent intent) => Dispositivo.IniciarActivity(this, intent, null);
         public void StartActivity(Type type) => StartActivity(new Intent(this, type));
-        public virtual ComponentName StartService(Intent service) => null;
-        public virtual object GetSystemService(string name) => name == LayoutInflaterService ? new Views.LayoutInflater(this) : name == InputMethodService ? new Views.InputMethods.InputMethodManager() : (object)null;
+        /// <summary>The device creates the service the intent names and hands it the intent.</summary>
+        public virtual ComponentName StartService(Intent service)
+        {
+            var servico = (App.Service)Activator.CreateInstance(service.Componente);
+            servico.Executar(service);
+            return new ComponentName();
+        }
+        public virtual object GetSystemService(string name) => name == LayoutInflaterService ? new Views.LayoutInflater(this) : name == InputMethodService ? new Views.InputMethods.InputMethodManager() : name == LocationService ? new Locations.LocationManager() : (object)null;
         public virtual ISharedPreferences GetSharedPreferences(string name, FileCreationMode mode) => new SharedPreferences(Preferencias.Arquivo(name));
         public virtual void SendBroadcast(Intent intent) => Support.V4.Content.LocalBroadcastManager.Entregar(intent);
     }
@@ -225,6 +231,10 @@ namespace Android.OS
         public void Remove(string key) => Valores.Remove(key);
         public void PutString(string key, string value) => Valores[key] = value;
         public string GetString(string key) => Valores.TryGetValue(key, out var v) ? v?.ToString() : null;
+        public string GetString(string key, string defaultValue) => Valores.TryGetValue(key, out var v) ? v?.ToString() : defaultValue;
+        public int GetInt(string key, int defaultValue) => Valores.TryGetValue(key, out var v) ? Convert.ToInt32(v) : defaultValue;
+        public Java.Lang.Object Get(string key) => Valores.TryGetValue(key, out var v) ? v as Java.Lang.Object ?? (v == null ? null : new Java.Lang.String(v.ToString())) : null;
+        public void PutParcelable(string key, Java.Lang.Object value) => Valores[key] = value;
         public void PutInt(string key, int value) => Valores[key] = value;
         public int GetInt(string key) => Valores.TryGetValue(key, out var v) ? Convert.ToInt32(v) : 0;
         public void PutBoolean(string key, bool value) => Valores[key] = value;

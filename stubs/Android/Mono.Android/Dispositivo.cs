@@ -3,6 +3,7 @@
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
+using DiagnosticListener = System.Diagnostics.DiagnosticListener;
 using System.Linq;
 using System.Reflection;
 using System.Threading;
@@ -14,11 +15,48 @@ using Android.Widget;
 
 namespace Android.StandIn
 {
-    /// <summary>The app's single UI thread: a queue of work run by the pump, with async-void operations counted.</summary>
+    /// <summary>Counts the app's HTTP requests in flight, through the runtime's diagnostic events.</summary>
+    internal sealed class ObservadorDeRequisicoes : IObserver<DiagnosticListener>, IObserver<KeyValuePair<string, object>>
+    {
+        private static int emAndamento;
+        private static long ultimaAtividade;
+        private static readonly ObservadorDeRequisicoes instancia = new ObservadorDeRequisicoes();
+
+        static ObservadorDeRequisicoes() => DiagnosticListener.AllListeners.Subscribe(instancia);
+
+        public static void Garantir() { }
+        public static bool Ocioso(TimeSpan folga) => Volatile.Read(ref emAndamento) <= 0 && DateTime.UtcNow.Ticks - Interlocked.Read(ref ultimaAtividade) > folga.Ticks;
+        public static void Atividade() => Interlocked.Exchange(ref ultimaAtividade, DateTime.UtcNow.Ticks);
+
+        public void OnNext(DiagnosticListener listener)
+        {
+            if (listener.Name == "HttpHandlerDiagnosticListener")
+                listener.Subscribe(this, (nome, a, b) => true);
+        }
+
+        public void OnNext(KeyValuePair<string, object> evento)
+        {
+            if (evento.Key == "System.Net.Http.HttpRequestOut.Start")
+                Interlocked.Increment(ref emAndamento);
+            else if (evento.Key == "System.Net.Http.HttpRequestOut.Stop")
+                Interlocked.Decrement(ref emAndamento);
+            else
+                return;
+            Atividade();
+        }
+
+        public void OnCompleted() { }
+        public void OnError(Exception error) { }
+    }
+
+    /// <summary>The app's single UI thread: a queue of work run by the pump, with async-void operations and HTTP requests counted.</summary>
     public sealed class LinhaDaInterface : SynchronizationContext
     {
+        private static readonly TimeSpan folga = TimeSpan.FromMilliseconds(60);
         private readonly BlockingCollection<Action> fila = new BlockingCollection<Action>();
         private int pendentes;
+
+        public LinhaDaInterface() => ObservadorDeRequisicoes.Garantir();
 
         public override void Post(SendOrPostCallback d, object state) => fila.Add(() => d(state));
 
@@ -52,9 +90,10 @@ namespace Android.StandIn
                     if (fila.TryTake(out var acao))
                     {
                         acao();
+                        ObservadorDeRequisicoes.Atividade();
                         continue;
                     }
-                    if (Volatile.Read(ref pendentes) <= 0)
+                    if (Volatile.Read(ref pendentes) <= 0 && ObservadorDeRequisicoes.Ocioso(folga))
                         return;
                     var restante = fim - DateTime.UtcNow;
                     if (restante <= TimeSpan.Zero)
@@ -87,6 +126,10 @@ namespace Android.StandIn
         public static List<string> Toasts { get; } = new List<string>();
         public static List<DialogoNaTela> Dialogos { get; } = new List<DialogoNaTela>();
         public static List<Intent> IntentsExternas { get; } = new List<Intent>();
+        /// <summary>Errors of the services the app started, which Android would log.</summary>
+        public static List<Exception> FalhasDeServicos { get; } = new List<Exception>();
+        /// <summary>This device's identity, from which its push token is made.</summary>
+        public static string IdDoAparelho { get; set; } = "aparelho-standin-01";
         /// <summary>Permissions not granted; every other permission is.</summary>
         public static HashSet<string> PermissoesNegadas { get; } = new HashSet<string>();
         /// <summary>The person's answer when the app asks for permissions.</summary>
@@ -140,26 +183,32 @@ namespace Android.StandIn
         /// <summary>The views of the screen: the open dialog's, else the current activity's.</summary>
         public static View Raiz => (DialogoAberto?.Dialogo as Dialog)?.Conteudo ?? Atual?.Conteudo;
 
+        /// <summary>The visible view with that id name; "name#2" is the second of several.</summary>
         public static View Encontrar(string idNome)
         {
-            var id = Android.Content.Res.Resources.IdDoNome("id", idNome);
-            return Raiz?.Descendentes().FirstOrDefault(v => v.Id == id && v.EstaVisivel);
+            var partes = idNome.Split('#');
+            var id = Android.Content.Res.Resources.IdDoNome("id", partes[0]);
+            var ordem = partes.Length > 1 ? int.Parse(partes[1]) : 1;
+            return Raiz?.Descendentes().Where(v => v.Id == id && v.EstaVisivel).Skip(ordem - 1).FirstOrDefault();
         }
 
         public static T Encontrar<T>(string idNome) where T : View => (T)Encontrar(idNome);
 
         private static View Exigir(string idNome) => Encontrar(idNome) ?? throw new InvalidOperationException($"No visible view '{idNome}' on {Atual?.GetType().Name}.");
 
+        /// <summary>A tap reaches the view, or the nearest view around it that handles taps.</summary>
         public static void Tocar(string idNome)
         {
             var view = Exigir(idNome);
+            while (!view.Clicavel && view.Parent is View pai)
+                view = pai;
             Executar(() => view.PerformClick());
         }
 
         public static void Digitar(string idNome, string texto)
         {
-            var view = (TextView)Exigir(idNome);
-            Executar(() => view.Text = texto);
+            var view = Exigir(idNome);
+            Executar(() => view.DefinirTexto(texto));
         }
 
         public static void Voltar()
@@ -252,12 +301,20 @@ namespace Android.StandIn
         {
             var linhas = new List<string> { $"== {Atual?.GetType().Name ?? "(no activity)"}" };
             if (Raiz != null)
-                foreach (var view in Raiz.Descendentes().Where(v => v.Id > 0 && v.EstaVisivel))
+            {
+                var visiveis = Raiz.Descendentes().Where(v => v.Id > 0 && v.EstaVisivel).ToList();
+                var vistas = new Dictionary<int, int>();
+                foreach (var view in visiveis)
                 {
-                    var nome = Android.Content.Res.Resources.NomeDoId(view.Id);
+                    vistas[view.Id] = vistas.TryGetValue(view.Id, out var n) ? n + 1 : 1;
+                    var nome = Android.Content.Res.Resources.NomeDoId(view.Id) + (visiveis.Count(v => v.Id == view.Id) > 1 ? "#" + vistas[view.Id] : "");
                     var texto = view.TextoParaExibir();
                     linhas.Add($"  {nome} [{view.GetType().Name}]{(string.IsNullOrEmpty(texto) ? "" : ": " + texto)}");
                 }
+            }
+            var menu = Atual?.MenuDeOpcoes?.Itens.Where(i => i.IsVisible).ToList();
+            if (menu?.Any() == true && DialogoAberto == null)
+                linhas.Add($"  menu: {string.Join(", ", menu.Select(i => Android.Content.Res.Resources.NomeDoId(i.ItemId) + " (" + i.TitleFormatted + ")"))}");
             if (DialogoAberto != null)
                 linhas.Add($"  dialog: {DialogoAberto.Titulo} | {DialogoAberto.Mensagem} | buttons: {string.Join(", ", DialogoAberto.Botoes.Select(b => b.Texto))}");
             if (UltimoToast != null)

@@ -32,12 +32,16 @@ namespace Android.Graphics
         public static Color Black => new Color(0, 0, 0);
         public static Color Gray => new Color(136, 136, 136);
         public static Color Red => new Color(255, 0, 0);
+        public static Color Orange => new Color(255, 165, 0);
+        public static Color DarkGray => new Color(169, 169, 169);
 
         public static implicit operator int(Color cor) => cor.ToArgb();
         public override string ToString() => "#" + ToArgb().ToString("X8", CultureInfo.InvariantCulture);
     }
 
     public enum TypefaceStyle { Normal = 0, Bold = 1, Italic = 2 }
+
+    [Flags] public enum PaintFlags { AntiAlias = 1, UnderlineText = 8, StrikeThruText = 16 }
 
     public class Typeface : Java.Lang.Object
     {

@@ -11,7 +11,7 @@ using Android.Runtime;
 
 namespace Android.Content.Res
 {
-    public class Resources : Java.Lang.Object
+    public partial class Resources : Java.Lang.Object
     {
         private static readonly Dictionary<int, (string Tipo, string Nome)> nomes = new Dictionary<int, (string, string)>();
         private static readonly Dictionary<(string, string), int> ids = new Dictionary<(string, string), int>();
@@ -35,6 +35,8 @@ namespace Android.Content.Res
             nomes.Clear();
             ids.Clear();
             valores.Clear();
+            foreach (var referencia in aplicativo.GetReferencedAssemblies())
+                Assembly.Load(referencia);
             var designer = aplicativo.GetCustomAttribute<ResourceDesignerAttribute>();
             var classe = designer == null ? null : aplicativo.GetType(designer.FullName, true);
             foreach (var aninhada in classe?.GetNestedTypes() ?? Type.EmptyTypes)
@@ -163,15 +165,19 @@ namespace Android.Util
         public int WidthPixels { get; set; } = 1080;
         public int HeightPixels { get; set; } = 1920;
         public float ScaledDensity => Density;
+        public DisplayMetricsDensity DensityDpi => (DisplayMetricsDensity)(int)(Density * 160);
+        public const int DensityMedium = 160;
     }
+
+    public enum DisplayMetricsDensity { Low = 120, Medium = 160, High = 240, Xhigh = 320, Xxhigh = 480, Xxxhigh = 640 }
 
     public interface IAttributeSet { }
 
     public static class Log
     {
-        public static int Debug(string tag, string msg) => 0;
-        public static int Error(string tag, string msg) => 0;
-        public static int Info(string tag, string msg) => 0;
+        public static int Debug(string tag, string format, params object[] args) => 0;
+        public static int Error(string tag, string format, params object[] args) => 0;
+        public static int Info(string tag, string format, params object[] args) => 0;
     }
 }
 

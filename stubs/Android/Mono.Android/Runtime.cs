@@ -127,7 +127,9 @@ namespace Java.Lang
         public static implicit operator Object(string valor) => valor == null ? null : new String(valor);
     }
 
-    public sealed class String : Object
+    public interface ICharSequence { }
+
+    public sealed class String : Object, ICharSequence
     {
         private readonly string valor;
         public String(string valor) { this.valor = valor; }
@@ -146,7 +148,7 @@ namespace Java.Lang
         public void Run() => acao();
     }
 
-    public class Exception : System.Exception
+    public class Exception : Throwable
     {
         public Exception() { }
         public Exception(string message) : base(message) { }

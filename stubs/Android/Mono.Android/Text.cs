@@ -2,6 +2,7 @@
 // reduced to its text, input types.
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Text.RegularExpressions;
 
 namespace Android.Text
@@ -13,9 +14,7 @@ namespace Android.Text
 
     public enum FromHtmlOptions { ModeLegacy = 0 }
 
-    public interface ICharSequence { }
-
-    public interface ISpanned : ICharSequence { }
+    public interface ISpanned : Java.Lang.ICharSequence { }
 
     public interface IEditable : ISpanned { }
 
@@ -33,6 +32,15 @@ namespace Android.Text
     {
         public static ISpanned FromHtml(string source) => new SpannableString(System.Net.WebUtility.HtmlDecode(Regex.Replace(Regex.Replace(source ?? "", "<br\\s*/?>", "\n"), "<[^>]+>", "")));
         public static ISpanned FromHtml(string source, FromHtmlOptions flags) => FromHtml(source);
+    }
+
+    public class TextChangedEventArgs : EventArgs
+    {
+        public TextChangedEventArgs(string text) { Text = text; }
+        public IEnumerable<char> Text { get; }
+        public int Start => 0;
+        public int BeforeCount => 0;
+        public int AfterCount => Text?.Count() ?? 0;
     }
 
     public static class TextUtils

@@ -17,7 +17,7 @@ namespace Android.Views
     [Flags]
     public enum WindowManagerFlags { KeepScreenOn = 0x80, Fullscreen = 0x400, DrawsSystemBarBackgrounds = unchecked((int)0x80000000), TranslucentStatus = 0x04000000, LayoutNoLimits = 0x200 }
 
-    public enum SoftInput { StateHidden = 2, AdjustResize = 16, AdjustPan = 32 }
+    public enum SoftInput { StateHidden = 2, StateAlwaysHidden = 3, AdjustResize = 16, AdjustPan = 32 }
 
     public enum GravityFlags { Center = 17, Left = 3, Right = 5, Top = 48, Bottom = 80, CenterHorizontal = 1, CenterVertical = 16, Start = 8388611, End = 8388613 }
 
@@ -53,6 +53,7 @@ namespace Android.Views
         public bool Selected { get; set; }
         public bool Activated { get; set; }
         public bool IsFocused { get; private set; }
+        public bool HasFocus => IsFocused;
         public float Alpha { get; set; } = 1;
         public float TranslationX { get; set; }
         public float TranslationY { get; set; }
@@ -80,6 +81,9 @@ namespace Android.Views
         public interface IOnClickListener { void OnClick(View v); }
         private IOnClickListener ouvinteDeClique;
         public void SetOnClickListener(IOnClickListener l) => ouvinteDeClique = l;
+
+        /// <summary>Whether a tap on this view is handled here rather than by the view around it.</summary>
+        internal virtual bool Clicavel => Click != null || ouvinteDeClique != null || Clickable;
 
         public virtual bool PerformClick()
         {
@@ -123,6 +127,9 @@ namespace Android.Views
 
         /// <summary>Shown when this view and every view above it is visible.</summary>
         public bool EstaVisivel => Visibility == ViewStates.Visible && (Pai == null || Pai.EstaVisivel);
+
+        /// <summary>What the person types into this view.</summary>
+        public virtual void DefinirTexto(string texto) => throw new InvalidOperationException($"{GetType().Name} takes no text.");
 
         /// <summary>What the device prints for this view.</summary>
         public virtual string TextoParaExibir() => null;
@@ -190,6 +197,7 @@ namespace Android.Views
         }
 
         public void RemoveViewAt(int index) => RemoveView(GetChildAt(index));
+        public int IndexOfChild(View child) => filhos.IndexOf(child);
 
         public override IEnumerable<View> Descendentes() => new View[] { this }.Concat(filhos.ToList().SelectMany(f => f.Descendentes()));
 
@@ -283,9 +291,9 @@ namespace Android.Views
         }
 
         /// <summary>Plain names are Android.Widget or Android.Views types; dotted names are Java names or the app's C# names.</summary>
-        private static Type Tipo(string nome)
+        internal static Type Tipo(string nome)
         {
-            if (tipos == null)
+            if (tipos == null || !tipos.ContainsKey(nome))
             {
                 var todos = AppDomain.CurrentDomain.GetAssemblies().Where(a => !a.IsDynamic).SelectMany(a =>
                 {
@@ -304,6 +312,23 @@ namespace Android.Views
             }
             return tipos.TryGetValue(nome, out var tipo) ? tipo : throw new InvalidOperationException($"No view type for layout element <{nome}>.");
         }
+    }
+
+    public class Display : Java.Lang.Object
+    {
+        public void GetMetrics(Util.DisplayMetrics outMetrics) { outMetrics.WidthPixels = Content.Res.Resources.Atual.DisplayMetrics.WidthPixels; outMetrics.HeightPixels = Content.Res.Resources.Atual.DisplayMetrics.HeightPixels; outMetrics.Density = Content.Res.Resources.Atual.DisplayMetrics.Density; }
+        public void GetSize(Graphics.Point outSize) { outSize.X = Content.Res.Resources.Atual.DisplayMetrics.WidthPixels; outSize.Y = Content.Res.Resources.Atual.DisplayMetrics.HeightPixels; }
+    }
+
+    public interface IWindowManager { Display DefaultDisplay { get; } }
+
+    internal sealed class GerenciadorDeJanelas : Java.Lang.Object, IWindowManager { public Display DefaultDisplay { get; } = new Display(); }
+
+    public class WindowManagerLayoutParams : ViewGroup.LayoutParams
+    {
+        public WindowManagerLayoutParams() : base(-1, -1) { }
+        public const int MatchParent = -1;
+        public const int WrapContent = -2;
     }
 
     public class Window : Java.Lang.Object
@@ -354,7 +379,7 @@ namespace Android.Views
                 {
                     ItemId = Res.IdDoNome("id", Atributo("http://schemas.android.com/apk/res/android", "id").Split('/')[1]),
                     TitleFormatted = Res.Resolver(Atributo("http://schemas.android.com/apk/res/android", "title")),
-                    ActionView = acao == null ? null : (View)Activator.CreateInstance(Type.GetType(acao + ", Mono.Android") ?? typeof(View), context)
+                    ActionView = acao == null ? null : (View)Activator.CreateInstance(LayoutInflater.Tipo(acao), context)
                 });
             }
         }

@@ -30,12 +30,6 @@ namespace Android.Widget
 
         public enum BufferType { Normal, Spannable, Editable }
 
-        public class TextChangedEventArgs : EventArgs
-        {
-            public TextChangedEventArgs(string text) { Text = text; }
-            public IEnumerable<char> Text { get; }
-        }
-
         public class AfterTextChangedEventArgs : EventArgs { }
 
         public class EditorActionEventArgs : EventArgs
@@ -48,8 +42,8 @@ namespace Android.Widget
 
         public interface IOnEditorActionListener { bool OnEditorAction(TextView v, ImeAction actionId, KeyEvent e); }
 
-        public event EventHandler<TextChangedEventArgs> TextChanged;
-        public event EventHandler<TextChangedEventArgs> BeforeTextChanged;
+        public event EventHandler<Text.TextChangedEventArgs> TextChanged;
+        public event EventHandler<Text.TextChangedEventArgs> BeforeTextChanged;
         public event EventHandler<AfterTextChangedEventArgs> AfterTextChanged;
         public event EventHandler<EditorActionEventArgs> EditorAction;
         private IOnEditorActionListener ouvinteDeAcao;
@@ -62,9 +56,9 @@ namespace Android.Widget
                 var novo = value ?? "";
                 if (novo == texto)
                     return;
-                BeforeTextChanged?.Invoke(this, new TextChangedEventArgs(texto));
+                BeforeTextChanged?.Invoke(this, new Text.TextChangedEventArgs(texto));
                 texto = novo;
-                TextChanged?.Invoke(this, new TextChangedEventArgs(texto));
+                TextChanged?.Invoke(this, new Text.TextChangedEventArgs(texto));
                 AfterTextChanged?.Invoke(this, new AfterTextChangedEventArgs());
             }
         }
@@ -72,6 +66,8 @@ namespace Android.Widget
         public Text.ISpanned TextFormatted { get => new Text.SpannableString(Text); set => Text = value?.ToString(); }
         public string Hint { get; set; }
         public string Error { get; set; }
+        public Graphics.PaintFlags PaintFlags { get; set; }
+        public float TextSize { get; set; }
         public int CorDoTexto { get; private set; }
         public ImeAction ImeOptions { get; set; }
         public Text.InputTypes InputType { get; set; }
@@ -80,7 +76,7 @@ namespace Android.Widget
 
         public void SetText(string text, BufferType type) => Text = text;
         public void SetText(int resid) => Text = Context.GetString(resid);
-        public void SetText(Text.ICharSequence text, BufferType type) => Text = text?.ToString();
+        public void SetText(Java.Lang.ICharSequence text, BufferType type) => Text = text?.ToString();
         public void SetError(string error, Graphics.Drawables.Drawable icon) => Error = error;
         public void SetTextColor(Graphics.Color color) => CorDoTexto = color.ToArgb();
         public void SetTextColor(int color) => CorDoTexto = color;
@@ -97,11 +93,14 @@ namespace Android.Widget
             ouvinteDeAcao?.OnEditorAction(this, actionCode, null);
         }
 
+        public override void DefinirTexto(string texto) => Text = texto;
+
         public override string TextoParaExibir() => string.IsNullOrEmpty(Error) ? Text : $"{Text} (error: {Error})";
     }
 
     public class EditText : TextView
     {
+        internal override bool Clicavel => true;
         public EditText(Context context) : base(context) { }
         public EditText(Context context, Util.IAttributeSet attrs) : base(context) { }
         public void SetSelection(int index) { }
@@ -118,6 +117,7 @@ namespace Android.Widget
     {
         public Button(Context context) : base(context) { }
         public Button(Context context, Util.IAttributeSet attrs) : base(context) { }
+        public void SetAllCaps(bool allCaps) { }
     }
 
     public class CompoundButton : Button
@@ -148,6 +148,8 @@ namespace Android.Widget
         }
 
         public void Toggle() => Checked = !Checked;
+
+        internal override bool Clicavel => true;
 
         public override bool PerformClick()
         {
@@ -201,10 +203,20 @@ namespace Android.Widget
 
     public enum Orientation { Horizontal = 0, Vertical = 1 }
 
+    public enum LayoutRules { LeftOf = 0, RightOf = 1, Above = 2, Below = 3, AlignParentLeft = 9, AlignParentTop = 10, AlignParentRight = 11, AlignParentBottom = 12, CenterInParent = 13, CenterHorizontal = 14, CenterVertical = 15, AlignParentStart = 20, AlignParentEnd = 21 }
+
     public class RelativeLayout : ViewGroup
     {
         public RelativeLayout(Context context) : base(context) { }
         public RelativeLayout(Context context, Util.IAttributeSet attrs) : base(context) { }
+
+        public new class LayoutParams : MarginLayoutParams
+        {
+            public LayoutParams(int width, int height) : base(width, height) { }
+            public Dictionary<LayoutRules, int> Regras { get; } = new Dictionary<LayoutRules, int>();
+            public void AddRule(LayoutRules verb) => Regras[verb] = -1;
+            public void AddRule(LayoutRules verb, int subject) => Regras[verb] = subject;
+        }
     }
 
     public class FrameLayout : ViewGroup
@@ -265,6 +277,7 @@ namespace Android.Widget
         public RatingBar(Context context) : base(context) { }
         public float Rating { get; set; }
         public int NumStars { get; set; } = 5;
+        public override void DefinirTexto(string texto) => Rating = float.Parse(texto, System.Globalization.CultureInfo.InvariantCulture);
         public override string TextoParaExibir() => $"{Rating} stars";
     }
 }

@@ -145,6 +145,18 @@ namespace Android.Support.V7.Widget
         public void SetNavigationIcon(int resId) => IconeDeNavegacao = resId;
         public void SetNavigationIcon(Drawable icon) => IconeDeNavegacao = icon?.IdDoRecurso;
         public void SetTitleTextColor(int color) { }
+        public IMenu Menu { get; } = new Menu();
+        /// <summary>The items' action views are shown in the toolbar, under the items' ids.</summary>
+        public void InflateMenu(int resId)
+        {
+            new MenuInflater(Context).Inflate(resId, Menu);
+            for (var i = 0; i < Menu.Size(); i++)
+                if (Menu.GetItem(i).ActionView is Android.Views.View acao && acao.Parent == null)
+                {
+                    acao.Id = Menu.GetItem(i).ItemId;
+                    AddView(acao);
+                }
+        }
 
         /// <summary>The navigation (up) button, as the person taps it.</summary>
         public void TocarNavegacao() => NavigationClick?.Invoke(this, new NavigationClickEventArgs());

@@ -12,7 +12,7 @@ namespace Android.Support.V4.App
         public Android.App.Activity Activity { get; internal set; }
         public Context Context => Activity;
         public Bundle Arguments { get; set; }
-        public View View { get; internal set; }
+        public Android.Views.View View { get; internal set; }
         public bool IsAdded => Activity != null;
         public FragmentManager FragmentManager { get; internal set; }
         public FragmentManager ChildFragmentManager { get; } = new FragmentManager();
@@ -20,8 +20,8 @@ namespace Android.Support.V4.App
         public bool UserVisibleHint { get; set; } = true;
 
         public virtual void OnCreate(Bundle savedInstanceState) { }
-        public virtual View OnCreateView(LayoutInflater inflater, ViewGroup container, Bundle savedInstanceState) => null;
-        public virtual void OnViewCreated(View view, Bundle savedInstanceState) { }
+        public virtual Android.Views.View OnCreateView(LayoutInflater inflater, ViewGroup container, Bundle savedInstanceState) => null;
+        public virtual void OnViewCreated(Android.Views.View view, Bundle savedInstanceState) { }
         public virtual void OnActivityCreated(Bundle savedInstanceState) { }
         public virtual void OnStart() { }
         public virtual void OnResume() { }
@@ -30,6 +30,7 @@ namespace Android.Support.V4.App
         public virtual void OnDestroyView() { }
         public virtual void OnDestroy() { }
         public virtual void OnAttach(Context context) { }
+        public virtual void SetMenuVisibility(bool menuVisible) { }
         public virtual void OnActivityResult(int requestCode, Android.App.Result resultCode, Intent data) { }
         public virtual void OnRequestPermissionsResult(int requestCode, string[] permissions, Android.Content.PM.Permission[] grantResults) { }
 

@@ -16,6 +16,20 @@ namespace Telbedex.Tellato.PagamentoOnline.Enums
         elo = 8,
         diners = 9,
         enRoute = 10,
-        vouyager = 11
+        vouyager = 11,
+        HIPER = 12,
+        CABAL = 13,
+        MAIS = 14,
+        BANESCARD = 15,
+        CIELO_PROPRIO = 16,
+        VISA = visa,
+        MASTERCARD = mastercard,
+        MASTERCART = mastercard,
+        AMEX = amex,
+        AMERICAN = amex,
+        DINERS = diners,
+        DINERSCLUB = diners,
+        ELO = elo,
+        HIPERCARD = hipercard
     }
 }

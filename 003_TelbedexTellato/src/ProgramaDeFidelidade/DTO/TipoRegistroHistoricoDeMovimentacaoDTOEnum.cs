@@ -17,6 +17,10 @@ namespace Telbedex.Tellato.ProgramaDeFidelidade.DTO
         EstornoDePontosGanhos = 6,
         ExpiracaoDePontos = 7,
         ProrrogacaoDeValidadeDePontos = 8,
-        CancelamentoDePontoAvulso = 9
+        CancelamentoDePontoAvulso = 9,
+        Nenhum = Desconhecido,
+        ExtornoUsoDePontos = EstornoDePontosUsados,
+        ExtornoGanhoDePontos = EstornoDePontosGanhos,
+        ValidadeProrrogada = ProrrogacaoDeValidadeDePontos
     }
 }

@@ -8,7 +8,9 @@ namespace Telbedex.Tellato.Servicos.Enums
         PrecoFixo = 1,
         ApartirDe = 2,
         PrecoPromocional = 3,
-        Gratuito = 4
+        Gratuito = 4,
+        Normal = PrecoFixo,
+        Faixa = ApartirDe
     }
 
 }

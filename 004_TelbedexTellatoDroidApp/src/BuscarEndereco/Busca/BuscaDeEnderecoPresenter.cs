@@ -1,4 +1,3 @@
-using Telbedex.Tellato.App.BuscarEndereco.Busca;
 using Telbedex.Tellato.Enderecos;
 using Telbedex.Tellato.External;
 using Telbedex.Tellato.External.Api;

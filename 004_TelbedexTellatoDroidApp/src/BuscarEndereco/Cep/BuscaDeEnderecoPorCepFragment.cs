@@ -4,8 +4,6 @@ using Android.Runtime;
 using Android.OS;
 using Android.Views;
 using Android.Widget;
-using Telbedex.Tellato.App.BuscarEndereco.MapaCentral;
-using Telbedex.Tellato.Droid.App.BuscarEndereco.MapaCentral;
 using Telbedex.Tellato.Droid.Util;
 using Telbedex.Tellato.App.BuscarEndereco.Cep;
 using Android.Support.Design.Widget;

@@ -4,6 +4,7 @@ using System.Globalization;
 using System.Linq;
 using System.Threading;
 using Android.App;
+using Android.Runtime;
 using Android.Content;
 using Android.Content.PM;
 using Android.OS;
@@ -11,17 +12,15 @@ using Android.Support.Design.Widget;
 using Android.Views;
 using Android.Widget;
 using Newtonsoft.Json;
-using Telbedex.Mensagens;
 using Telbedex.Tellato.Droid.App.Home;
 using Telbedex.Tellato.Droid.Util;
-using Telbedex.Tellato.Droid.Util.Permissao;
 using Telbedex.Tellato.Droid.Util.Validation;
 using Telbedex.Tellato.Usuarios;
 using Xamarin.Facebook;
 using Xamarin.Facebook.Login;
 using Xamarin.Facebook.Login.Widget;
-using static Telbedex.Mensagens.Main;
-using static Telbedex.Mensagens.Perfil;
+using static Telbedex.Tellato.Mensagens.Main;
+using static Telbedex.Tellato.Mensagens.Perfil;
 
 namespace Telbedex.Tellato.Droid.App.Login.Cadastro
 {

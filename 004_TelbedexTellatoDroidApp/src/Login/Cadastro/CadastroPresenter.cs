@@ -91,7 +91,7 @@ namespace Telbedex.Tellato.Droid.App.Login.Cadastro
 
                 _cadastroActivity.AbrirPopupCarregando();
 
-                var retorno = await UsuariosApiClient.CadastrarNovoUsuario(novoUsuario);
+                await UsuariosApiClient.CadastrarNovoUsuario(novoUsuario);
                 _cadastroActivity.UsuarioFoiCadastrado(true);
 
             }

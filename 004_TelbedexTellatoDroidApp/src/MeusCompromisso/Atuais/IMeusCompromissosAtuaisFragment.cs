@@ -12,7 +12,7 @@ namespace Telbedex.Tellato.Droid.App.MeusCompromisso.Atuais
         /// <summary>
         /// The total count lets the view tell when no more pages remain.
         /// </summary>
-        void DevolverAgendamentos(List<Agendamento> registros, int totalRegistros);
+        void DevolverAgendamentos(List<Telbedex.Tellato.Agendamentos.Agendamento> registros, int totalRegistros);
         void ConstruirSemCompromissosAtuais();
         void ExibirLoad();
         void OcultarLoad();

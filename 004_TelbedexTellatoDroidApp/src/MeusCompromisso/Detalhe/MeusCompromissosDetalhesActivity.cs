@@ -27,7 +27,6 @@ using RU.Dimorinny.ShowCaseCard;
 using RU.Dimorinny.ShowCaseCard.Position;
 using Android.Support.V4.Content;
 using Telbedex.Tellato.Droid.Util;
-using Telbedex.Tellato.Agendamentos.Models.Response;
 
 namespace Telbedex.Tellato.Droid.App.MeusCompromisso.Detalhe
 {

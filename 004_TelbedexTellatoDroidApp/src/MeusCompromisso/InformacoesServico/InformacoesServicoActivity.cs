@@ -6,7 +6,6 @@ using Android.Widget;
 using Telbedex.Tellato.Api;
 using Telbedex.Tellato.Droid.Extensions;
 using Telbedex.Tellato.Droid.Util;
-using Telbedex.Tellato.Droid.Util.Error;
 
 namespace Telbedex.Tellato.Droid.App.MeusCompromisso.InformacoesServico
 {

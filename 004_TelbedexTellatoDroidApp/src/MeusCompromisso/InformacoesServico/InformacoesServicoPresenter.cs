@@ -2,7 +2,6 @@ using System;
 using System.Linq;
 using Android.Util;
 using Telbedex.Tellato.Api;
-using Telbedex.Tellato.Droid.Util.Error;
 using Telbedex.Tellato.Servicos.Api;
 
 namespace Telbedex.Tellato.Droid.App.MeusCompromisso.InformacoesServico

@@ -12,7 +12,7 @@ namespace Telbedex.Tellato.Droid.App.MeusCompromisso.Passados
         /// <summary>
         /// The total count lets the view tell when no more pages remain.
         /// </summary>
-        void DevolverAgendamentos(List<Agendamento> registros, int totalRegistros);
+        void DevolverAgendamentos(List<Telbedex.Tellato.Agendamentos.Agendamento> registros, int totalRegistros);
         void ExibirLoad();
         void OcultarLoad();
         void RemoverLoadingPaginador();

@@ -1,4 +1,3 @@
-using Telbedex.Tellato.Api.Enderecos;
 using Telbedex.Tellato.Enderecos;
 using Telbedex.Tellato.ProgramaDeFidelidade;
 using Telbedex.Tellato.ProgramaDeFidelidade.Api;

@@ -102,7 +102,7 @@ namespace Telbedex.Tellato.Droid.App.PontosDeFidelidade.TrocarPontos.Historico
         {         
             if (sender != null)
             {
-                var tab = this.Activity.FindViewById<Android.Support.Design.Widget.TabLayout>(Resource.Id.trocar_tab_layout);
+                var tab = this.Activity.FindViewById<Android.Support.Design.Widget.TabLayout>(Resource.Id.tabLayout);
                 tab.GetTabAt(0)?.Select();
             }
         }

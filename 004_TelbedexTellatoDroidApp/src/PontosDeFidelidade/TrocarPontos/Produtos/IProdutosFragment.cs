@@ -13,5 +13,6 @@ namespace Telbedex.Tellato.Droid.App.PontosDeFidelidade.TrocarPontos.Produtos
         /// Shown when there is nothing to redeem.
         /// </summary>
         void ConstruirSemPontos();
+        void FecharLoad();
     }
 }

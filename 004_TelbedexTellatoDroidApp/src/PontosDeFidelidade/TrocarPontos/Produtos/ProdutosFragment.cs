@@ -185,9 +185,7 @@ namespace Telbedex.Tellato.Droid.App.PontosDeFidelidade.TrocarPontos.Produtos
 
         private void ExibirOuOcultarViewSemComPontos(bool exibir)
         {
-            // This looks up rcView_servicos rather than rcView_produtos and replaces _recyclerView
-            // with the result.
-            _recyclerView = this.produtosFragment.FindViewById<RecyclerView>(Resource.Id.rcView_servicos);
+            _recyclerView = this.produtosFragment.FindViewById<RecyclerView>(Resource.Id.rcView_produtos);
 
             if (exibir)
             {

@@ -4,7 +4,6 @@ using System.Linq;
 using System.Collections.Generic;
 using Telbedex.Tellato.External;
 using Telbedex.Tellato.External.Api;
-using Telbedex.Tellato.External.Cep;
 using Telbedex.Tellato.Enderecos;
 
 namespace Telbedex.Tellato.App.ResultadoPesquisaPorEndereco

@@ -2,7 +2,6 @@ using Android.Util;
 using Telbedex.Tellato.Droid.Util;
 using Telbedex.Tellato.External;
 using Telbedex.Tellato.External.Api;
-using Telbedex.Tellato.External.Cep;
 using System;
 
 namespace Telbedex.Tellato.App.BuscarEndereco.Cep
