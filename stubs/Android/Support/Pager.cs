@@ -42,6 +42,7 @@ namespace Android.Support.V4.View
         }
 
         public event EventHandler<PageSelectedEventArgs> PageSelected;
+        internal event Action AdapterMudou;
         public int OffscreenPageLimit { get; set; }
 
         public PagerAdapter Adapter
@@ -52,6 +53,7 @@ namespace Android.Support.V4.View
                 adapter = value;
                 adapter.Alterado += Montar;
                 Montar();
+                AdapterMudou?.Invoke();
             }
         }
 
@@ -171,12 +173,23 @@ namespace Android.Support.Design.Widget
         public void SetupWithViewPager(V4.View.ViewPager viewPager)
         {
             pager = viewPager;
-            abas.Clear();
-            for (var i = 0; i < viewPager.Adapter.Count; i++)
-                AddTab(NewTab().SetText(viewPager.Titulo(i)));
             viewPager.PageSelected += (s, e) => SelectedTabPosition = e.Position;
-            SelectedTabPosition = viewPager.CurrentItem;
+            viewPager.AdapterMudou += Montar;
+            Montar();
         }
+
+        /// <summary>The tabs are made again whenever the pager gets an adapter.</summary>
+        private void Montar()
+        {
+            abas.Clear();
+            for (var i = 0; i < (pager.Adapter?.Count ?? 0); i++)
+                AddTab(NewTab().SetText(pager.Titulo(i)));
+            SelectedTabPosition = pager.CurrentItem;
+        }
+
+        /// <summary>The person taps the tab with that title, or at that position.</summary>
+        public override void DefinirTexto(string texto) =>
+            (abas.Find(a => string.Equals(a.Text, texto, StringComparison.OrdinalIgnoreCase)) ?? abas[int.Parse(texto) - 1]).Select();
 
         internal void Selecionar(Tab tab)
         {
