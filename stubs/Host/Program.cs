@@ -5,7 +5,7 @@ using Android.StandIn;
 using Telbedex.Tellato.Droid.App;
 
 var aplicativo = typeof(MainApplication).Assembly;
-const string ajuda = "commands: tap <id> | type <id> <text> | back | up | menu <id> | dialog <button> | open <Activity> [key=value ...] | deny-permissions | grant-permissions | screen | quit";
+const string ajuda = "commands: tap <id> | type <id> <text> | back | up | menu <id> | dialog <button> | open <Activity> [key=value ...] | deny-permissions | grant-permissions | facebook <token> <first name> <last name> <e-mail> | screen | quit";
 
 void Fazer(Action acao)
 {
@@ -46,6 +46,12 @@ while (true)
             break;
         case "deny-permissions": Dispositivo.ConcederPermissoesPedidas = false; Dispositivo.PermissoesNegadas.UnionWith(new[] { Android.Manifest.Permission.AccessCoarseLocation, Android.Manifest.Permission.AccessFineLocation, Android.Manifest.Permission.Camera }); break;
         case "grant-permissions": Dispositivo.ConcederPermissoesPedidas = true; Dispositivo.PermissoesNegadas.Clear(); break;
+        case "facebook":
+            var conta = linha.Trim().Split(' ', StringSplitOptions.RemoveEmptyEntries);
+            Xamarin.Facebook.ContaDoFacebook.Token = conta.ElementAtOrDefault(1);
+            Xamarin.Facebook.ContaDoFacebook.Perfil = new Xamarin.Facebook.Profile { FirstName = conta.ElementAtOrDefault(2), LastName = conta.ElementAtOrDefault(3) };
+            Xamarin.Facebook.ContaDoFacebook.PerfilJson = Newtonsoft.Json.JsonConvert.SerializeObject(new { first_name = conta.ElementAtOrDefault(2), last_name = conta.ElementAtOrDefault(3), email = conta.ElementAtOrDefault(4) });
+            break;
         case "screen": break;
         case "quit": return;
         default: Console.WriteLine(ajuda); break;

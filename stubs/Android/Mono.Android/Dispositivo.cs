@@ -149,6 +149,7 @@ namespace Android.StandIn
             Toasts.Clear();
             Dialogos.Clear();
             IntentsExternas.Clear();
+            FalhasDeServicos.Clear();
             if (!manterDados)
                 Preferencias.Limpar();
             Android.Content.Res.Resources.Carregar(aplicativo);
@@ -208,7 +209,11 @@ namespace Android.StandIn
         public static void Digitar(string idNome, string texto)
         {
             var view = Exigir(idNome);
-            Executar(() => view.DefinirTexto(texto));
+            Executar(() =>
+            {
+                view.RequestFocus();
+                view.DefinirTexto(texto);
+            });
         }
 
         public static void Voltar()
