@@ -74,7 +74,10 @@ namespace Android.Content
         public Net.Uri Data { get; set; }
         public string Type { get; set; }
         public ActivityFlags Flags { get; set; }
-        public OS.Bundle Extras { get; private set; } = new OS.Bundle();
+        private readonly OS.Bundle extras = new OS.Bundle();
+
+        /// <summary>Null while the intent carries no extra, as on Android.</summary>
+        public OS.Bundle Extras => extras.Valores.Count == 0 ? null : extras;
 
         public Intent SetClass(Context context, Type type) { Componente = type; return this; }
         public Intent SetAction(string action) { Action = action; return this; }
@@ -82,16 +85,17 @@ namespace Android.Content
         public Intent SetData(Net.Uri data) { Data = data; return this; }
         public Intent SetFlags(ActivityFlags flags) { Flags = flags; return this; }
         public Intent AddFlags(ActivityFlags flags) { Flags |= flags; return this; }
-        public Intent PutExtra(string name, string value) { Extras.Valores[name] = value; return this; }
-        public Intent PutExtra(string name, int value) { Extras.Valores[name] = value; return this; }
-        public Intent PutExtra(string name, long value) { Extras.Valores[name] = value; return this; }
-        public Intent PutExtra(string name, bool value) { Extras.Valores[name] = value; return this; }
-        public Intent PutExtra(string name, double value) { Extras.Valores[name] = value; return this; }
-        public Intent PutExtras(OS.Bundle extras) { foreach (var par in extras.Valores) Extras.Valores[par.Key] = par.Value; return this; }
-        public bool HasExtra(string name) => Extras.Valores.ContainsKey(name);
-        public string GetStringExtra(string name) => Extras.GetString(name);
-        public int GetIntExtra(string name, int defaultValue) => Extras.Valores.TryGetValue(name, out var v) ? Convert.ToInt32(v) : defaultValue;
-        public bool GetBooleanExtra(string name, bool defaultValue) => Extras.Valores.TryGetValue(name, out var v) ? Convert.ToBoolean(v) : defaultValue;
+        public Intent PutExtra(string name, string value) { extras.Valores[name] = value; return this; }
+        public Intent PutExtra(string name, int value) { extras.Valores[name] = value; return this; }
+        public Intent PutExtra(string name, long value) { extras.Valores[name] = value; return this; }
+        public Intent PutExtra(string name, bool value) { extras.Valores[name] = value; return this; }
+        public Intent PutExtra(string name, double value) { extras.Valores[name] = value; return this; }
+        public Intent PutExtra(string name, Java.Lang.Object value) { extras.Valores[name] = value; return this; }
+        public Intent PutExtras(OS.Bundle extras) { foreach (var par in extras.Valores) this.extras.Valores[par.Key] = par.Value; return this; }
+        public bool HasExtra(string name) => extras.Valores.ContainsKey(name);
+        public string GetStringExtra(string name) => extras.GetString(name);
+        public int GetIntExtra(string name, int defaultValue) => extras.Valores.TryGetValue(name, out var v) ? Convert.ToInt32(v) : defaultValue;
+        public bool GetBooleanExtra(string name, bool defaultValue) => extras.Valores.TryGetValue(name, out var v) ? Convert.ToBoolean(v) : defaultValue;
         public static Intent CreateChooser(Intent target, string title) => target;
     }
 

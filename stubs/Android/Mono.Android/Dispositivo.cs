@@ -132,6 +132,10 @@ namespace Android.StandIn
         public static string IdDoAparelho { get; set; } = "aparelho-standin-01";
         /// <summary>Permissions not granted; every other permission is.</summary>
         public static HashSet<string> PermissoesNegadas { get; } = new HashSet<string>();
+        /// <summary>The picture the camera takes, or null when the person gives up.</summary>
+        public static byte[] FotoDaCamera { get; set; }
+        /// <summary>The picture picked in the gallery, or null when the person gives up.</summary>
+        public static byte[] FotoDaGaleria { get; set; }
         /// <summary>The person's answer when the app asks for permissions.</summary>
         public static bool ConcederPermissoesPedidas { get; set; } = true;
         public static Assembly Aplicativo { get; private set; }
@@ -237,12 +241,14 @@ namespace Android.StandIn
         internal static void IniciarActivity(Context origem, Intent intent, int? requestCode)
         {
             var tipo = intent.Componente;
+            var chamador = origem as Activity;
             if (tipo == null)
             {
                 IntentsExternas.Add(intent);
+                if (requestCode.HasValue && chamador != null)
+                    Interface.Enfileirar(() => ResponderIntentExterna(chamador, intent, requestCode.Value));
                 return;
             }
-            var chamador = origem as Activity;
             Interface.Enfileirar(() =>
             {
                 var atributo = tipo.GetCustomAttribute<ActivityAttribute>();
@@ -278,6 +284,21 @@ namespace Android.StandIn
                 Pilha.Add(nova);
                 nova.ChamarOnCreate();
             });
+        }
+
+        /// <summary>The camera and the gallery hand back the picture the device holds; anything else comes back cancelled.</summary>
+        private static void ResponderIntentExterna(Activity chamador, Intent intent, int requestCode)
+        {
+            Intent dados = null;
+            if (intent.Action == Android.Provider.MediaStore.ActionImageCapture && FotoDaCamera != null)
+                dados = new Intent().PutExtra("data", Android.Graphics.BitmapFactory.DecodeByteArray(FotoDaCamera, 0, FotoDaCamera.Length));
+            else if (intent.Action == Intent.ActionGetContent && FotoDaGaleria != null)
+            {
+                var endereco = Android.Net.Uri.Parse($"content://media/galeria/{ContentResolver.Conteudos.Count + 1}");
+                ContentResolver.Conteudos[endereco.ToString()] = FotoDaGaleria;
+                dados = new Intent { Data = endereco };
+            }
+            chamador.ChamarOnActivityResult(requestCode, dados == null ? Result.Canceled : Result.Ok, dados);
         }
 
         /// <summary>Takes a finishing activity off the stack; the one below resumes and gets its result.</summary>
