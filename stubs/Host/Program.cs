@@ -5,7 +5,7 @@ using Android.StandIn;
 using Telbedex.Tellato.Droid.App;
 
 var aplicativo = typeof(MainApplication).Assembly;
-const string ajuda = "commands: tap <id> | type <id> <text> | back | up | menu <id> | dialog <button> | open <Activity> [key=value ...] | deny-permissions | grant-permissions | facebook <token> <first name> <last name> <e-mail> | screen | quit";
+const string ajuda = "commands: tap <id> | type <id> <text> | back | up | menu <id> | dialog <button> | open <Activity> [key=value ...] | deny-permissions | grant-permissions | facebook <token> <first name> <last name> <e-mail> | camera <picture file|none> | gallery <picture file|none> | screen | quit";
 
 void Fazer(Action acao)
 {
@@ -52,6 +52,8 @@ while (true)
             Xamarin.Facebook.ContaDoFacebook.Perfil = new Xamarin.Facebook.Profile { FirstName = conta.ElementAtOrDefault(2), LastName = conta.ElementAtOrDefault(3) };
             Xamarin.Facebook.ContaDoFacebook.PerfilJson = Newtonsoft.Json.JsonConvert.SerializeObject(new { first_name = conta.ElementAtOrDefault(2), last_name = conta.ElementAtOrDefault(3), email = conta.ElementAtOrDefault(4) });
             break;
+        case "camera": Dispositivo.FotoDaCamera = argumento == null || argumento == "none" ? null : File.ReadAllBytes(argumento); break;
+        case "gallery": Dispositivo.FotoDaGaleria = argumento == null || argumento == "none" ? null : File.ReadAllBytes(argumento); break;
         case "screen": break;
         case "quit": return;
         default: Console.WriteLine(ajuda); break;
