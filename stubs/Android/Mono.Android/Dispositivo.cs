@@ -191,6 +191,11 @@ namespace Android.StandIn
         /// <summary>The visible view with that id name; "name#2" is the second of several.</summary>
         public static View Encontrar(string idNome)
         {
+            if (idNome.Contains('/'))
+            {
+                var caminho = idNome.Split(new[] { '/' }, 2);
+                return Encontrar(caminho[0])?.Descendentes().FirstOrDefault(v => v.Id <= 0 && v.EstaVisivel && v.Clicavel && string.Equals(v.TextoParaExibir()?.Trim(), caminho[1], StringComparison.OrdinalIgnoreCase));
+            }
             var partes = idNome.Split('#');
             var id = Android.Content.Res.Resources.IdDoNome("id", partes[0]);
             var ordem = partes.Length > 1 ? int.Parse(partes[1]) : 1;
@@ -322,6 +327,9 @@ namespace Android.StandIn
             activity.ChamarOnDestroy();
         }
 
+        /// <summary>A view made in code, with no id, that a person can still tap by its text.</summary>
+        private static bool SemNome(View view) => view.Id <= 0 && view.Clicavel && !string.IsNullOrWhiteSpace(view.TextoParaExibir()) && view.Parent is View;
+
         /// <summary>The screen as text: the activity, then each visible view with an id and its text.</summary>
         public static string DescreverTela()
         {
@@ -330,8 +338,16 @@ namespace Android.StandIn
             {
                 var visiveis = Raiz.Descendentes().Where(v => v.Id > 0 && v.EstaVisivel).ToList();
                 var vistas = new Dictionary<int, int>();
-                foreach (var view in visiveis)
+                foreach (var view in Raiz.Descendentes().Where(v => v.EstaVisivel && (v.Id > 0 || SemNome(v))))
                 {
+                    if (view.Id <= 0)
+                    {
+                        var dono = view.Parent as View;
+                        while (dono != null && dono.Id <= 0)
+                            dono = dono.Parent as View;
+                        linhas.Add($"  {(dono == null ? "" : Android.Content.Res.Resources.NomeDoId(dono.Id))}/{view.TextoParaExibir().Trim()} [{view.GetType().Name}]");
+                        continue;
+                    }
                     vistas[view.Id] = vistas.TryGetValue(view.Id, out var n) ? n + 1 : 1;
                     var nome = Android.Content.Res.Resources.NomeDoId(view.Id) + (visiveis.Count(v => v.Id == view.Id) > 1 ? "#" + vistas[view.Id] : "");
                     var texto = view.TextoParaExibir();
