@@ -1,0 +1,71 @@
+using System.Linq;
+using Android.StandIn;
+using Android.Support.V7.Widget;
+using Telbedex.Tellato;
+using Telbedex.Tellato.Droid.App.Agendamento;
+using Telbedex.Tellato.Droid.App.Home.Favoritos;
+using Telbedex.Tellato.Droid.App.HotSite;
+using Telbedex.Tellato.Estabelecimentos.Api;
+using Tellato.Tests.Server;
+using Xunit;
+
+namespace Tellato.Tests.App
+{
+    public class FavoritosTests : IClassFixture<ServidorFixture>
+    {
+        private static string[] Nomes() => Dispositivo.Raiz.Descendentes()
+            .Where(v => v.Id == Telbedex.Tellato.Droid.Resource.Id.favoritos_lugares_nome_estabelecimento)
+            .Select(v => ((Android.Widget.TextView)v).Text).ToArray();
+
+        private static void AbrirFavoritos(string email)
+        {
+            Aparelho.IniciarNaHome(email, "segredo1");
+            Dispositivo.Executar(() => Dispositivo.Atual.EscolherOpcaoDoMenu(Telbedex.Tellato.Droid.Resource.Id.menu_favoritos));
+            Assert.IsType<FavoritosActivity>(Dispositivo.Atual);
+        }
+
+        [Fact]
+        public void Lista_PaginaEDesmarca()
+        {
+            Aparelho.IniciarNaHome("ana@exemplo.com.br", "segredo1");
+            foreach (var id in Enumerable.Range(6, 9))
+                new EstabelecimentosApiClient().MarcarOuDesmarcarComoFavorito(id, true).Wait();
+            AbrirFavoritos("ana@exemplo.com.br");
+            Assert.Equal(10, Nomes().Length);
+            Assert.Equal("Salão Bela Vista", Nomes()[0]);
+
+            Dispositivo.Executar(() => Dispositivo.Encontrar<RecyclerView>("favoritos_lugares_recycler_view").Rolar());
+            Assert.Equal(11, Nomes().Length);
+
+            Dispositivo.Tocar("favoritos_lugares_favoritar_estabelecimento#1");
+            Assert.Equal(10, Nomes().Length);
+            Assert.DoesNotContain("Salão Bela Vista", Nomes());
+        }
+
+        [Fact]
+        public void AbreAPaginaERepeteOUltimoServico()
+        {
+            Aparelho.IniciarNaHome("ana@exemplo.com.br", "segredo1");
+            foreach (var id in Enumerable.Range(1, 14))
+                new EstabelecimentosApiClient().MarcarOuDesmarcarComoFavorito(id, id == 1 || id == 3).Wait();
+            AbrirFavoritos("ana@exemplo.com.br");
+            Dispositivo.Tocar("favoritos_lugares_botao_ver_servico#2");
+            Assert.IsType<HotSiteActivity>(Dispositivo.Atual);
+            Assert.Equal("Espaço Zen", Aparelho.Texto("toolbarTitle"));
+
+            Dispositivo.Voltar();
+            Dispositivo.Tocar("favoritos_lugares_repetir_agendamento#1");
+            Assert.IsType<AgendamentoActivity>(Dispositivo.Atual);
+            Assert.Equal("Agendando com Amanda", Aparelho.Texto("agendamento_titulo"));
+            Assert.StartsWith("Corte feminino", Aparelho.Texto("agendamento_servico"));
+        }
+
+        [Fact]
+        public void Visitante_VeAMensagemDeLogin()
+        {
+            AbrirFavoritos(null);
+            Assert.Equal(Mensagens.Main.EfetueLoginParaVisualizarOsFavoritos, Dispositivo.UltimoToast);
+            Assert.Empty(Nomes());
+        }
+    }
+}
