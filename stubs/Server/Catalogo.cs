@@ -110,7 +110,7 @@ namespace Tellato.Server
                 var (e, s) = BuscarServico(dados, id);
                 if (s == null)
                     return Erros(Telbedex.Tellato.Mensagens.Agendamentos.NenhumServicoEncontrado);
-                if (idProfissionalEstabelecimento.HasValue && !s.Profissionais.Contains(idProfissionalEstabelecimento.Value))
+                if (idProfissionalEstabelecimento > 0 && !s.Profissionais.Contains(idProfissionalEstabelecimento.Value))
                     return Erros(Telbedex.Tellato.Mensagens.Agendamentos.ProfissionalNaoAtendeServico);
                 return Json(new Telbedex.Tellato.Servicos.DetalheServicoEstabelecimento
                 {

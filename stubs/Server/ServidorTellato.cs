@@ -18,8 +18,9 @@ namespace Tellato.Server
                 builder.WebHost.UseUrls(EnderecoPadrao);
             builder.Logging.SetMinimumLevel(LogLevel.Warning);
 
-            var app = builder.Build();
             var dados = Dados.Carregar(Path.Combine(AppContext.BaseDirectory, "seed.json"));
+            builder.Services.AddSingleton(dados);
+            var app = builder.Build();
             Contas.Mapear(app, dados);
             Catalogo.Mapear(app, dados);
             Agenda.Mapear(app, dados);

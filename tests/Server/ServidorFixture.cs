@@ -1,6 +1,7 @@
 using System;
 using System.Threading.Tasks;
 using Microsoft.AspNetCore.Builder;
+using Microsoft.Extensions.DependencyInjection;
 using Telbedex.Tellato.Core;
 using Tellato.Server;
 using Tellato.Tests.Core;
@@ -12,6 +13,8 @@ namespace Tellato.Tests.Server
     public class ServidorFixture : IAsyncLifetime
     {
         private WebApplication app;
+
+        public Dados Dados => app.Services.GetRequiredService<Dados>();
 
         public async Task InitializeAsync()
         {

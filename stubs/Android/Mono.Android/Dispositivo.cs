@@ -361,6 +361,8 @@ namespace Android.StandIn
                 linhas.Add($"  dialog: {DialogoAberto.Titulo} | {DialogoAberto.Mensagem} | buttons: {string.Join(", ", DialogoAberto.Botoes.Select(b => b.Texto))}");
             if (UltimoToast != null)
                 linhas.Add($"  toast: {UltimoToast}");
+            if (IntentsExternas.Any())
+                linhas.Add($"  sent to another app: {IntentsExternas.Last().Action} {IntentsExternas.Last().Data}");
             return string.Join(Environment.NewLine, linhas);
         }
     }

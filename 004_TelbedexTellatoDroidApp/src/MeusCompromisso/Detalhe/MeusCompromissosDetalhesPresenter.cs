@@ -47,11 +47,14 @@ namespace Telbedex.Tellato.Droid.App.MeusCompromisso.Detalhe
             }
         }
 
+        /// <summary>
+        /// The screen hands in the mark as it was before the tap, so the opposite is saved.
+        /// </summary>
         public async void FavoritarProfissional(int idProfissionalEstabelecimento, bool favorito)
         {
             try
             {
-                await new ProfissionaisApiClient().MarcarOuDesmarcarComoFavorito(idProfissionalEstabelecimento, favorito);
+                await new ProfissionaisApiClient().MarcarOuDesmarcarComoFavorito(idProfissionalEstabelecimento, !favorito);
             }
             catch (Exception)
             {
