@@ -188,7 +188,7 @@ namespace Android.StandIn
         /// <summary>The views of the screen: the open dialog's, else the current activity's.</summary>
         public static View Raiz => (DialogoAberto?.Dialogo as Dialog)?.Conteudo ?? Atual?.Conteudo;
 
-        /// <summary>The visible view with that id name; "name#2" is the second of several.</summary>
+        /// <summary>The visible view with that id name (or number, for an id set in code); "name#2" is the second of several.</summary>
         public static View Encontrar(string idNome)
         {
             if (idNome.Contains('/'))
@@ -197,7 +197,7 @@ namespace Android.StandIn
                 return Encontrar(caminho[0])?.Descendentes().FirstOrDefault(v => v.Id <= 0 && v.EstaVisivel && v.Clicavel && string.Equals(v.TextoParaExibir()?.Trim(), caminho[1], StringComparison.OrdinalIgnoreCase));
             }
             var partes = idNome.Split('#');
-            var id = Android.Content.Res.Resources.IdDoNome("id", partes[0]);
+            var id = int.TryParse(partes[0], out var idDadoNoCodigo) ? idDadoNoCodigo : Android.Content.Res.Resources.IdDoNome("id", partes[0]);
             var ordem = partes.Length > 1 ? int.Parse(partes[1]) : 1;
             return Raiz?.Descendentes().Where(v => v.Id == id && v.EstaVisivel).Skip(ordem - 1).FirstOrDefault();
         }
