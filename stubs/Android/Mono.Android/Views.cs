@@ -69,7 +69,10 @@ namespace Android.Views
         public OS.IBinder WindowToken { get; } = new OS.Binder();
         public Android.Content.Res.Resources Resources => Context?.Resources ?? Res.Atual;
 
-        public event EventHandler Click;
+        private EventHandler click;
+
+        /// <summary>As on Android, handling taps makes the view clickable; Clickable = false afterwards turns taps off again.</summary>
+        public event EventHandler Click { add { click += value; Clickable = true; } remove => click -= value; }
         public event EventHandler<LongClickEventArgs> LongClick;
         public event EventHandler<FocusChangeEventArgs> FocusChange;
         public event EventHandler<TouchEventArgs> Touch;
@@ -80,18 +83,18 @@ namespace Android.Views
 
         public interface IOnClickListener { void OnClick(View v); }
         private IOnClickListener ouvinteDeClique;
-        public void SetOnClickListener(IOnClickListener l) => ouvinteDeClique = l;
+        public void SetOnClickListener(IOnClickListener l) { ouvinteDeClique = l; Clickable = true; }
 
         /// <summary>Whether a tap on this view is handled here rather than by the view around it.</summary>
-        internal virtual bool Clicavel => Click != null || ouvinteDeClique != null || Clickable;
+        internal virtual bool Clicavel => Clickable;
 
         public virtual bool PerformClick()
         {
             if (!Enabled)
                 return false;
-            Click?.Invoke(this, EventArgs.Empty);
+            click?.Invoke(this, EventArgs.Empty);
             ouvinteDeClique?.OnClick(this);
-            return Click != null || ouvinteDeClique != null;
+            return click != null || ouvinteDeClique != null;
         }
 
         public bool PerformLongClick()
