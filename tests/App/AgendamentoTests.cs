@@ -49,7 +49,7 @@ namespace Tellato.Tests.App
             Assert.IsType<PagamentoOnlineActivity>(Dispositivo.Atual);
 
             Aparelho.IniciarNaHome("ana@exemplo.com.br", "segredo1");
-            Dispositivo.Executar(() => Dispositivo.Atual.EscolherOpcaoDoMenu(Telbedex.Tellato.Droid.Resource.Id.menu_compromissos));
+            Aparelho.Menu(Telbedex.Tellato.Droid.Resource.Id.menu_compromissos);
             Assert.IsType<MeusCompromissosActivity>(Dispositivo.Atual);
             Assert.Contains("Hidratação com Amanda", Dispositivo.Raiz.Descendentes().OfType<Android.Widget.TextView>().Select(t => t.Text));
         }
@@ -83,7 +83,7 @@ namespace Tellato.Tests.App
         public void Reagendamento_MudaOHorarioDoMesmoAgendamento()
         {
             Aparelho.IniciarNaHome("ana@exemplo.com.br", "segredo1");
-            Dispositivo.Executar(() => Dispositivo.Atual.EscolherOpcaoDoMenu(Telbedex.Tellato.Droid.Resource.Id.menu_compromissos));
+            Aparelho.Menu(Telbedex.Tellato.Droid.Resource.Id.menu_compromissos);
             Dispositivo.Tocar("compromisso_servico#1");
             Dispositivo.Tocar("meus_compromissos_fab_btn_quero_reagendar");
             var dia = Dia(DayOfWeek.Thursday, 6);

@@ -22,6 +22,9 @@ namespace Tellato.Tests.App
             Dispositivo.Iniciar(typeof(MainApplication).Assembly, manterDados: true);
         }
 
+        /// <summary>Picks an option of the current screen's menu.</summary>
+        public static void Menu(int idDoMenu) => Dispositivo.Executar(() => Dispositivo.Atual.EscolherOpcaoDoMenu(idDoMenu));
+
         public static string Texto(string idNome) => ((Android.Widget.TextView)Dispositivo.Encontrar(idNome)).Text;
     }
 }

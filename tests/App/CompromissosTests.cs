@@ -23,7 +23,7 @@ namespace Tellato.Tests.App
         private static void Abrir(string email, string senha)
         {
             Aparelho.IniciarNaHome(email, senha);
-            Dispositivo.Executar(() => Dispositivo.Atual.EscolherOpcaoDoMenu(Telbedex.Tellato.Droid.Resource.Id.menu_compromissos));
+            Aparelho.Menu(Telbedex.Tellato.Droid.Resource.Id.menu_compromissos);
             Assert.IsType<MeusCompromissosActivity>(Dispositivo.Atual);
         }
 

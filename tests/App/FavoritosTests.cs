@@ -20,7 +20,7 @@ namespace Tellato.Tests.App
         private static void AbrirFavoritos(string email)
         {
             Aparelho.IniciarNaHome(email, "segredo1");
-            Dispositivo.Executar(() => Dispositivo.Atual.EscolherOpcaoDoMenu(Telbedex.Tellato.Droid.Resource.Id.menu_favoritos));
+            Aparelho.Menu(Telbedex.Tellato.Droid.Resource.Id.menu_favoritos);
             Assert.IsType<FavoritosActivity>(Dispositivo.Atual);
         }
 

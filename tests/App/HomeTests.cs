@@ -56,14 +56,14 @@ namespace Tellato.Tests.App
         public void Menu_MudaComASessaoELevaAsTelas()
         {
             Aparelho.IniciarNaHome();
-            Dispositivo.Executar(() => Dispositivo.Atual.EscolherOpcaoDoMenu(Telbedex.Tellato.Droid.Resource.Id.menu_entrar));
+            Aparelho.Menu(Telbedex.Tellato.Droid.Resource.Id.menu_entrar);
             Assert.IsType<LoginActivity>(Dispositivo.Atual);
 
             Aparelho.IniciarNaHome("ana@exemplo.com.br", "segredo1");
-            Dispositivo.Executar(() => Dispositivo.Atual.EscolherOpcaoDoMenu(Telbedex.Tellato.Droid.Resource.Id.menu_compromissos));
+            Aparelho.Menu(Telbedex.Tellato.Droid.Resource.Id.menu_compromissos);
             Assert.IsType<MeusCompromissosActivity>(Dispositivo.Atual);
             Dispositivo.Voltar();
-            Dispositivo.Executar(() => Dispositivo.Atual.EscolherOpcaoDoMenu(Telbedex.Tellato.Droid.Resource.Id.menu_sair));
+            Aparelho.Menu(Telbedex.Tellato.Droid.Resource.Id.menu_sair);
             Assert.Equal(Mensagens.Main.LogoutRealizadoComSucesso, Dispositivo.UltimoToast);
             Assert.False(Telbedex.Tellato.Usuario.Usuario.Logado);
         }

@@ -18,7 +18,7 @@ namespace Tellato.Tests.App
         private static void AbrirPeloMenu(string email, string senha, int idDoMenu)
         {
             Aparelho.IniciarNaHome(email, senha);
-            Dispositivo.Executar(() => Dispositivo.Atual.EscolherOpcaoDoMenu(idDoMenu));
+            Aparelho.Menu(idDoMenu);
         }
 
         private static void AbrirPagamentoDaAna()

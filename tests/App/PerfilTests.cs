@@ -25,7 +25,7 @@ namespace Tellato.Tests.App
         private static void AbrirPerfil()
         {
             Aparelho.IniciarNaHome("ana@exemplo.com.br", "segredo1");
-            Dispositivo.Executar(() => Dispositivo.Atual.EscolherOpcaoDoMenu(Telbedex.Tellato.Droid.Resource.Id.menu_perfil));
+            Aparelho.Menu(Telbedex.Tellato.Droid.Resource.Id.menu_perfil);
             Assert.IsType<PerfilActivity>(Dispositivo.Atual);
         }
 

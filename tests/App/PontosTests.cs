@@ -20,7 +20,7 @@ namespace Tellato.Tests.App
         private static void AbrirPontos(string email, string senha)
         {
             Aparelho.IniciarNaHome(email, senha);
-            Dispositivo.Executar(() => Dispositivo.Atual.EscolherOpcaoDoMenu(Telbedex.Tellato.Droid.Resource.Id.menu_pontos));
+            Aparelho.Menu(Telbedex.Tellato.Droid.Resource.Id.menu_pontos);
         }
 
         private void DarPontosParaAna(int pontos, int vezes = 1)
