@@ -23,10 +23,8 @@ namespace Android.App
         public LaunchMode LaunchMode { get; set; }
         public ScreenOrientation ScreenOrientation { get; set; }
         public bool NoHistory { get; set; }
-        public ConfigChanges ConfigurationChanges { get; set; }
         public SoftInput WindowSoftInputMode { get; set; }
         public string Name { get; set; }
-        public Type ParentActivity { get; set; }
         public bool Exported { get; set; }
     }
 
@@ -36,7 +34,6 @@ namespace Android.App
         public string Label { get; set; }
         public string Icon { get; set; }
         public string Theme { get; set; }
-        public bool AllowBackup { get; set; }
     }
 
     [AttributeUsage(AttributeTargets.Class, AllowMultiple = true)]
@@ -95,7 +92,6 @@ namespace Android.App
         protected virtual void OnPause() { }
         protected virtual void OnStop() { }
         protected virtual void OnDestroy() { }
-        protected virtual void OnRestart() { }
         protected virtual void OnNewIntent(Intent intent) { }
         protected virtual void OnSaveInstanceState(Bundle outState) { }
         protected virtual void OnRestoreInstanceState(Bundle savedInstanceState) { }
@@ -103,7 +99,6 @@ namespace Android.App
         public virtual void OnRequestPermissionsResult(int requestCode, string[] permissions, Permission[] grantResults) { }
         public virtual void OnBackPressed() => Finish();
         public virtual bool OnCreateOptionsMenu(IMenu menu) => true;
-        public virtual bool OnPrepareOptionsMenu(IMenu menu) => true;
         public virtual bool OnOptionsItemSelected(IMenuItem item) => false;
 
         internal void ChamarOnCreate()
@@ -204,10 +199,6 @@ namespace Android.App
         public void RunOnUiThread(Action action) => Dispositivo.Interface.Enfileirar(action);
 
         public void RunOnUiThread(Java.Lang.IRunnable action) => RunOnUiThread(action.Run);
-
-        public object GetPreferences(FileCreationMode mode) => GetSharedPreferences(GetType().Name, mode);
-
-        public virtual void OnWindowFocusChanged(bool hasFocus) { }
     }
 
     /// <summary>A dialog the device shows; the host reads its texts and presses its buttons.</summary>
@@ -235,7 +226,6 @@ namespace Android.App
         public void SetContentView(int layoutResID) => Conteudo = new LayoutInflater(context).Inflate(layoutResID, null, false);
         public void SetTitle(string title) => TituloDoDialogo = title;
         public void SetCancelable(bool flag) => Cancelable = flag;
-        public void SetCanceledOnTouchOutside(bool cancel) { }
         public T FindViewById<T>(int id) where T : View => Conteudo?.FindViewById<T>(id);
 
         public virtual void Show()
@@ -271,7 +261,6 @@ namespace Android.App
         public ProgressDialog(Context context) : base(context) { }
         public bool Indeterminate { get; set; }
         public void SetMessage(string message) => MensagemDoDialogo = message;
-        public void SetProgressStyle(ProgressDialogStyle style) { }
         public static ProgressDialog Show(Context context, string title, string message) => Show(context, title, message, true);
 
         public static ProgressDialog Show(Context context, string title, string message, bool indeterminate)
@@ -302,19 +291,8 @@ namespace Android.App
             public Builder SetView(View view) { dialogo.SetContentView(view); return this; }
             public Builder SetPositiveButton(string text, EventHandler<DialogClickEventArgs> handler) => Botao(text, handler, -1);
             public Builder SetNegativeButton(string text, EventHandler<DialogClickEventArgs> handler) => Botao(text, handler, -2);
-            public Builder SetNeutralButton(string text, EventHandler<DialogClickEventArgs> handler) => Botao(text, handler, -3);
             public Builder SetPositiveButton(int textId, EventHandler<DialogClickEventArgs> handler) => SetPositiveButton(Application.Context.GetString(textId), handler);
             public Builder SetNegativeButton(int textId, EventHandler<DialogClickEventArgs> handler) => SetNegativeButton(Application.Context.GetString(textId), handler);
-
-            public Builder SetItems(string[] items, EventHandler<DialogClickEventArgs> handler)
-            {
-                for (var i = 0; i < items.Length; i++)
-                {
-                    var indice = i;
-                    dialogo.BotoesDoDialogo.Add((items[i], () => handler?.Invoke(dialogo, new DialogClickEventArgs(indice))));
-                }
-                return this;
-            }
 
             private Builder Botao(string texto, EventHandler<DialogClickEventArgs> handler, int qual)
             {

@@ -79,10 +79,8 @@ namespace Android.Content
         /// <summary>Null while the intent carries no extra, as on Android.</summary>
         public OS.Bundle Extras => extras.Valores.Count == 0 ? null : extras;
 
-        public Intent SetClass(Context context, Type type) { Componente = type; return this; }
         public Intent SetAction(string action) { Action = action; return this; }
         public Intent SetType(string type) { Type = type; return this; }
-        public Intent SetData(Net.Uri data) { Data = data; return this; }
         public Intent SetFlags(ActivityFlags flags) { Flags = flags; return this; }
         public Intent AddFlags(ActivityFlags flags) { Flags |= flags; return this; }
         public Intent PutExtra(string name, string value) { extras.Valores[name] = value; return this; }
@@ -91,11 +89,7 @@ namespace Android.Content
         public Intent PutExtra(string name, bool value) { extras.Valores[name] = value; return this; }
         public Intent PutExtra(string name, double value) { extras.Valores[name] = value; return this; }
         public Intent PutExtra(string name, Java.Lang.Object value) { extras.Valores[name] = value; return this; }
-        public Intent PutExtras(OS.Bundle extras) { foreach (var par in extras.Valores) this.extras.Valores[par.Key] = par.Value; return this; }
-        public bool HasExtra(string name) => extras.Valores.ContainsKey(name);
         public string GetStringExtra(string name) => extras.GetString(name);
-        public int GetIntExtra(string name, int defaultValue) => extras.Valores.TryGetValue(name, out var v) ? Convert.ToInt32(v) : defaultValue;
-        public bool GetBooleanExtra(string name, bool defaultValue) => extras.Valores.TryGetValue(name, out var v) ? Convert.ToBoolean(v) : defaultValue;
         public static Intent CreateChooser(Intent target, string title) => target;
     }
 
@@ -104,7 +98,6 @@ namespace Android.Content
         public IntentFilter() { }
         public IntentFilter(string action) { Actions.Add(action); }
         public List<string> Actions { get; } = new List<string>();
-        public void AddAction(string action) => Actions.Add(action);
     }
 
     public abstract class BroadcastReceiver : Java.Lang.Object
@@ -190,8 +183,6 @@ namespace Android.Content.PM
     public class PackageInfo : Java.Lang.Object
     {
         public string PackageName { get; set; }
-        public string VersionName { get; set; } = "1.0";
-        public int VersionCode { get; set; } = 1;
     }
 
     public class PackageManager : Java.Lang.Object
@@ -224,7 +215,6 @@ namespace Android.OS
             public static BuildVersionCodes SdkInt { get; set; } = BuildVersionCodes.P;
         }
         public static string Model => "StandIn";
-        public static string Manufacturer => "Android stand-in";
     }
 
     public class Bundle : Java.Lang.Object
@@ -238,18 +228,15 @@ namespace Android.OS
         public string GetString(string key, string defaultValue) => Valores.TryGetValue(key, out var v) ? v?.ToString() : defaultValue;
         public int GetInt(string key, int defaultValue) => Valores.TryGetValue(key, out var v) ? Convert.ToInt32(v) : defaultValue;
         public Java.Lang.Object Get(string key) => Valores.TryGetValue(key, out var v) ? v as Java.Lang.Object ?? (v == null ? null : new Java.Lang.String(v.ToString())) : null;
-        public void PutParcelable(string key, Java.Lang.Object value) => Valores[key] = value;
         public void PutInt(string key, int value) => Valores[key] = value;
         public int GetInt(string key) => Valores.TryGetValue(key, out var v) ? Convert.ToInt32(v) : 0;
         public void PutBoolean(string key, bool value) => Valores[key] = value;
         public bool GetBoolean(string key) => Valores.TryGetValue(key, out var v) && Convert.ToBoolean(v);
-        public ICollection<string> KeySet() => Valores.Keys.ToList();
     }
 
     public sealed class Looper : Java.Lang.Object
     {
         public static Looper MainLooper { get; } = new Looper();
-        public static Looper MyLooper() => MainLooper;
     }
 
     /// <summary>Posts work to the UI thread's queue.</summary>
@@ -272,7 +259,6 @@ namespace Android.Net
         private readonly string texto;
         private Uri(string texto) { this.texto = texto; }
         public static Uri Parse(string uriString) => new Uri(uriString);
-        public static Uri FromFile(Java.IO.File file) => new Uri("file://" + file.AbsolutePath);
         public string Path => texto.Contains("://") ? "/" + texto.Substring(texto.IndexOf("://", StringComparison.Ordinal) + 3).Split(new[] { '/' }, 2).ElementAtOrDefault(1) : texto;
         public override string ToString() => texto;
     }

@@ -16,7 +16,6 @@ namespace Android.Widget
         public abstract Java.Lang.Object GetItem(int position);
         public abstract long GetItemId(int position);
         public abstract View GetView(int position, View convertView, ViewGroup parent);
-        public virtual View GetDropDownView(int position, View convertView, ViewGroup parent) => GetView(position, convertView, parent);
         public virtual int GetItemViewType(int position) => 0;
         public virtual int ViewTypeCount => 1;
         public void NotifyDataSetChanged() => Alterado?.Invoke();
@@ -121,7 +120,6 @@ namespace Android.Views
     {
         public MotionEventActions Action { get; set; }
         public float GetX() => 0;
-        public float GetY() => 0;
     }
 }
 
@@ -165,7 +163,6 @@ namespace Java.IO
     public class ByteArrayOutputStream : OutputStream
     {
         private readonly System.IO.MemoryStream memoria = new System.IO.MemoryStream();
-        public byte[] ToByteArray() => memoria.ToArray();
         public static implicit operator System.IO.Stream(ByteArrayOutputStream s) => s.memoria;
     }
 }

@@ -30,8 +30,6 @@ namespace Android.Graphics
         public static Color Transparent => new Color(0);
         public static Color White => new Color(255, 255, 255);
         public static Color Black => new Color(0, 0, 0);
-        public static Color Gray => new Color(136, 136, 136);
-        public static Color Red => new Color(255, 0, 0);
         public static Color Orange => new Color(255, 165, 0);
         public static Color DarkGray => new Color(169, 169, 169);
 
@@ -46,7 +44,6 @@ namespace Android.Graphics
     public class Typeface : Java.Lang.Object
     {
         public static Typeface Default { get; } = new Typeface();
-        public static Typeface DefaultBold { get; } = new Typeface();
         public static Typeface Create(Typeface family, TypefaceStyle style) => family;
     }
 
@@ -66,8 +63,6 @@ namespace Android.Graphics
             stream.Write(Bytes, 0, Bytes.Length);
             return true;
         }
-
-        public void Recycle() { }
     }
 
     public static class BitmapFactory
@@ -92,8 +87,6 @@ namespace Android.Graphics
                 Height = png ? (bytes[20] << 24) | (bytes[21] << 16) | (bytes[22] << 8) | bytes[23] : 1
             };
         }
-
-        public static Bitmap DecodeResource(Content.Res.Resources res, int id) => new Bitmap { Width = 1, Height = 1 };
     }
 
     public enum PorterDuffMode { SrcIn, SrcAtop, Multiply }
@@ -111,7 +104,6 @@ namespace Android.Graphics.Drawables
         public int IdDoRecurso { get; set; }
         public int? Tinta { get; set; }
         public void SetColorFilter(int color, PorterDuff.Mode mode) => Tinta = color;
-        public Drawable Mutate() => this;
     }
 
     public class ColorDrawable : Drawable
@@ -128,7 +120,5 @@ namespace Android.Graphics.Drawables
 
     public class GradientDrawable : Drawable
     {
-        public void SetColor(int argb) => Tinta = argb;
-        public void SetStroke(int width, int color) { }
     }
 }

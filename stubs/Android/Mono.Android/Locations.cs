@@ -17,6 +17,5 @@ namespace Android.Locations
         public static Location PosicaoDoDispositivo { get; set; } = new Location { Latitude = -23.5629, Longitude = -46.6544 };
 
         public Location GetLastKnownLocation(string provider) => PosicaoDoDispositivo;
-        public bool IsProviderEnabled(string provider) => PosicaoDoDispositivo != null;
     }
 }

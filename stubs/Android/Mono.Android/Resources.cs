@@ -82,8 +82,6 @@ namespace Android.Content.Res
 
         public static string NomeDoId(int id) => nomes.TryGetValue(id, out var nome) ? nome.Nome : id.ToString(CultureInfo.InvariantCulture);
 
-        public static string TipoDoId(int id) => nomes.TryGetValue(id, out var nome) ? nome.Tipo : null;
-
         /// <summary>A value written in a layout or resource: "@type/name" is looked up, anything else is literal.</summary>
         public static string Resolver(string valor)
         {
@@ -110,8 +108,6 @@ namespace Android.Content.Res
         public string GetString(int id, params Java.Lang.Object[] formatArgs) =>
             string.Format(CultureInfo.CurrentCulture, Formato(GetString(id)), formatArgs.Select(a => (object)a?.ToString()).ToArray());
 
-        public string GetText(int id) => GetString(id);
-
         public string[] GetStringArray(int id) => ((string[])Valor(id, "array")).Select(Resolver).ToArray();
 
         public int GetColor(int id) => Graphics.Color.ParseColor((string)Valor(id, "color")).ToArgb();
@@ -122,10 +118,6 @@ namespace Android.Content.Res
             var numero = new string(texto.TakeWhile(c => char.IsDigit(c) || c == '.' || c == '-').ToArray());
             return float.Parse(numero, CultureInfo.InvariantCulture) * (texto.EndsWith("dp") || texto.EndsWith("sp") ? DisplayMetrics.Density : 1);
         }
-
-        public int GetDimensionPixelSize(int id) => (int)Math.Round(GetDimension(id));
-
-        public int GetInteger(int id) => int.Parse((string)Valor(id, "integer"), CultureInfo.InvariantCulture);
 
         public Graphics.Drawables.Drawable GetDrawable(int id) => new Graphics.Drawables.Drawable { IdDoRecurso = id };
 
@@ -164,7 +156,6 @@ namespace Android.Util
         public float Density { get; set; } = 2;
         public int WidthPixels { get; set; } = 1080;
         public int HeightPixels { get; set; } = 1920;
-        public float ScaledDensity => Density;
         public DisplayMetricsDensity DensityDpi => (DisplayMetricsDensity)(int)(Density * 160);
         public const int DensityMedium = 160;
     }
@@ -175,7 +166,6 @@ namespace Android.Util
 
     public static class Log
     {
-        public static int Debug(string tag, string format, params object[] args) => 0;
         public static int Error(string tag, string format, params object[] args) => 0;
         public static int Info(string tag, string format, params object[] args) => 0;
     }

@@ -39,13 +39,10 @@ namespace Android.Text
         public TextChangedEventArgs(string text) { Text = text; }
         public IEnumerable<char> Text { get; }
         public int Start => 0;
-        public int BeforeCount => 0;
-        public int AfterCount => Text?.Count() ?? 0;
     }
 
     public static class TextUtils
     {
-        public static bool IsEmpty(string str) => string.IsNullOrEmpty(str);
     }
 }
 

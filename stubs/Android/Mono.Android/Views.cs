@@ -50,8 +50,6 @@ namespace Android.Views
         public bool Clickable { get; set; }
         public bool Focusable { get; set; } = true;
         public bool FocusableInTouchMode { get; set; }
-        public bool Selected { get; set; }
-        public bool Activated { get; set; }
         public bool IsFocused { get; private set; }
         public bool HasFocus => IsFocused;
         public float Alpha { get; set; } = 1;
@@ -81,10 +79,6 @@ namespace Android.Views
         public class FocusChangeEventArgs : EventArgs { public FocusChangeEventArgs(bool hasFocus) { HasFocus = hasFocus; } public bool HasFocus { get; } }
         public class TouchEventArgs : EventArgs { public bool Handled { get; set; } }
 
-        public interface IOnClickListener { void OnClick(View v); }
-        private IOnClickListener ouvinteDeClique;
-        public void SetOnClickListener(IOnClickListener l) { ouvinteDeClique = l; Clickable = true; }
-
         /// <summary>Whether a tap on this view is handled here rather than by the view around it.</summary>
         internal virtual bool Clicavel => Clickable;
 
@@ -93,15 +87,7 @@ namespace Android.Views
             if (!Enabled)
                 return false;
             click?.Invoke(this, EventArgs.Empty);
-            ouvinteDeClique?.OnClick(this);
-            return click != null || ouvinteDeClique != null;
-        }
-
-        public bool PerformLongClick()
-        {
-            var args = new LongClickEventArgs();
-            LongClick?.Invoke(this, args);
-            return LongClick != null;
+            return click != null;
         }
 
         public bool RequestFocus()
@@ -111,8 +97,6 @@ namespace Android.Views
             MudarFoco(true);
             return true;
         }
-
-        public void ClearFocus() => MudarFoco(false);
 
         internal void MudarFoco(bool foco)
         {
@@ -139,16 +123,9 @@ namespace Android.Views
 
         public void SetBackgroundColor(Graphics.Color color) => Background = new Graphics.Drawables.ColorDrawable(color);
         public void SetBackgroundResource(int resid) => Background = new Graphics.Drawables.Drawable { IdDoRecurso = resid };
-        public void SetBackgroundDrawable(Graphics.Drawables.Drawable d) => Background = d;
         public void SetPadding(int left, int top, int right, int bottom) { }
-        public void SetMinimumHeight(int minHeight) { }
         public bool Post(Action action) => new OS.Handler().Post(action);
         public bool PostDelayed(Action action, long delayMillis) => new OS.Handler().PostDelayed(action, delayMillis);
-        public void Invalidate() { }
-        public void RequestLayout() { }
-        public ViewPropertyAnimator Animate() => new ViewPropertyAnimator(this);
-        public void StartAnimation(Animations.Animation animation) { }
-        public void ClearAnimation() { }
         public int GetX() => 0;
     }
 
@@ -160,8 +137,6 @@ namespace Android.Views
         public ViewPropertyAnimator TranslationY(float value) { view.TranslationY = value; return this; }
         public ViewPropertyAnimator TranslationX(float value) { view.TranslationX = value; return this; }
         public ViewPropertyAnimator Rotation(float value) { view.Rotation = value; return this; }
-        public ViewPropertyAnimator SetDuration(long duration) => this;
-        public ViewPropertyAnimator SetListener(Animation.Animator.IAnimatorListener listener) => this;
         public void Start() { }
     }
 
@@ -199,7 +174,6 @@ namespace Android.Views
             filhos.Clear();
         }
 
-        public void RemoveViewAt(int index) => RemoveView(GetChildAt(index));
         public int IndexOfChild(View child) => filhos.IndexOf(child);
 
         public override IEnumerable<View> Descendentes() => new View[] { this }.Concat(filhos.ToList().SelectMany(f => f.Descendentes()));
@@ -339,10 +313,7 @@ namespace Android.Views
         public WindowManagerFlags Flags { get; private set; }
         public View DecorView { get; internal set; }
         public void AddFlags(WindowManagerFlags flags) => Flags |= flags;
-        public void ClearFlags(WindowManagerFlags flags) => Flags &= ~flags;
         public void SetFlags(WindowManagerFlags flags, WindowManagerFlags mask) => Flags = (Flags & ~mask) | (flags & mask);
-        public void SetSoftInputMode(SoftInput mode) { }
-        public void SetStatusBarColor(Graphics.Color color) { }
     }
 
     public interface IMenuItem
@@ -413,12 +384,10 @@ namespace Android.Views.Animations
 {
     public class Animation : Java.Lang.Object
     {
-        public long Duration { get; set; }
     }
 
     public static class AnimationUtils
     {
-        public static Animation LoadAnimation(Context context, int id) => new Animation();
     }
 }
 
@@ -447,7 +416,6 @@ namespace Android.Views.InputMethods
         public static bool TecladoVisivel { get; private set; }
         public bool HideSoftInputFromWindow(OS.IBinder windowToken, HideSoftInputFlags flags) { TecladoVisivel = false; return true; }
         public bool ShowSoftInput(View view, ShowFlags flags) { TecladoVisivel = true; return true; }
-        public void ToggleSoftInput(ShowFlags showFlags, HideSoftInputFlags hideFlags) => TecladoVisivel = !TecladoVisivel;
     }
 }
 

@@ -37,7 +37,6 @@ namespace Android.Widget
             public EditorActionEventArgs(ImeAction actionId) { ActionId = actionId; }
             public ImeAction ActionId { get; }
             public bool Handled { get; set; } = true;
-            public KeyEvent Event => null;
         }
 
         public interface IOnEditorActionListener { bool OnEditorAction(TextView v, ImeAction actionId, KeyEvent e); }
@@ -71,18 +70,14 @@ namespace Android.Widget
         public int CorDoTexto { get; private set; }
         public ImeAction ImeOptions { get; set; }
         public Text.InputTypes InputType { get; set; }
-        public Text.Method.IMovementMethod MovementMethod { get; set; }
         public int Length() => Text.Length;
 
         public void SetText(string text, BufferType type) => Text = text;
         public void SetText(int resid) => Text = Context.GetString(resid);
         public void SetText(Java.Lang.ICharSequence text, BufferType type) => Text = text?.ToString();
-        public void SetError(string error, Graphics.Drawables.Drawable icon) => Error = error;
         public void SetTextColor(Graphics.Color color) => CorDoTexto = color.ToArgb();
         public void SetTextColor(int color) => CorDoTexto = color;
-        public void SetTypeface(Graphics.Typeface tf, Graphics.TypefaceStyle style) { }
         public void SetTextSize(Util.ComplexUnitType unit, float size) { }
-        public void SetCompoundDrawablesWithIntrinsicBounds(int left, int top, int right, int bottom) { }
         public void SetOnEditorActionListener(IOnEditorActionListener l) => ouvinteDeAcao = l;
         public void Append(string text) => Text += text;
 
@@ -104,7 +99,6 @@ namespace Android.Widget
         public EditText(Context context) : base(context) { }
         public EditText(Context context, Util.IAttributeSet attrs) : base(context) { }
         public void SetSelection(int index) { }
-        public void SelectAll() { }
         public override string TextoParaExibir() => string.IsNullOrEmpty(Text) && !string.IsNullOrEmpty(Hint) ? $"({Hint})" + (Error == null ? "" : $" (error: {Error})") : base.TextoParaExibir();
     }
 
@@ -147,8 +141,6 @@ namespace Android.Widget
             }
         }
 
-        public void Toggle() => Checked = !Checked;
-
         internal override bool Clicavel => true;
 
         public override bool PerformClick()
@@ -178,7 +170,6 @@ namespace Android.Widget
         public int? Tinta { get; private set; }
 
         public void SetImageResource(int resId) { ImagemDoRecurso = resId; Bitmap = null; Drawable = null; }
-        public void SetImageBitmap(Graphics.Bitmap bm) { Bitmap = bm; ImagemDoRecurso = null; }
         public void SetImageDrawable(Graphics.Drawables.Drawable drawable) { Drawable = drawable; ImagemDoRecurso = drawable?.IdDoRecurso; }
         public void SetColorFilter(Graphics.Color color) => Tinta = color.ToArgb();
         public void SetScaleType(ScaleType scaleType) { }
@@ -197,7 +188,6 @@ namespace Android.Widget
             public LayoutParams(int width, int height) : base(width, height) { }
             public LayoutParams(int width, int height, float weight) : base(width, height) { Weight = weight; }
             public float Weight { get; set; }
-            public GravityFlags Gravity { get; set; }
         }
     }
 
@@ -228,8 +218,6 @@ namespace Android.Widget
     public class ScrollView : FrameLayout
     {
         public ScrollView(Context context) : base(context) { }
-        public void ScrollTo(int x, int y) { }
-        public void FullScroll(FocusSearchDirection direction) { }
     }
 
     public enum FocusSearchDirection { Down = 130, Up = 33 }
@@ -259,8 +247,6 @@ namespace Android.Widget
             CheckedRadioButtonId = botao.Id;
             CheckedChange?.Invoke(this, new CheckedChangeEventArgs(botao.Id));
         }
-
-        public void Check(int id) => ((CompoundButton)FindViewById(id)).Checked = true;
     }
 
     public class ProgressBar : View
@@ -276,7 +262,6 @@ namespace Android.Widget
     {
         public RatingBar(Context context) : base(context) { }
         public float Rating { get; set; }
-        public int NumStars { get; set; } = 5;
         public override void DefinirTexto(string texto) => Rating = float.Parse(texto, System.Globalization.CultureInfo.InvariantCulture);
         public override string TextoParaExibir() => $"{Rating} stars";
     }

@@ -75,9 +75,6 @@ namespace Android.Support.V7.App
         public void SetHomeButtonEnabled(bool enabled) { }
         public void SetHomeAsUpIndicator(Drawable indicator) { }
         public void SetHomeAsUpIndicator(int resId) { }
-        public void SetDisplayShowTitleEnabled(bool showTitle) { }
-        public void SetDisplayShowHomeEnabled(bool showHome) { }
-        public void SetDisplayShowCustomEnabled(bool showCustom) { }
         public void SetIcon(int resId) { }
         public void Hide() { }
         public void Show() { }
@@ -102,8 +99,6 @@ namespace Android.Support.V7.App
                 OnBackPressed();
             return true;
         }
-
-        public void SupportInvalidateOptionsMenu() => InvalidateOptionsMenu();
     }
 
     public class AlertDialog : Android.App.AlertDialog
@@ -144,7 +139,6 @@ namespace Android.Support.V7.Widget
         public int? IconeDeNavegacao { get; private set; }
         public void SetNavigationIcon(int resId) => IconeDeNavegacao = resId;
         public void SetNavigationIcon(Drawable icon) => IconeDeNavegacao = icon?.IdDoRecurso;
-        public void SetTitleTextColor(int color) { }
         public IMenu Menu { get; } = new Menu();
         /// <summary>The items' action views are shown in the toolbar, under the items' ids.</summary>
         public void InflateMenu(int resId)

@@ -13,11 +13,8 @@ namespace Android.Support.V4.App
         public Context Context => Activity;
         public Bundle Arguments { get; set; }
         public Android.Views.View View { get; internal set; }
-        public bool IsAdded => Activity != null;
         public FragmentManager FragmentManager { get; internal set; }
-        public FragmentManager ChildFragmentManager { get; } = new FragmentManager();
         public Android.Content.Res.Resources Resources => Android.Content.Res.Resources.Atual;
-        public bool UserVisibleHint { get; set; } = true;
 
         public virtual void OnCreate(Bundle savedInstanceState) { }
         public virtual Android.Views.View OnCreateView(LayoutInflater inflater, ViewGroup container, Bundle savedInstanceState) => null;
@@ -73,10 +70,7 @@ namespace Android.Support.V4.App
         internal Android.App.Activity Activity { get; set; }
 
         public FragmentTransaction BeginTransaction() => new FragmentTransaction(this);
-        public Fragment FindFragmentByTag(string tag) => Fragmentos.Find(f => f.Tag == tag).Fragment;
-        public Fragment FindFragmentById(int id) => Fragmentos.Find(f => f.Container == id).Fragment;
         public IList<Fragment> Fragments => Fragmentos.ConvertAll(f => f.Fragment);
-        public bool ExecutePendingTransactions() => true;
     }
 
     public class FragmentTransaction : Java.Lang.Object
@@ -123,16 +117,11 @@ namespace Android.Support.V4.App
             return this;
         }
 
-        public FragmentTransaction AddToBackStack(string name) => this;
-        public FragmentTransaction SetCustomAnimations(int enter, int exit) => this;
-
         public int Commit()
         {
             var activity = gerenciador.Activity ?? Android.StandIn.Dispositivo.Atual;
             new Handler().Post(() => passos.ForEach(p => p(activity)));
             return 0;
         }
-
-        public int CommitAllowingStateLoss() => Commit();
     }
 }

@@ -40,7 +40,6 @@ namespace Xamarin.Facebook
         private static readonly List<AccessTokenTracker> ativos = new List<AccessTokenTracker>();
         protected abstract void OnCurrentAccessTokenChanged(AccessToken oldAccessToken, AccessToken currentAccessToken);
         public void StartTracking() => ativos.Add(this);
-        public void StopTracking() => ativos.Remove(this);
 
         internal static void Mudou(AccessToken antigo, AccessToken atual)
         {
@@ -197,7 +196,6 @@ namespace Square.Picasso
         public RequestCreator Error(int errorResId) => this;
         public RequestCreator Fit() => this;
         public RequestCreator CenterCrop() => this;
-        public RequestCreator Resize(int targetWidth, int targetHeight) => this;
         public void Into(ImageView target) => Picasso.Carregadas[target] = origem;
     }
 }
@@ -217,7 +215,6 @@ namespace Clans.Fab
     {
         public FloatingActionMenu(Context context) : base(context) { }
         public bool IsOpened { get; private set; }
-        public void Open(bool animate) => IsOpened = true;
         public void Close(bool animate) => IsOpened = false;
     }
 }
@@ -287,7 +284,6 @@ namespace PCLStorage
 {
     public static class FileSystem
     {
-        public static string LocalStorage => System.IO.Path.GetTempPath();
     }
 }
 

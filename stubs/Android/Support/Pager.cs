@@ -13,7 +13,6 @@ namespace Android.Support.V4.View
         public abstract int Count { get; }
         public virtual Java.Lang.ICharSequence GetPageTitleFormatted(int position) => null;
         public virtual Java.Lang.Object InstantiateItem(ViewGroup container, int position) => null;
-        public virtual bool IsViewFromObject(Android.Views.View view, Java.Lang.Object @object) => view == @object;
         public virtual void NotifyDataSetChanged() => Alterado?.Invoke();
         internal event Action Alterado;
     }
@@ -43,7 +42,6 @@ namespace Android.Support.V4.View
 
         public event EventHandler<PageSelectedEventArgs> PageSelected;
         internal event Action AdapterMudou;
-        public int OffscreenPageLimit { get; set; }
 
         public PagerAdapter Adapter
         {
@@ -136,8 +134,6 @@ namespace Android.Support.Design.Widget
 
         public TabLayout(Context context) : base(context) { }
 
-        public int TabCount => abas.Count;
-
         public class Tab : Java.Lang.Object
         {
             internal TabLayout Layout { get; set; }
@@ -145,10 +141,8 @@ namespace Android.Support.Design.Widget
             public string Text { get; set; }
             public Android.Views.View CustomView { get; set; }
             public Tab SetText(string text) { Text = text; return this; }
-            public Tab SetCustomView(Android.Views.View view) { CustomView = view; return this; }
             public Tab SetIcon(int resId) => this;
             public void Select() => Layout.Selecionar(this);
-            public bool IsSelected => Layout.SelectedTabPosition == Position;
         }
 
         public class TabSelectedEventArgs : EventArgs

@@ -19,7 +19,6 @@ namespace Android.Support.V7.Widget
         public RecyclerView(Context context, Util.IAttributeSet attrs) : base(context) { }
 
         public bool HasFixedSize { get; set; }
-        public bool NestedScrollingEnabled { get; set; }
 
         public void SetAdapter(Adapter adapter)
         {
@@ -29,15 +28,11 @@ namespace Android.Support.V7.Widget
             Vincular();
         }
 
-        public Adapter GetAdapter() => adapter;
         public void SetLayoutManager(LayoutManager layout) { gerenciador = layout; layout.Lista = this; }
         public LayoutManager GetLayoutManager() => gerenciador;
         public void SetItemAnimator(ItemAnimator animator) { }
         public void AddItemDecoration(ItemDecoration decor) { }
         public void AddOnScrollListener(OnScrollListener listener) => ouvintes.Add(listener);
-        public void ClearOnScrollListeners() => ouvintes.Clear();
-        public void ScrollToPosition(int position) { }
-        public void SmoothScrollToPosition(int position) { }
 
         /// <summary>The person scrolls the list down to its end.</summary>
         public void Rolar()
@@ -75,14 +70,11 @@ namespace Android.Support.V7.Widget
             public abstract void OnBindViewHolder(ViewHolder holder, int position);
             public abstract ViewHolder OnCreateViewHolder(ViewGroup parent, int viewType);
             public virtual long GetItemId(int position) => position;
-            public bool HasStableIds { get; set; }
 
             public void NotifyDataSetChanged() => Listas.ForEach(l => l.Vincular());
             public void NotifyItemChanged(int position) => NotifyDataSetChanged();
             public void NotifyItemInserted(int position) => NotifyDataSetChanged();
             public void NotifyItemRemoved(int position) => NotifyDataSetChanged();
-            public void NotifyItemRangeInserted(int positionStart, int itemCount) => NotifyDataSetChanged();
-            public void NotifyItemRangeChanged(int positionStart, int itemCount) => NotifyDataSetChanged();
         }
 
         public abstract class ViewHolder : Java.Lang.Object
@@ -90,8 +82,6 @@ namespace Android.Support.V7.Widget
             protected ViewHolder(Android.Views.View itemView) { ItemView = itemView; }
             public Android.Views.View ItemView { get; }
             public int AdapterPosition { get; internal set; } = -1;
-            public int LayoutPosition => AdapterPosition;
-            public int ItemViewType { get; internal set; }
         }
 
         public abstract class LayoutManager : Java.Lang.Object
@@ -109,8 +99,6 @@ namespace Android.Support.V7.Widget
 
         public abstract class ItemDecoration : Java.Lang.Object
         {
-            public virtual void OnDraw(Graphics.Canvas c, RecyclerView parent, State state) { }
-            public virtual void GetItemOffsets(Graphics.Rect outRect, Android.Views.View view, RecyclerView parent, State state) { }
         }
 
         public abstract class ItemAnimator : Java.Lang.Object { }
@@ -130,8 +118,6 @@ namespace Android.Support.V7.Widget
         public LinearLayoutManager(Context context) { }
         public LinearLayoutManager(Context context, int orientation, bool reverseLayout) { }
         public int FindLastCompletelyVisibleItemPosition() => ItemCount - 1;
-        public int FindLastVisibleItemPosition() => ItemCount - 1;
-        public int FindFirstVisibleItemPosition() => ItemCount > 0 ? 0 : -1;
     }
 
     public class GridLayoutManager : LinearLayoutManager
@@ -144,7 +130,6 @@ namespace Android.Support.V7.Widget
     {
         public CardView(Context context) : base(context) { }
         public float CardElevation { get; set; }
-        public void SetCardBackgroundColor(int color) { }
     }
 
     [Register("android/support/v7/widget/SearchView")]
@@ -164,8 +149,6 @@ namespace Android.Support.V7.Widget
         public string QueryHint { get; set; }
         public string Query { get; private set; } = "";
         public void SetQuery(string query, bool submit) { Query = query ?? ""; if (submit) Submeter(); }
-        public void SetIconifiedByDefault(bool iconified) { }
-        public bool Iconified { get; set; }
 
         public override void DefinirTexto(string texto) => SetQuery(texto, true);
 
@@ -222,7 +205,6 @@ namespace Android.Support.V4.Widget
     public class SwipeRefreshLayout : ViewGroup
     {
         public SwipeRefreshLayout(Context context) : base(context) { }
-        public bool Refreshing { get; set; }
     }
 }
 
