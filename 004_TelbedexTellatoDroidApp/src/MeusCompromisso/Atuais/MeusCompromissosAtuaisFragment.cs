@@ -1,11 +1,5 @@
-using System.Collections.Generic;
-using Android.App;
 using Android.Content;
-using Android.OS;
 using Android.Support.V4.View;
-using Android.Views;
-using Android.Widget;
-using Telbedex.Tellato.Droid.App.Home;
 using Telbedex.Tellato.Droid.Util;
 
 namespace Telbedex.Tellato.Droid.App.MeusCompromisso.Atuais
@@ -13,46 +7,30 @@ namespace Telbedex.Tellato.Droid.App.MeusCompromisso.Atuais
     /// <summary>
     /// The "Atuais" tab: the appointments still to come, a page at a time.
     /// </summary>
-    public class MeusCompromissosAtuaisFragment : Android.Support.V4.App.Fragment, IMeusCompromissosAtuaisFragment
+    public class MeusCompromissosAtuaisFragment : AbaDeCompromissos, IMeusCompromissosAtuaisFragment
     {
         private readonly ViewPager viewPager;
         private IMeusCompromissosAtuaisPresenter presenter;
-        private ProgressDialog progressDialog;
-        private View view;
 
-        public MeusCompromissosAtuaisFragment(ViewPager viewPager)
+        public MeusCompromissosAtuaisFragment(ViewPager viewPager) : base(true)
         {
             this.viewPager = viewPager;
         }
 
-        public override View OnCreateView(LayoutInflater inflater, ViewGroup container, Bundle savedInstanceState)
+        protected override void IniciarPresenter()
         {
-            view = inflater.Inflate(Resource.Layout.fragment_meus_compromissos, container, false);
-            view.FindViewById<Button>(Resource.Id.compromissos_carregar_mais).Click += (s, e) => presenter.RequisitarCompromissosAtuais();
-            view.FindViewById<Button>(Resource.Id.compromissos_marcar_novo).Click += (s, e) => StartActivity(new Intent(Activity, typeof(HomeActivity)));
-            return view;
-        }
-
-        public override void OnResume()
-        {
-            base.OnResume();
-            progressDialog = new ProgressDialog(Activity);
-            view.FindViewById<LinearLayout>(Resource.Id.compromissos_lista).RemoveAllViews();
             presenter = new MeusCompromissosAtuaisPresenter(this);
             presenter.RequisitarCompromissosAtuais();
         }
 
-        public void DevolverAgendamentos(List<Agendamentos.Agendamento> registros, int totalRegistros)
-        {
-            view.FindViewById<TextView>(Resource.Id.compromissos_vazio).Visibility = ViewStates.Gone;
-            view.FindViewById<Button>(Resource.Id.compromissos_marcar_novo).Visibility = ViewStates.Gone;
-            ListaDeCompromissos.Adicionar(this, view.FindViewById<LinearLayout>(Resource.Id.compromissos_lista), registros, true, presenter.ManterFavoritoDeProfissional, Pagar);
-        }
+        protected override void Requisitar() => presenter.RequisitarCompromissosAtuais();
+
+        protected override void Favoritar(Agendamentos.AgendamentoProfissional profissional) => presenter.ManterFavoritoDeProfissional(profissional);
 
         /// <summary>
         /// Opens the online payment of the appointment's day at its establishment.
         /// </summary>
-        private void Pagar(Agendamentos.Agendamento agendamento)
+        protected override void Pagar(Agendamentos.Agendamento agendamento)
         {
             var intent = new Intent(Activity, typeof(PagamentoOnline.PagamentoOnlineActivity));
             NavigateApp.PutExtra(intent, "MeusCompromissosActivity.Id_Estabelecimento", agendamento.Estabelecimento.Id.ToString());
@@ -62,32 +40,7 @@ namespace Telbedex.Tellato.Droid.App.MeusCompromisso.Atuais
 
         public void ConstruirSemCompromissosAtuais()
         {
-            view.FindViewById<TextView>(Resource.Id.compromissos_vazio).Text = Mensagens.MeusCompromissos.NenhumCompromissoAtualEncontrado;
-            view.FindViewById<TextView>(Resource.Id.compromissos_vazio).Visibility = ViewStates.Visible;
-            var marcarNovo = view.FindViewById<Button>(Resource.Id.compromissos_marcar_novo);
-            marcarNovo.Text = Mensagens.MeusCompromissos.MarcarUmNovoServicoEmCompromissoAtual;
-            marcarNovo.Visibility = ViewStates.Visible;
-            RemoverLoadingPaginador();
-        }
-
-        public void ExibirMensagem(string nenhumCompromissoEncontradoPassado)
-        {
-            nenhumCompromissoEncontradoPassado.ToastShow();
-        }
-
-        public void ExibirLoad()
-        {
-            progressDialog.ConfigStartLoading();
-        }
-
-        public void OcultarLoad()
-        {
-            progressDialog.Dismiss();
-        }
-
-        public void RemoverLoadingPaginador()
-        {
-            view.FindViewById<Button>(Resource.Id.compromissos_carregar_mais).Visibility = ViewStates.Gone;
+            ExibirVazio(Mensagens.MeusCompromissos.NenhumCompromissoAtualEncontrado, Mensagens.MeusCompromissos.MarcarUmNovoServicoEmCompromissoAtual);
         }
 
         public void FecharActivity()
