@@ -5,7 +5,7 @@ using Android.StandIn;
 using Telbedex.Tellato.Droid.App;
 
 var aplicativo = typeof(MainApplication).Assembly;
-const string ajuda = "commands: tap <id> | type <id> <text> | back | up | menu <id> | dialog <button> | open <Activity> [key=value ...] | deny-permissions | grant-permissions | facebook <token> <first name> <last name> <e-mail> | camera <picture file|none> | gallery <picture file|none> | screen | quit";
+const string ajuda = "commands: tap <id> | type <id> <text> | scroll <id> | back | up | menu <id> | dialog <button> | open <Activity> [key=value ...] | deny-permissions | grant-permissions | facebook <token> <first name> <last name> <e-mail> | camera <picture file|none> | gallery <picture file|none> | screen | quit";
 
 void Fazer(Action acao)
 {
@@ -31,8 +31,9 @@ while (true)
         case "tap": Fazer(() => Dispositivo.Tocar(argumento)); break;
         case "type": Fazer(() => Dispositivo.Digitar(argumento, partes.Length > 2 ? partes[2] : "")); break;
         case "back": Fazer(Dispositivo.Voltar); break;
-        case "up": Fazer(() => Dispositivo.Executar(() => Dispositivo.Atual.FindViewById<Android.Support.V7.Widget.Toolbar>(Telbedex.Tellato.Droid.Resource.Id.toolbar).TocarNavegacao())); break;
-        case "menu": Fazer(() => Dispositivo.Executar(() => Dispositivo.Atual.EscolherOpcaoDoMenu(Android.Content.Res.Resources.IdDoNome("id", argumento)))); break;
+        case "scroll": Fazer(() => Dispositivo.Rolar(argumento)); break;
+        case "up": Fazer(Dispositivo.Subir); break;
+        case "menu": Fazer(() => Dispositivo.EscolherOpcaoDoMenu(Android.Content.Res.Resources.IdDoNome("id", argumento))); break;
         case "dialog": Fazer(() => Dispositivo.PressionarBotaoDoDialogo(linha.Trim().Substring(7))); break;
         case "open":
             Fazer(() =>
@@ -44,7 +45,7 @@ while (true)
                 Dispositivo.Abrir(intent);
             });
             break;
-        case "deny-permissions": Dispositivo.ConcederPermissoesPedidas = false; Dispositivo.PermissoesNegadas.UnionWith(new[] { Android.Manifest.Permission.AccessCoarseLocation, Android.Manifest.Permission.AccessFineLocation, Android.Manifest.Permission.Camera }); break;
+        case "deny-permissions": Dispositivo.ConcederPermissoesPedidas = false; Dispositivo.PermissoesNegadas.UnionWith(new[] { Android.Manifest.Permission.AccessCoarseLocation, Android.Manifest.Permission.AccessFineLocation, Android.Manifest.Permission.Camera, Android.Manifest.Permission.CallPhone }); break;
         case "grant-permissions": Dispositivo.ConcederPermissoesPedidas = true; Dispositivo.PermissoesNegadas.Clear(); break;
         case "facebook":
             var conta = linha.Trim().Split(' ', StringSplitOptions.RemoveEmptyEntries);

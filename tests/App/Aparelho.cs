@@ -23,7 +23,7 @@ namespace Tellato.Tests.App
         }
 
         /// <summary>Picks an option of the current screen's menu.</summary>
-        public static void Menu(int idDoMenu) => Dispositivo.Executar(() => Dispositivo.Atual.EscolherOpcaoDoMenu(idDoMenu));
+        public static void Menu(int idDoMenu) => Dispositivo.EscolherOpcaoDoMenu(idDoMenu);
 
         public static string Texto(string idNome) => ((Android.Widget.TextView)Dispositivo.Encontrar(idNome)).Text;
     }

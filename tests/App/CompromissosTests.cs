@@ -67,7 +67,7 @@ namespace Tellato.Tests.App
                     DataHora = DateTime.Now.AddTicks(restanteDoDia.Ticks / 2), DuracaoEmMinutos = 45, Status = 4, Origem = 3, CriadoEm = DateTime.Now });
             AbrirDetalhes(1);
             Dispositivo.Tocar("meus_compromissos_btn_mais_opcoes_vou_atrasar_10");
-            Dispositivo.PressionarBotaoDoDialogo("Entendi ");
+            Dispositivo.PressionarBotaoDoDialogo("Entendi");
             Assert.Equal(Mensagens.MeusCompromissos.NotificacaoDeAtrasoCriadaComSucesso, Dispositivo.UltimoToast);
             Assert.Equal(3, servidor.Dados.AvisosAosEstabelecimentos.Last().Aviso.IdEstabelecimento);
             lock (servidor.Dados)

@@ -60,14 +60,23 @@ namespace Tellato.Tests.App
         }
 
         [Fact]
-        public void Login_ComFacebook()
+        public void Login_ComFacebookVinculadoOuDesconhecido()
         {
-            ContaDoFacebook.Token = "fb-token-ana";
+            ContaDoFacebook.Perfil = new Profile { FirstName = "Ana", LastName = "Souza" };
+            ContaDoFacebook.Token = "fb-token-desconhecido";
             AbrirLogin();
             Dispositivo.Tocar("bt_login_facebook");
+            Assert.False(Sessao.Logado);
+            Assert.IsType<LoginActivity>(Dispositivo.Atual);
+            Assert.NotNull(Dispositivo.UltimoToast);
+
+            ContaDoFacebook.Token = "fb-token-ana";
+            Dispositivo.Tocar("bt_login_facebook");
             ContaDoFacebook.Token = null;
+            ContaDoFacebook.Perfil = null;
 
             Assert.True(Sessao.Logado);
+            Assert.Contains(Mensagens.Main.LoginRealizadoComSucesso, Dispositivo.Toasts);
             Assert.IsType<HomeActivity>(Dispositivo.Atual);
             Assert.Empty(Dispositivo.FalhasDeServicos);
         }

@@ -34,7 +34,7 @@ namespace Tellato.Tests.App
             Assert.Equal(10, Nomes().Length);
             Assert.Equal("Salão Bela Vista", Nomes()[0]);
 
-            Dispositivo.Executar(() => Dispositivo.Encontrar<RecyclerView>("favoritos_lugares_recycler_view").Rolar());
+            Dispositivo.Rolar("favoritos_lugares_recycler_view");
             Assert.Equal(11, Nomes().Length);
 
             Dispositivo.Tocar("favoritos_lugares_favoritar_estabelecimento#1");

@@ -85,7 +85,7 @@ namespace Tellato.Tests.App
             Dispositivo.Digitar("tabLayout", "Histórico");
             int Linhas() => Dispositivo.Raiz.Descendentes().Count(v => v.Id == Telbedex.Tellato.Droid.Resource.Id.tv_msg_principal && v.EstaVisivel);
             Assert.Equal(10, Linhas());
-            Dispositivo.Executar(() => Dispositivo.Encontrar<RecyclerView>("rcView_historico").Rolar());
+            Dispositivo.Rolar("rcView_historico");
             Assert.Equal(16, Linhas());
 
             Dispositivo.Tocar("container_trocar#1");

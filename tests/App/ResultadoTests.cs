@@ -64,7 +64,7 @@ namespace Tellato.Tests.App
             Dispositivo.Tocar("home_categoria_nome#2");
             Assert.Equal(10, Nomes().Length);
 
-            Dispositivo.Executar(() => Dispositivo.Encontrar<RecyclerView>("EstabelecimentosRecyclerView").Rolar());
+            Dispositivo.Rolar("EstabelecimentosRecyclerView");
             Assert.Equal(11, Nomes().Length);
         }
 

@@ -44,6 +44,7 @@ namespace Telbedex.Tellato.Droid.App.ResultadoPesquisaPorEndereco
             var adapter = new ResultadoPesquisaPorEnderecoRecyclerAdapter(enderecos);
             adapter.OnClickNoEndereco += (sender, posicao) => presenter.SetarEnderecoSelecionado(enderecos[posicao]);
             FindViewById<RecyclerView>(Resource.Id.resultado_endereco_lista).SetAdapter(adapter);
+            progressDialog.Dismiss();
         }
 
         public void AbrirPopupCarregando()

@@ -154,6 +154,7 @@ namespace Android.StandIn
             Dialogos.Clear();
             IntentsExternas.Clear();
             FalhasDeServicos.Clear();
+            Android.Support.V4.Content.LocalBroadcastManager.Limpar();
             if (!manterDados)
                 Preferencias.Limpar();
             Android.Content.Res.Resources.Carregar(aplicativo);
@@ -204,7 +205,13 @@ namespace Android.StandIn
 
         public static T Encontrar<T>(string idNome) where T : View => (T)Encontrar(idNome);
 
-        private static View Exigir(string idNome) => Encontrar(idNome) ?? throw new InvalidOperationException($"No visible view '{idNome}' on {Atual?.GetType().Name}.");
+        /// <summary>A view the person can touch: a modal dialog with no views of its own takes the touch.</summary>
+        private static View Exigir(string idNome)
+        {
+            if (DialogoAberto != null && DialogoAberto.Dialogo?.Conteudo == null)
+                throw new InvalidOperationException($"A dialog is open ({DialogoAberto.Mensagem}): press one of its buttons, or back if it can be cancelled.");
+            return Encontrar(idNome) ?? throw new InvalidOperationException($"No visible view '{idNome}' on {Atual?.GetType().Name}.");
+        }
 
         /// <summary>A tap reaches the view, or the nearest view around it that handles taps.</summary>
         public static void Tocar(string idNome)
@@ -225,6 +232,34 @@ namespace Android.StandIn
             });
         }
 
+        /// <summary>A finger swipes: a list scrolls to its end, a pager turns to its next page.</summary>
+        public static void Rolar(string idNome)
+        {
+            var view = Exigir(idNome);
+            if (view is Android.Support.V7.Widget.RecyclerView lista)
+                Executar(lista.Rolar);
+            else if (view is Android.Support.V4.View.ViewPager paginas)
+                Executar(() => paginas.CurrentItem++);
+            else
+                throw new InvalidOperationException($"'{idNome}' does not scroll.");
+        }
+
+        /// <summary>The up arrow of the toolbar the screen gave its action bar.</summary>
+        public static void Subir()
+        {
+            var barra = (Atual as Android.Support.V7.App.AppCompatActivity)?.BarraDeAcao
+                ?? throw new InvalidOperationException($"{Atual?.GetType().Name} gives no toolbar to its action bar: it has no up arrow.");
+            Executar(barra.TocarNavegacao);
+        }
+
+        /// <summary>An option the screen's menu shows, as the person picks it.</summary>
+        public static void EscolherOpcaoDoMenu(int id)
+        {
+            if (Atual?.MenuDeOpcoes?.Itens.Any(i => i.ItemId == id && i.IsVisible) != true)
+                throw new InvalidOperationException($"The menu shows no option '{Android.Content.Res.Resources.NomeDoId(id)}'.");
+            Executar(() => Atual.EscolherOpcaoDoMenu(id));
+        }
+
         public static void Voltar()
         {
             if (DialogoAberto != null)
@@ -236,7 +271,7 @@ namespace Android.StandIn
         public static void PressionarBotaoDoDialogo(string texto)
         {
             var dialogo = DialogoAberto ?? throw new InvalidOperationException("No dialog is open.");
-            var botao = dialogo.Botoes.FirstOrDefault(b => string.Equals(b.Texto, texto, StringComparison.OrdinalIgnoreCase));
+            var botao = dialogo.Botoes.FirstOrDefault(b => string.Equals(b.Texto?.Trim(), texto.Trim(), StringComparison.OrdinalIgnoreCase));
             if (botao.Acao == null)
                 throw new InvalidOperationException($"The dialog has no button '{texto}'.");
             Executar(() => { dialogo.Dialogo.Dismiss(); botao.Acao(); });
@@ -351,6 +386,8 @@ namespace Android.StandIn
                     vistas[view.Id] = vistas.TryGetValue(view.Id, out var n) ? n + 1 : 1;
                     var nome = Android.Content.Res.Resources.NomeDoId(view.Id) + (visiveis.Count(v => v.Id == view.Id) > 1 ? "#" + vistas[view.Id] : "");
                     var texto = view.TextoParaExibir();
+                    if (view is ImageView imagem && Square.Picasso.Picasso.Carregadas.TryGetValue(imagem, out var endereco))
+                        texto = "image " + endereco;
                     linhas.Add($"  {nome} [{view.GetType().Name}]{(string.IsNullOrEmpty(texto) ? "" : ": " + texto)}");
                 }
             }

@@ -37,6 +37,9 @@ namespace Android.Support.V4.Content
 
         public bool SendBroadcast(Intent intent) => Entregar(intent);
 
+        /// <summary>A new process of the app starts with no receivers.</summary>
+        internal static void Limpar() => receptores.Clear();
+
         internal static bool Entregar(Intent intent)
         {
             var destinos = receptores.Where(r => r.Filtro.Actions.Contains(intent.Action)).Select(r => r.Receptor).ToList();
@@ -87,8 +90,12 @@ namespace Android.Support.V7.App
         public ActionBar SupportActionBar { get; private set; }
         public V4.App.FragmentManager SupportFragmentManager { get; }
 
+        /// <summary>The toolbar whose up arrow the person taps.</summary>
+        internal V7.Widget.Toolbar BarraDeAcao { get; private set; }
+
         public void SetSupportActionBar(V7.Widget.Toolbar toolbar)
         {
+            BarraDeAcao = toolbar;
             SupportActionBar = new ActionBar();
             toolbar.NavigationClick += (s, e) => OnSupportNavigateUp();
         }

@@ -144,11 +144,21 @@ namespace Xamarin.Facebook.Login.Widget
     {
         private IFacebookCallback retorno;
 
-        public LoginButton(Context context) : base(context) { Click += (s, e) => Entrar(); }
+        public LoginButton(Context context) : base(context) { Clickable = true; }
 
         public void SetReadPermissions(params string[] permissions) => Permissoes = permissions;
         public string[] Permissoes { get; private set; }
         public void RegisterCallback(ICallbackManager callbackManager, IFacebookCallback callback) => retorno = callback;
+
+        /// <summary>The app's own tap handlers run first, then the sign-in.</summary>
+        public override bool PerformClick()
+        {
+            if (!Enabled)
+                return false;
+            base.PerformClick();
+            Entrar();
+            return true;
+        }
 
         private void Entrar()
         {
@@ -159,9 +169,10 @@ namespace Xamarin.Facebook.Login.Widget
                 new Handler().Post(retorno.OnCancel);
                 return;
             }
-            AccessToken.CurrentAccessToken = new AccessToken(ContaDoFacebook.Token);
+            var token = new AccessToken(ContaDoFacebook.Token);
+            AccessToken.CurrentAccessToken = token;
             Profile.CurrentProfile = ContaDoFacebook.Perfil;
-            new Handler().Post(() => retorno.OnSuccess(new Login.LoginResult(AccessToken.CurrentAccessToken)));
+            new Handler().Post(() => retorno.OnSuccess(new Login.LoginResult(token)));
         }
     }
 }

@@ -101,8 +101,8 @@ namespace Telbedex.Tellato.App.ResultadoPesquisaPorEndereco
             {
                 Log.Error("BuscaDeEnderecoPresenter", "Erro ao Setar o CEP", e.StackTrace);
 
-                // The loading popup is closed only on failure here; on success it stays open after
-                // the list is built.
+                // The loading popup is closed here only on failure; on success the screen closes it
+                // when it builds the list.
                 this._iResultadoPesquisaPorEnderecoActivity.ExibirErro("Nenhum endereço encontrado.");
 
                 this._iResultadoPesquisaPorEnderecoActivity.FecharPopupCarregando();
