@@ -11,7 +11,7 @@ namespace Telbedex.Tellato.Droid.App
 {
     /// <summary>
     /// The app's process: it holds this build's theme and hands the core library the platform's
-    /// settings storage and photo dimension at start.
+    /// settings storage, photo dimension and broadcasts at start.
     /// </summary>
     [Application(Label = "Estudio Exemplo", Icon = "@drawable/ic_tellato")]
     public class MainApplication : Application
@@ -33,6 +33,7 @@ namespace Telbedex.Tellato.Droid.App
             var settingsStorage = new SettingsStorage();
             TellatoApp.SettingsStorage = settingsStorage;
             TellatoApp.DimensaoBaseService = new DimensaoBaseService();
+            TellatoApp.BroadcastService = new BroadcastService();
             LocaisRecentes.Current.SetRepository(settingsStorage);
         }
     }

@@ -96,12 +96,22 @@ namespace Tellato.Tests.App
         }
 
         [Fact]
-        public void RepetirOUltimoServico_PeloCarrossel()
+        public void RepetirOUltimoServico_PeloCarrossel_SegueOLoginEOLogout()
         {
-            Aparelho.IniciarNaHome("ana@exemplo.com.br", "segredo1");
+            Aparelho.IniciarNaHome();
+            Assert.Null(Dispositivo.Encontrar("carouseil_first_item_button"));
+            Aparelho.Menu(Telbedex.Tellato.Droid.Resource.Id.menu_entrar);
+            Dispositivo.Digitar("textfield_login_email", "ana@exemplo.com.br");
+            Dispositivo.Digitar("textfield_login_senha", "segredo1");
+            Dispositivo.Tocar("btn_entrar");
+            Assert.StartsWith("Repetir ", Aparelho.Texto("carouseil_first_item_button"));
             Dispositivo.Tocar("carouseil_first_item_button");
             Assert.IsType<AgendamentoActivity>(Dispositivo.Atual);
             Assert.Equal("Espaço Zen", Aparelho.Texto("agendamento_estabelecimento"));
+
+            Dispositivo.Voltar();
+            Aparelho.Menu(Telbedex.Tellato.Droid.Resource.Id.menu_sair);
+            Assert.Null(Dispositivo.Encontrar("carouseil_first_item_button"));
         }
     }
 }

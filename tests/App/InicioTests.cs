@@ -18,6 +18,7 @@ namespace Tellato.Tests.App
         [Fact]
         public void PrimeiraExecucao_SemPermissao_PercorreOTourEChegaAHome()
         {
+            Telbedex.Tellato.Enderecos.Localizacao.Current.Selecionar(0, 0, null, Telbedex.Tellato.Enderecos.TipoLocalizacao.Indeterminado);
             Dispositivo.PermissoesNegadas.UnionWith(new[] { Permissao.AccessCoarseLocation, Permissao.AccessFineLocation });
             Dispositivo.Iniciar(typeof(MainApplication).Assembly);
             Assert.IsType<TutorialLocalizacaoActivity>(Dispositivo.Atual);
@@ -34,7 +35,7 @@ namespace Tellato.Tests.App
 
             Assert.IsType<HomeActivity>(Dispositivo.Atual);
             Assert.True(new SettingsStorage().Get<bool>(AppDefaults.TutorialConcluido));
-            Assert.True(MainApplication.FromTutorial);
+            Assert.Equal(Telbedex.Tellato.Mensagens.NaoPossuiLocalSelecionado, Dispositivo.UltimoToast);
         }
 
         [Fact]

@@ -8,6 +8,7 @@ using Android.Support.V4.App;
 using Android.Support.V4.Content;
 using Android.Views;
 using Android.Widget;
+using Telbedex.Tellato.Core;
 using Telbedex.Tellato.Droid.App.BuscarEndereco;
 using Telbedex.Tellato.Droid.App.FormasDePagamento;
 using Telbedex.Tellato.Droid.App.Home.Favoritos;
@@ -32,6 +33,7 @@ namespace Telbedex.Tellato.Droid.App.Home
         private ProgressDialog progressDialog;
         private EditText textoPesquisa;
         private string textoPesquisado;
+        private ReceptorDeLoginOuLogout receptorDeLogin;
 
         protected override int LayoutResource => Resource.Layout.home_activity;
 
@@ -44,9 +46,30 @@ namespace Telbedex.Tellato.Droid.App.Home
 
             FindViewById<Button>(Resource.Id.home_botao_pesquisar).Click += (s, e) => Pesquisar();
             FindViewById<Button>(Resource.Id.home_botao_perto_de_mim).Click += (s, e) => BuscarPertoDeMim();
+            MontarCarousel();
+            toolbarTitle.Click += (s, e) => StartActivity(new Intent(this, typeof(BuscarEnderecoActivity)));
+
+            // Signing in or out changes the carousel's first page (the last service) and the menu.
+            receptorDeLogin = new ReceptorDeLoginOuLogout(() =>
+            {
+                MontarCarousel();
+                InvalidateOptionsMenu();
+            });
+            LocalBroadcastManager.GetInstance(this).RegisterReceiver(receptorDeLogin, new IntentFilter(EventosGlobais.LoginOuLogoutRealizado));
+
+            presenter.ObterCategoriasDeServicos();
+        }
+
+        private void MontarCarousel()
+        {
             FindViewById<Android.Support.V4.View.ViewPager>(Resource.Id.home_carousel).Adapter =
                 new CarouselPagesAdapter(SupportFragmentManager, new List<Fragment> { new CarouselItem01Fragment(), new CarouselItem02Fragment(), new CarouselItem03Fragment() });
-            toolbarTitle.Click += (s, e) => StartActivity(new Intent(this, typeof(BuscarEnderecoActivity)));
+        }
+
+        protected override void OnResume()
+        {
+            base.OnResume();
+            InvalidateOptionsMenu();
 
             // The tour has just ended: the first thing to do is to choose where to search.
             if (MainApplication.FromTutorial)
@@ -55,19 +78,17 @@ namespace Telbedex.Tellato.Droid.App.Home
                 if (!PossuiLocalSelecionado())
                     ExibirMensagem(Mensagens.NaoPossuiLocalSelecionado);
             }
-
-            presenter.ObterCategoriasDeServicos();
         }
 
-        protected override void OnResume()
+        protected override void OnDestroy()
         {
-            base.OnResume();
-            InvalidateOptionsMenu();
+            LocalBroadcastManager.GetInstance(this).UnregisterReceiver(receptorDeLogin);
+            base.OnDestroy();
         }
 
         /// <summary>
         /// The way to the other screens: the account's entries follow whether the user is signed
-        /// in, and the payment and loyalty entries follow this build's theme.
+        /// in, and the payment and loyalty entries also follow this build's theme.
         /// </summary>
         public override bool OnCreateOptionsMenu(IMenu menu)
         {
@@ -76,8 +97,8 @@ namespace Telbedex.Tellato.Droid.App.Home
             menu.FindItem(Resource.Id.menu_entrar).SetVisible(!logado);
             menu.FindItem(Resource.Id.menu_perfil).SetVisible(logado);
             menu.FindItem(Resource.Id.menu_sair).SetVisible(logado);
-            menu.FindItem(Resource.Id.menu_carteira).SetVisible(MainApplication.AppTheme.ExibeOpcaoPagamentoOnline);
-            menu.FindItem(Resource.Id.menu_pontos).SetVisible(MainApplication.AppTheme.ExibeOpcaoProgramaDeFidelidade);
+            menu.FindItem(Resource.Id.menu_carteira).SetVisible(logado && MainApplication.AppTheme.ExibeOpcaoPagamentoOnline);
+            menu.FindItem(Resource.Id.menu_pontos).SetVisible(logado && MainApplication.AppTheme.ExibeOpcaoProgramaDeFidelidade);
             return true;
         }
 
@@ -195,6 +216,21 @@ namespace Telbedex.Tellato.Droid.App.Home
         public void ExibirMensagem(string v)
         {
             v.ToastShow(ToastLength.Long);
+        }
+
+        private class ReceptorDeLoginOuLogout : BroadcastReceiver
+        {
+            private readonly System.Action aoReceber;
+
+            public ReceptorDeLoginOuLogout(System.Action aoReceber)
+            {
+                this.aoReceber = aoReceber;
+            }
+
+            public override void OnReceive(Context context, Intent intent)
+            {
+                aoReceber();
+            }
         }
 
         private class CarouselPagesAdapter : FragmentPagerAdapter
