@@ -101,7 +101,11 @@ namespace Tellato.Server
                     u.Perfil.Cpf = perfil.Cpf;
                     u.Perfil.DataNascimento = perfil.DataNascimento;
                     u.Perfil.Newsletter = perfil.Newsletter;
+                    // A phone typed on the device comes with no id: the back end gives it one.
+                    var ultimoId = dados.Usuarios.SelectMany(x => x.Perfil.Telefones).Select(t => t.Id ?? 0).DefaultIfEmpty().Max();
                     u.Perfil.Telefones = perfil.Telefones ?? new List<Telefone>();
+                    foreach (var telefone in u.Perfil.Telefones.Where(t => t.Id == null))
+                        telefone.Id = ++ultimoId;
                     return Results.Ok();
                 });
             });

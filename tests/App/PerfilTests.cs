@@ -42,6 +42,29 @@ namespace Tellato.Tests.App
         }
 
         [Fact]
+        public void Telefones_FicamAoSalvarIncluirERemover()
+        {
+            AbrirPerfil();
+            var primeiro = Aparelho.Texto("PrimeiroTelefone");
+            Dispositivo.Tocar("btnSalvar");
+            AbrirPerfil();
+            Assert.Equal(primeiro, Aparelho.Texto("PrimeiroTelefone"));
+
+            Dispositivo.Tocar("btnTelefone");
+            Dispositivo.Digitar("telefone", "1133224455");
+            Dispositivo.Tocar("btnSalvar");
+            AbrirPerfil();
+            Assert.Equal(primeiro, Aparelho.Texto("PrimeiroTelefone"));
+            Assert.Equal("1133224455", Telbedex.Tellato.Droid.Util.Mascara.Unmask(Aparelho.Texto("telefone")));
+
+            Dispositivo.Tocar("btnRemoverTelefone");
+            Dispositivo.Tocar("btnSalvar");
+            AbrirPerfil();
+            Assert.Equal(primeiro, Aparelho.Texto("PrimeiroTelefone"));
+            Assert.Null(Dispositivo.Encontrar("telefone"));
+        }
+
+        [Fact]
         public void Foto_DaGaleriaDoFacebookOuCancelada()
         {
             AbrirPerfil();

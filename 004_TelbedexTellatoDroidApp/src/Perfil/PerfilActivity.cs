@@ -375,7 +375,7 @@ namespace Telbedex.Tellato.Droid.App.Perfil
             // Each new row goes directly below the fixed first-phone row. As a result, rows added
             // later appear above rows added earlier, and loaded phones show in reverse of their
             // list order.
-            int indexTelefonePadrao = ContainerTefonesDoPerfil.IndexOfChild(FindViewById<LinearLayout>(Resource.Id.viewTelefone)) + 1;
+            int indexTelefonePadrao = ContainerTefonesDoPerfil.IndexOfChild(ViewPrimeiroTelefone) + 1;
             ContainerTefonesDoPerfil.AddView(view, indexTelefonePadrao);
         }
 
@@ -420,10 +420,10 @@ namespace Telbedex.Tellato.Droid.App.Perfil
             {
                 var childContainerLinearLayout = containerLinearLayout.GetChildAt(i);
                 // Uses an exact type match, so only plain LinearLayout children are read as phone
-                // rows. Blank fields are dropped from the list.
+                // rows, the first phone's fixed row among them. Blank fields are dropped from the list.
                 if (childContainerLinearLayout.GetType() == typeof(LinearLayout))
                 {
-                    var campoTelefone = childContainerLinearLayout.FindViewById<EditText>(Resource.Id.telefone);
+                    var campoTelefone = childContainerLinearLayout.FindViewById<EditText>(Resource.Id.telefone) ?? childContainerLinearLayout.FindViewById<EditText>(Resource.Id.PrimeiroTelefone);
                     if (!string.IsNullOrWhiteSpace(campoTelefone.Text))
                     {
                         listTelefones.Add(AdicionaNovoTelefone(campoTelefone.Text, childContainerLinearLayout.Id));
