@@ -77,7 +77,7 @@ namespace Tellato.Server
                     if (nova == null || nova.Avaliacao < 1 || nova.Avaliacao > 5)
                         return Erros("Selecione de 1 a 5 estrelas.");
                     e.Avaliacoes.RemoveAll(a => a.IdUsuario == u.Id);
-                    e.Avaliacoes.Add(new AvaliacaoDados { IdUsuario = u.Id, NomeUsuario = u.Perfil.Nome, Avaliacao = nova.Avaliacao, TextoAvaliacao = nova.TextoAvaliacao, DataHora = DateTime.UtcNow });
+                    e.Avaliacoes.Add(new AvaliacaoDados { IdUsuario = u.Id, IdHorario = nova.IdHorario, NomeUsuario = u.Perfil.Nome, Avaliacao = nova.Avaliacao, TextoAvaliacao = nova.TextoAvaliacao, DataHora = DateTime.UtcNow });
                     return Results.Ok();
                 });
             });

@@ -138,6 +138,7 @@ namespace Tellato.Server
     public class AvaliacaoDados
     {
         public int IdUsuario { get; set; }
+        public int? IdHorario { get; set; }
         public string NomeUsuario { get; set; }
         public int Avaliacao { get; set; }
         public string TextoAvaliacao { get; set; }

@@ -56,6 +56,30 @@ namespace Tellato.Tests.App
         }
 
         [Fact]
+        public void Lista_PaginaAoRolarAteOFim()
+        {
+            lock (servidor.Dados)
+                for (var i = 0; i < 12; i++)
+                    servidor.Dados.Agendamentos.Add(new AgendamentoDados { Id = 60 + i, IdUsuario = 2, IdEstabelecimento = 2, IdServico = 202, IdProfissional = 3,
+                        DataHora = DateTime.Today.AddDays(30 + i).AddHours(10), DuracaoEmMinutos = 30, Status = 4, Origem = 3, CriadoEm = DateTime.Now });
+            Abrir("bruno@exemplo.com.br", "segredo2");
+            Assert.Equal(10, Dispositivo.Raiz.Descendentes().Count(v => v.Id == Telbedex.Tellato.Droid.Resource.Id.compromisso_servico));
+            Dispositivo.Rolar("compromissos_lista");
+            Assert.Equal(13, Dispositivo.Raiz.Descendentes().Count(v => v.Id == Telbedex.Tellato.Droid.Resource.Id.compromisso_servico));
+            lock (servidor.Dados)
+                servidor.Dados.Agendamentos.RemoveAll(a => a.Id >= 60 && a.Id < 72);
+        }
+
+        [Fact]
+        public void Detalhes_ComComentario_MostramADataEOTituloDoComentario()
+        {
+            AbrirDetalhes(1);
+            Assert.Equal("Esmalte claro", Aparelho.Texto("meus_compromissos_comentario_agendamento_txt"));
+            Assert.Equal("17", Aparelho.Texto("meus_compromissos_text_dia_ag"));
+            Assert.False(string.IsNullOrEmpty(Aparelho.Texto("meus_compromissos_titulo_comentario_agendamento")));
+        }
+
+        [Fact]
         public void Atraso_SoNoDiaDoAgendamento_AvisaOEstabelecimento()
         {
             AbrirDetalhes(1);
@@ -85,7 +109,8 @@ namespace Tellato.Tests.App
             var intents = Dispositivo.IntentsExternas.Select(i => i.Data.ToString()).ToList();
             Assert.Equal("tel:(11) 3251-1000", intents[0]);
             Assert.StartsWith("http://maps.google.com/maps?q=-23.5614,-46.6559(Salão Bela Vista)", intents[1]);
-            Assert.Contains("uber", intents[2]);
+            Assert.StartsWith("https://m.uber.com/ul/", intents[2]);
+            Assert.Contains("dropoff[latitude]=-23.5614", intents[2]);
         }
 
         [Fact]
@@ -150,11 +175,21 @@ namespace Tellato.Tests.App
             Assert.True(Visivel("meus_compromissos_btn_avaliar"));
             Dispositivo.Tocar("meus_compromissos_btn_avaliar");
             Assert.IsType<AvaliacoesActivity>(Dispositivo.Atual);
+            Assert.Equal("Amanda", Aparelho.Texto("avaliacao_profissional_nome"));
+            Assert.True(Dispositivo.Encontrar<Android.Widget.CheckBox>("avaliacao_profissional_favorito").Checked);
+            Dispositivo.Tocar("avaliacao_profissional_favorito");
             Dispositivo.Digitar("avaliacao_estrelas", "4");
             Dispositivo.Digitar("avaliacao_comentario", "Corte ótimo");
             Dispositivo.Tocar("avaliacao_enviar");
             Assert.Equal(Mensagens.Hotsite.AvaliacaoEnviadaComSucesso, Dispositivo.UltimoToast);
-            Assert.Contains(servidor.Dados.Estabelecimentos[0].Avaliacoes, a => a.IdUsuario == 1 && a.Avaliacao == 4);
+            var avaliacao = servidor.Dados.Estabelecimentos[0].Avaliacoes.Single(a => a.IdUsuario == 1);
+            Assert.Equal(4, avaliacao.Avaliacao);
+            Assert.NotNull(avaliacao.IdHorario);
+
+            Dispositivo.Tocar("meus_compromissos_btn_avaliar");
+            Assert.Equal("Corte ótimo", Aparelho.Texto("avaliacao_comentario"));
+            Assert.False(Dispositivo.Encontrar<Android.Widget.CheckBox>("avaliacao_profissional_favorito").Checked);
+            servidor.Dados.Usuarios[0].ProfissionaisFavoritos.Add(1);
         }
 
         [Fact]

@@ -3,22 +3,26 @@ using System.Collections.Generic;
 using Android.App;
 using Android.Content;
 using Android.OS;
+using Android.Support.V7.Widget;
 using Android.Views;
 using Android.Widget;
 using Telbedex.Tellato.Droid.App.Home;
+using Telbedex.Tellato.Droid.App.Home.Favoritos.Lugares;
 using Telbedex.Tellato.Droid.Util;
 
 namespace Telbedex.Tellato.Droid.App.MeusCompromisso
 {
     /// <summary>
-    /// What the two tabs share: the list filled a page at a time, the button for the next page,
-    /// the empty text with its way back to Home, and the load indicator.
+    /// What the two tabs share: the list filled a page at a time, the next page asked for when
+    /// the list is scrolled to its end, the empty text with its way back to Home, and the load
+    /// indicator.
     /// </summary>
-    public abstract class AbaDeCompromissos : Android.Support.V4.App.Fragment
+    public abstract class AbaDeCompromissos : Android.Support.V4.App.Fragment, LugaresFavoritosFragment.IScrollListener
     {
         private readonly bool atuais;
         private ProgressDialog progressDialog;
         private View view;
+        private ListaDeCompromissos lista;
 
         protected AbaDeCompromissos(bool atuais)
         {
@@ -39,7 +43,9 @@ namespace Telbedex.Tellato.Droid.App.MeusCompromisso
         public override View OnCreateView(LayoutInflater inflater, ViewGroup container, Bundle savedInstanceState)
         {
             view = inflater.Inflate(Resource.Layout.fragment_meus_compromissos, container, false);
-            view.FindViewById<Button>(Resource.Id.compromissos_carregar_mais).Click += (s, e) => Requisitar();
+            var recyclerView = view.FindViewById<RecyclerView>(Resource.Id.compromissos_lista);
+            recyclerView.SetLayoutManager(new LinearLayoutManager(Context));
+            recyclerView.AddOnScrollListener(new LugaresFavoritosFragment.MyEndlessRecyclerViewScrollListener(this));
             view.FindViewById<Button>(Resource.Id.compromissos_marcar_novo).Click += (s, e) => StartActivity(new Intent(Activity, typeof(HomeActivity)));
             return view;
         }
@@ -48,7 +54,8 @@ namespace Telbedex.Tellato.Droid.App.MeusCompromisso
         {
             base.OnResume();
             progressDialog = new ProgressDialog(Activity);
-            view.FindViewById<LinearLayout>(Resource.Id.compromissos_lista).RemoveAllViews();
+            lista = new ListaDeCompromissos(this, atuais, Favoritar, Pagar);
+            view.FindViewById<RecyclerView>(Resource.Id.compromissos_lista).SetAdapter(lista);
             IniciarPresenter();
         }
 
@@ -56,7 +63,7 @@ namespace Telbedex.Tellato.Droid.App.MeusCompromisso
         {
             view.FindViewById<TextView>(Resource.Id.compromissos_vazio).Visibility = ViewStates.Gone;
             view.FindViewById<Button>(Resource.Id.compromissos_marcar_novo).Visibility = ViewStates.Gone;
-            ListaDeCompromissos.Adicionar(this, view.FindViewById<LinearLayout>(Resource.Id.compromissos_lista), registros, atuais, Favoritar, Pagar);
+            lista.AddNewPage(registros);
         }
 
         protected void ExibirVazio(string texto, string textoDoBotao)
@@ -86,7 +93,18 @@ namespace Telbedex.Tellato.Droid.App.MeusCompromisso
 
         public void RemoverLoadingPaginador()
         {
-            view.FindViewById<Button>(Resource.Id.compromissos_carregar_mais).Visibility = ViewStates.Gone;
+            lista.RemoveLoadingIndicator();
+        }
+
+        public void OnScrolledToBottom()
+        {
+            lista.ShowLoadingIndicator();
+            Requisitar();
+        }
+
+        public bool EndlessScrollEnabled()
+        {
+            return !lista.IsRefreshing();
         }
     }
 }

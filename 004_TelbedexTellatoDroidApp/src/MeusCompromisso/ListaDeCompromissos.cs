@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using Android.Content;
+using Android.Support.V7.Widget;
 using Android.Views;
 using Android.Widget;
 using Telbedex.Tellato.Droid.App.MeusCompromisso.Detalhe;
@@ -9,41 +10,75 @@ using Telbedex.Tellato.Droid.Util;
 namespace Telbedex.Tellato.Droid.App.MeusCompromisso
 {
     /// <summary>
-    /// The rows of a tab of appointments: each shows the day, the service, the place and the
-    /// status, and opens the appointment's details; the professional can be marked as favourite.
+    /// The rows of a tab of appointments, a page at a time with a loading row at the end: each
+    /// shows the day, the service, the place and the status, and opens the appointment's details;
+    /// the professional can be marked as favourite.
     /// </summary>
-    internal static class ListaDeCompromissos
+    internal class ListaDeCompromissos : EndlessRecyclerViewAdapter<Agendamentos.Agendamento, ListaDeCompromissos.Linha, ListaDeCompromissos.Linha>
     {
-        public static void Adicionar(Android.Support.V4.App.Fragment fragment, LinearLayout lista, IEnumerable<Agendamentos.Agendamento> agendamentos, bool atuais,
-            Action<Telbedex.Tellato.Agendamentos.AgendamentoProfissional> favoritar, Action<Agendamentos.Agendamento> pagar)
+        private readonly Android.Support.V4.App.Fragment fragment;
+        private readonly bool atuais;
+        private readonly Action<Agendamentos.AgendamentoProfissional> favoritar;
+        private readonly Action<Agendamentos.Agendamento> pagar;
+
+        public ListaDeCompromissos(Android.Support.V4.App.Fragment fragment, bool atuais,
+            Action<Agendamentos.AgendamentoProfissional> favoritar, Action<Agendamentos.Agendamento> pagar)
+            : base(new List<Agendamentos.Agendamento>(), fragment.Context)
         {
-            foreach (var agendamento in agendamentos)
+            this.fragment = fragment;
+            this.atuais = atuais;
+            this.favoritar = favoritar;
+            this.pagar = pagar;
+        }
+
+        public override Linha OnCreateFooterViewHolder(ViewGroup parent, Linha reusableFooterHolder)
+        {
+            return reusableFooterHolder ?? new Linha(inflater.Inflate(Resource.Layout.favoritos_lugares_paginador, parent, false));
+        }
+
+        public override void OnBindFooterViewHolder(Linha holder, int position)
+        {
+            holder.ItemView.FindViewById<TextView>(Resource.Id.favoritos_lugares_textview_loading).Text = "Por favor, aguarde...";
+        }
+
+        public override Linha OnCreateDataViewHolder(ViewGroup parent, int viewType)
+        {
+            return new Linha(inflater.Inflate(Resource.Layout.item_meus_compromissos, parent, false));
+        }
+
+        public override void OnBindDataViewHolder(Linha holder, int position)
+        {
+            var agendamento = data[position];
+            var servico = agendamento.Servicos[0];
+            var linha = holder.ItemView;
+            linha.FindViewById<TextView>(Resource.Id.compromisso_data).Text = $"{agendamento.Data:dd/MM/yyyy HH:mm}";
+            linha.FindViewById<TextView>(Resource.Id.compromisso_servico).Text = $"{servico.Nome} com {servico.Profissional?.Nome}";
+            linha.FindViewById<TextView>(Resource.Id.compromisso_estabelecimento).Text = agendamento.Estabelecimento?.Nome;
+            linha.FindViewById<TextView>(Resource.Id.compromisso_status).Text = servico.FoiPago ? Mensagens.PagamentoOnline.AgendamentoPagoPeloApp : servico.Status?.Descricao;
+
+            var favorito = linha.FindViewById<CheckBox>(Resource.Id.compromisso_profissional_favorito);
+            favorito.Checked = servico.Profissional?.Favorito == true;
+            favorito.Click += (s, e) => favoritar(servico.Profissional);
+
+            var botaoPagar = linha.FindViewById<Button>(Resource.Id.compromisso_pagar);
+            botaoPagar.Visibility = atuais && !servico.FoiPago && (servico.Status?.Id == 3 || servico.Status?.Id == 4) ? ViewStates.Visible : ViewStates.Gone;
+            botaoPagar.Click += (s, e) => pagar(agendamento);
+
+            linha.Click += (s, e) =>
             {
-                var servico = agendamento.Servicos[0];
-                var linha = LayoutInflater.From(fragment.Context).Inflate(Resource.Layout.item_meus_compromissos, lista, false);
-                linha.FindViewById<TextView>(Resource.Id.compromisso_data).Text = $"{agendamento.Data:dd/MM/yyyy HH:mm}";
-                linha.FindViewById<TextView>(Resource.Id.compromisso_servico).Text = $"{servico.Nome} com {servico.Profissional?.Nome}";
-                linha.FindViewById<TextView>(Resource.Id.compromisso_estabelecimento).Text = agendamento.Estabelecimento?.Nome;
-                linha.FindViewById<TextView>(Resource.Id.compromisso_status).Text = servico.FoiPago ? Mensagens.PagamentoOnline.AgendamentoPagoPeloApp : servico.Status?.Descricao;
+                var intent = new Intent(fragment.Context, typeof(MeusCompromissosDetalhesActivity));
+                NavigateApp.PutExtra(intent, "MeusCompromissosDetalhesActivity.agendamento", agendamento);
+                NavigateApp.PutExtra(intent, "MeusCompromissosDetalhesActivity.agendamentoEstabelecimento", agendamento.Estabelecimento);
+                NavigateApp.PutExtra(intent, "MeusCompromissosDetalhesActivity.servico", servico);
+                NavigateApp.PutExtra(intent, "MeusCompromissosDetalhesActivity.isActual", atuais ? "1" : "0");
+                NavigateApp.ToFragmentIntent(fragment, intent);
+            };
+        }
 
-                var favorito = linha.FindViewById<CheckBox>(Resource.Id.compromisso_profissional_favorito);
-                favorito.Checked = servico.Profissional?.Favorito == true;
-                favorito.Click += (s, e) => favoritar(servico.Profissional);
-
-                var botaoPagar = linha.FindViewById<Button>(Resource.Id.compromisso_pagar);
-                botaoPagar.Visibility = atuais && !servico.FoiPago && (servico.Status?.Id == 3 || servico.Status?.Id == 4) ? ViewStates.Visible : ViewStates.Gone;
-                botaoPagar.Click += (s, e) => pagar(agendamento);
-
-                linha.Click += (s, e) =>
-                {
-                    var intent = new Intent(fragment.Context, typeof(MeusCompromissosDetalhesActivity));
-                    NavigateApp.PutExtra(intent, "MeusCompromissosDetalhesActivity.agendamento", agendamento);
-                    NavigateApp.PutExtra(intent, "MeusCompromissosDetalhesActivity.agendamentoEstabelecimento", agendamento.Estabelecimento);
-                    NavigateApp.PutExtra(intent, "MeusCompromissosDetalhesActivity.servico", servico);
-                    NavigateApp.PutExtra(intent, "MeusCompromissosDetalhesActivity.isActual", atuais ? "1" : "0");
-                    NavigateApp.ToFragmentIntent(fragment, intent);
-                };
-                lista.AddView(linha);
+        public class Linha : RecyclerView.ViewHolder
+        {
+            public Linha(View itemView) : base(itemView)
+            {
             }
         }
     }

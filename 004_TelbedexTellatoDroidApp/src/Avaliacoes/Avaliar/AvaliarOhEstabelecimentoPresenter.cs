@@ -17,12 +17,15 @@ namespace Telbedex.Tellato.Droid.App.Avaliacoes.Avaliar
     {
         private readonly AvaliacoesActivity view;
         private readonly int idDoEstabelecimento;
+        private readonly int? idDoHorario;
         private readonly IEstabelecimentosApiClient estabelecimentosApiClient = new EstabelecimentosApiClient();
 
-        public AvaliarOhEstabelecimentoPresenter(AvaliacoesActivity view, int idDoEstabelecimento)
+        /// <param name="idDoHorario">The appointment rated, or null when the rating comes from the establishment's page.</param>
+        public AvaliarOhEstabelecimentoPresenter(AvaliacoesActivity view, int idDoEstabelecimento, int? idDoHorario)
         {
             this.view = view;
             this.idDoEstabelecimento = idDoEstabelecimento;
+            this.idDoHorario = idDoHorario;
         }
 
         /// <summary>
@@ -49,7 +52,7 @@ namespace Telbedex.Tellato.Droid.App.Avaliacoes.Avaliar
             try
             {
                 view.AbrirLoad();
-                await estabelecimentosApiClient.SalvarAvaliacaoParaEstabelecimento(idDoEstabelecimento, new NovaAvaliacaoDeEstabelecimento { Avaliacao = numeroDeEstrelas, TextoAvaliacao = comentario });
+                await estabelecimentosApiClient.SalvarAvaliacaoParaEstabelecimento(idDoEstabelecimento, new NovaAvaliacaoDeEstabelecimento { Avaliacao = numeroDeEstrelas, IdHorario = idDoHorario, TextoAvaliacao = comentario });
                 view.ExibirMensagem(Mensagens.Hotsite.AvaliacaoEnviadaComSucesso);
                 view.Finish();
             }
@@ -72,6 +75,7 @@ namespace Telbedex.Tellato.Droid.App.Avaliacoes.Avaliar
             try
             {
                 Profissionais = (await estabelecimentosApiClient.ObterInformacoesParaAvaliacao(idEstabelecimento, idsHorario)).ListaProfissionalEstabelecimento;
+                view.ExibirProfissionais(Profissionais);
             }
             catch (ValidationException ex)
             {

@@ -146,6 +146,7 @@ namespace Telbedex.Tellato.Droid.App.MeusCompromisso.Detalhe
         {
             var intent = new Intent(this, typeof(AvaliacoesActivity));
             NavigateApp.PutExtra(intent, "MeusCompromissosDetallesActivity.IdDoEstabelecimento", _agendamentoEstabelecimento.Id.ToString());
+            NavigateApp.PutExtra(intent, "MeusCompromissosDetallesActivity.IdDoHorario", _servico.IdAgendamento.ToString());
             NavigateApp.ToIntent(this, intent);
         }
 

@@ -22,11 +22,12 @@ namespace Telbedex.Tellato.Droid.App.MeusCompromisso.Detalhe
         }
 
         /// <summary>
-        /// The app link opens the ride app when it is installed; otherwise the web link is used.
+        /// The value handed in is the screen's UberInstalado(), true when the ride app is NOT
+        /// installed: then the web (universal) link is used, else the app link.
         /// </summary>
         public void ObterUrlDoUber(string nome, double? latitude, double? longitude, bool uberInstalado)
         {
-            view.AbrirUrlDoUber(new UberService().GerarLinkParaAplicativo(nome, latitude, longitude, !uberInstalado));
+            view.AbrirUrlDoUber(new UberService().GerarLinkParaAplicativo(nome, latitude, longitude, uberInstalado));
         }
 
         public async void NotificarOhEstabelecimentoSobreOhAtrasoDoCliente(DateTime dataDoAgendamentoDoServico, int idDoEstabelecimento)
