@@ -197,16 +197,17 @@ namespace Tellato.Server
                     {
                         Id = e.Id, Nome = e.Nome, UrlFoto = e.UrlFoto, Endereco = e.Endereco, Latitude = e.Latitude, Longitude = e.Longitude,
                         SaldoDePontos = movimentos.Sum(m => m.Pontos), Disponibilidade = e.DisponibilidadeDaFidelidade,
-                        PontosAExpirar = aExpirar.Any() ? new PontosAExpirarEmDiasDoClienteDTO { Pontos = aExpirar.Sum(m => m.Pontos), Dias = (aExpirar.Min(m => m.Validade.Value) - DateTime.Today).Days } : null
+                        PontosAExpirar = new PontosAExpirarEmDiasDoClienteDTO { Pontos = aExpirar.Sum(m => m.Pontos), Dias = aExpirar.Any() ? (aExpirar.Min(m => m.Validade.Value) - DateTime.Today).Days : 0 }
                     };
                 }).ToList()) : Results.NotFound();
             }));
             fidelidade.MapGet("/{id:int}/historico", (int id, int pagina, int quantidadeDeRegistros, HttpContext ctx) => Contas.ComUsuario(dados, ctx, u =>
             {
                 var movimentos = dados.MovimentosDePontos.Where(m => m.IdUsuario == u.Id && m.IdEstabelecimento == id).OrderByDescending(m => m.Data).ToList();
+                // The text holds its highlight, the points moved, as the app marks it inside the text.
                 return movimentos.Any() ? Json(movimentos.Skip((Math.Max(pagina, 1) - 1) * quantidadeDeRegistros).Take(quantidadeDeRegistros).Select(m => new RegistroHistoricoDeMovimentacao
                 {
-                    Data = m.Data, Texto = m.Texto, Destaque = $"{Math.Abs(m.Pontos)} pontos", TipoDoRegistro = (TipoRegistroHistoricoDeMovimentacaoDTOEnum)m.Tipo,
+                    Data = m.Data, Texto = m.Pontos == 0 ? m.Texto : $"{m.Texto}: {Math.Abs(m.Pontos)} pontos", Destaque = $"{Math.Abs(m.Pontos)} pontos", TipoDoRegistro = (TipoRegistroHistoricoDeMovimentacaoDTOEnum)m.Tipo,
                     Detalhe = m.Validade.HasValue ? $"Válidos até {m.Validade:dd/MM/yyyy}" : null
                 }).ToList()) : Results.NotFound();
             }));

@@ -49,6 +49,15 @@ namespace Tellato.Tests.App
             AbrirPontos("bruno@exemplo.com.br", "segredo2");
             Dispositivo.Tocar("button_navegar_para_agendamento");
             Assert.IsType<HomeActivity>(Dispositivo.Atual);
+
+            lock (servidor.Dados)
+                servidor.Dados.MovimentosDePontos.Add(new MovimentoDePontosDados { IdUsuario = 2, IdEstabelecimento = 1, Data = DateTime.Now,
+                    Pontos = 50, Tipo = 3, Texto = "Pagamento pelo app", Validade = DateTime.Today.AddMonths(6) });
+            AbrirPontos("bruno@exemplo.com.br", "segredo2");
+            Assert.Equal("50 pontos", Aparelho.Texto("textview_Pontuacao"));
+            Assert.Null(Dispositivo.Encontrar("textview_pontos_a_vencer"));
+            lock (servidor.Dados)
+                servidor.Dados.MovimentosDePontos.RemoveAll(m => m.IdUsuario == 2);
         }
 
         [Fact]
@@ -65,6 +74,7 @@ namespace Tellato.Tests.App
             Dispositivo.Tocar("txtview_recycler_item_descricao#1");
             Assert.IsType<AgendamentoActivity>(Dispositivo.Atual);
             Assert.Equal("Salão Bela Vista", Aparelho.Texto("agendamento_estabelecimento"));
+            Assert.Contains("Escova", Aparelho.Texto("agendamento_servico"));
             lock (servidor.Dados)
                 servidor.Dados.MovimentosDePontos.RemoveAll(m => m.Texto.StartsWith("Bônus"));
         }
@@ -85,6 +95,9 @@ namespace Tellato.Tests.App
             Dispositivo.Digitar("tabLayout", "Histórico");
             int Linhas() => Dispositivo.Raiz.Descendentes().Count(v => v.Id == Telbedex.Tellato.Droid.Resource.Id.tv_msg_principal && v.EstaVisivel);
             Assert.Equal(10, Linhas());
+            var principal = Dispositivo.Encontrar<Android.Widget.TextView>("tv_msg_principal#1");
+            Assert.Equal("Bônus 0: 10 pontos", principal.Text);
+            Assert.Equal((9, 18), ((Android.Text.SpannableString)principal.TextFormatted).Spans.Select(t => (t.Inicio, t.Fim)).Single());
             Dispositivo.Rolar("rcView_historico");
             Assert.Equal(16, Linhas());
 

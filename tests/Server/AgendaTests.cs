@@ -122,7 +122,7 @@ namespace Tellato.Tests.Server
             Assert.Equal(20, estabelecimento.PontosAExpirar.Dias);
             Assert.Equal("Seg, Ter e Qua", estabelecimento.Disponibilidade.ObterTextoComDiasDaSemana());
 
-            Assert.Equal(new[] { "Resgate: Shampoo 300 ml", "Corte feminino" }, (await cliente.ObterHistoricoDeMovimentacoesNoEstabelecimento(1, 1, 2)).Select(r => r.Texto));
+            Assert.Equal(new[] { "Resgate: Shampoo 300 ml: 50 pontos", "Corte feminino: 80 pontos" }, (await cliente.ObterHistoricoDeMovimentacoesNoEstabelecimento(1, 1, 2)).Select(r => r.Texto));
             Assert.Empty(await cliente.ObterHistoricoDeMovimentacoesNoEstabelecimento(2, 1, 2));
             Assert.Equal(new[] { "Escova", "Hidratação" }, (await cliente.ListarServicosQuePossuemResgateHabilitadoNoEstabelecimento(new FiltroResgateDeItensNoEstabelecimento { IdEstabelecimento = 1 })).Registros.Select(i => i.Descricao));
             Assert.Equal(150, (await cliente.ListarProdutosQuePossuemResgateHabilitadoNoEstabelecimento(new FiltroResgateDeItensNoEstabelecimento { IdEstabelecimento = 1 })).Registros.Single().PontosParaResgate);

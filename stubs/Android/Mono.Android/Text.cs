@@ -23,7 +23,13 @@ namespace Android.Text
         private readonly string texto;
         public SpannableString(string texto) { this.texto = texto ?? ""; }
         public List<(object Span, int Inicio, int Fim)> Spans { get; } = new List<(object, int, int)>();
-        public void SetSpan(Java.Lang.Object what, int start, int end, SpanTypes flags) => Spans.Add((what, start, end));
+        /// <summary>As on Android, a span outside the text throws.</summary>
+        public void SetSpan(Java.Lang.Object what, int start, int end, SpanTypes flags)
+        {
+            if (start < 0 || end > texto.Length || start > end)
+                throw new IndexOutOfRangeException($"setSpan ({start} ... {end}) ends beyond length {texto.Length}");
+            Spans.Add((what, start, end));
+        }
         public int Length() => texto.Length;
         public override string ToString() => texto;
     }

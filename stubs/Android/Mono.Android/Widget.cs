@@ -62,7 +62,14 @@ namespace Android.Widget
             }
         }
 
-        public Text.ISpanned TextFormatted { get => new Text.SpannableString(Text); set => Text = value?.ToString(); }
+        private Text.ISpanned formatado;
+
+        /// <summary>The text with its spans, while the text is the one they were given with.</summary>
+        public Text.ISpanned TextFormatted
+        {
+            get => formatado != null && formatado.ToString() == Text ? formatado : new Text.SpannableString(Text);
+            set { Text = value?.ToString(); formatado = value; }
+        }
         public string Hint { get; set; }
         public string Error { get; set; }
         public Graphics.PaintFlags PaintFlags { get; set; }
