@@ -3,6 +3,7 @@ using System.Linq;
 using Android.StandIn;
 using Telbedex.Tellato;
 using Telbedex.Tellato.Droid.App.Agendamento;
+using Telbedex.Tellato.Droid.App.Tutorial.PagamentoOnline;
 using Telbedex.Tellato.Droid.App.MeusCompromisso;
 using Telbedex.Tellato.Droid.App.PagamentoOnline;
 using Tellato.Tests.Server;
@@ -52,6 +53,31 @@ namespace Tellato.Tests.App
             Aparelho.Menu(Telbedex.Tellato.Droid.Resource.Id.menu_compromissos);
             Assert.IsType<MeusCompromissosActivity>(Dispositivo.Atual);
             Assert.Contains("Hidratação com Amanda", Dispositivo.Raiz.Descendentes().OfType<Android.Widget.TextView>().Select(t => t.Text));
+        }
+
+        [Fact]
+        public void TourDoPagamentoOnline_AbertoDoAgendamentoVoltaAEle()
+        {
+            AbrirDoResultado("barba");
+            Assert.Null(Dispositivo.Encontrar("agendamento_pagamento_online"));
+
+            AbrirDoResultado("hidratação");
+            Dispositivo.Tocar("agendamento_pagamento_online");
+            Assert.Equal("Pagamento seguro", Aparelho.Texto("textview_tutorial_pagamento_online_seguranca_titulo"));
+            Dispositivo.Tocar("button_tutorial_pagamento_online_seguranca_esquerda");
+            Assert.IsType<AgendamentoActivity>(Dispositivo.Atual);
+
+            Dispositivo.Tocar("agendamento_pagamento_online");
+            Dispositivo.Tocar("button_tutorial_pagamento_online_seguranca_direita");
+            Assert.IsType<TutorialPagamentoOnlineCancelamentoAte24HorasActivity>(Dispositivo.Atual);
+            Assert.Equal("Cancelamento até 24 horas antes", Aparelho.Texto("tutorial_titulo"));
+            Dispositivo.Tocar("proximo");
+            Assert.IsType<TutorialPagamentoOnlineCancelamentoApos24HorasActivity>(Dispositivo.Atual);
+            Dispositivo.Voltar();
+            Assert.IsType<TutorialPagamentoOnlineCancelamentoAte24HorasActivity>(Dispositivo.Atual);
+            Dispositivo.Tocar("proximo");
+            Dispositivo.Tocar("proximo");
+            Assert.IsType<AgendamentoActivity>(Dispositivo.Atual);
         }
 
         [Fact]

@@ -6,7 +6,6 @@ using Telbedex.Tellato.Droid.App;
 using Telbedex.Tellato.Droid.App.Home;
 using Telbedex.Tellato.Droid.App.Tutorial.Agendamento;
 using Telbedex.Tellato.Droid.App.Tutorial.Localizacao;
-using Telbedex.Tellato.Droid.App.Tutorial.PagamentoOnline;
 using Telbedex.Tellato.Droid.Code.Core.Repositories;
 using Xunit;
 using Permissao = Android.Manifest.Permission;
@@ -51,26 +50,6 @@ namespace Tellato.Tests.App
             Dispositivo.Iniciar(typeof(MainApplication).Assembly, manterDados: true);
             Assert.IsType<HomeActivity>(Dispositivo.Atual);
             Assert.False(new SettingsStorage().Get<bool>(AppDefaults.RedirecionarParaPesquisa));
-        }
-
-        [Fact]
-        public void TourDoPagamentoOnline_SegurancaAte24HorasApos24HorasEFecha()
-        {
-            Dispositivo.Iniciar(typeof(MainApplication).Assembly);
-            Dispositivo.Abrir(new Android.Content.Intent(Android.App.Application.Context, typeof(TutorialPagamentoOnlineSegurancaActivity)));
-            Assert.Equal("Pagamento seguro", Dispositivo.Encontrar<Android.Widget.TextView>("textview_tutorial_pagamento_online_seguranca_titulo").Text);
-
-            Dispositivo.Tocar("button_tutorial_pagamento_online_seguranca_direita");
-            Assert.IsType<TutorialPagamentoOnlineCancelamentoAte24HorasActivity>(Dispositivo.Atual);
-            Assert.Equal("Cancelamento até 24 horas antes", Dispositivo.Encontrar<Android.Widget.TextView>("tutorial_titulo").Text);
-            Dispositivo.Tocar("proximo");
-            Assert.IsType<TutorialPagamentoOnlineCancelamentoApos24HorasActivity>(Dispositivo.Atual);
-            Dispositivo.Voltar();
-            Assert.IsType<TutorialPagamentoOnlineCancelamentoAte24HorasActivity>(Dispositivo.Atual);
-            Dispositivo.Tocar("proximo");
-            Dispositivo.Tocar("proximo");
-
-            Assert.IsType<TutorialAgendamentoActivity>(Dispositivo.Atual);
         }
 
         [Fact]

@@ -45,6 +45,7 @@ namespace Telbedex.Tellato.Droid.App.Agendamento
             FindViewById<EditText>(Resource.Id.agendamento_comentarios).Hint = Mensagens.Agendamentos.TextoPadraoDosComentariosDoAgendamento;
             FindViewById<Button>(Resource.Id.agendamento_ver_horarios).Click += (s, e) => ObterHorarios();
             FindViewById<Button>(Resource.Id.agendamento_confirmar).Click += (s, e) => Salvar();
+            FindViewById<TextView>(Resource.Id.agendamento_pagamento_online).Click += (s, e) => StartActivity(typeof(Tutorial.PagamentoOnline.TutorialPagamentoOnlineSegurancaActivity));
 
             modelo = CriarModelo(out var titulo);
             FindViewById<TextView>(Resource.Id.agendamento_titulo).Text = titulo;
@@ -56,6 +57,28 @@ namespace Telbedex.Tellato.Droid.App.Agendamento
                 ObterDetalhesDoServico();
             else
                 ListarServicos();
+            ExibirTutorialDePagamentoOnline();
+        }
+
+        /// <summary>
+        /// For an establishment that takes online payment, the way to the online-payment tour,
+        /// whose "Voltar ao agendamento" comes back here: the search for the establishment's name
+        /// among those that take it.
+        /// </summary>
+        private async void ExibirTutorialDePagamentoOnline()
+        {
+            try
+            {
+                var filtro = FiltroPesquisaEstabelecimento.CriarFiltroPorTexto(modelo.DadosDoEstabelecimento.Nome);
+                filtro.SomenteComPagamentoOnline = true;
+                var encontrados = await new EstabelecimentosApiClient().PesquisarEstabelecimentos(new RequisicaoPaginada { Pagina = 1, QuantidadeDeRegistros = 10 }, filtro);
+                if (encontrados.Registros.Any(e => e.Id == modelo.DadosDoEstabelecimento.Id))
+                    FindViewById<TextView>(Resource.Id.agendamento_pagamento_online).Visibility = ViewStates.Visible;
+            }
+            catch (Exception)
+            {
+                // Without the answer the booking goes on, with no way to the tour.
+            }
         }
 
         public override bool OnOptionsItemSelected(IMenuItem item)
