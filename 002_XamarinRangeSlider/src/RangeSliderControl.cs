@@ -29,19 +29,28 @@ namespace Xamarin.RangeSlider
     public class RangeSliderControl : View
     {
         private float selectedMinValue;
-        private float selectedMaxValue = 200;
+        private float selectedMaxValue;
 
         public RangeSliderControl(Context context) : base(context)
         {
         }
 
+        /// <summary>
+        /// The bounds come from the layout's attributes; the thumbs start at them.
+        /// </summary>
         public RangeSliderControl(Context context, IAttributeSet attrs) : base(context, attrs)
         {
+            var atributos = context.ObtainStyledAttributes(attrs, Resource.Styleable.RangeSliderControl, 0, 0);
+            AbsoluteMinValue = atributos.GetFloat(Resource.Styleable.RangeSliderControl_absoluteMinValue, 0);
+            AbsoluteMaxValue = atributos.GetFloat(Resource.Styleable.RangeSliderControl_absoluteMaxValue, 0);
+            atributos.Recycle();
+            selectedMinValue = AbsoluteMinValue;
+            selectedMaxValue = AbsoluteMaxValue;
         }
 
         public float AbsoluteMinValue { get; set; }
 
-        public float AbsoluteMaxValue { get; set; } = 200;
+        public float AbsoluteMaxValue { get; set; }
 
         public Func<Thumb, float, string> FormatLabel { get; set; }
 

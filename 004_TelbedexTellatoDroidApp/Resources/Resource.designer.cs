@@ -14,6 +14,60 @@ namespace Telbedex.Tellato.Droid
 			global::Android.Runtime.ResourceIdManager.UpdateIdValues();
 		}
 
+		public static void UpdateIdValues()
+		{
+			global::Xamarin.RangeSlider.Resource.Attribute.absoluteMaxValue = global::Telbedex.Tellato.Droid.Resource.Attribute.absoluteMaxValue;
+			global::Xamarin.RangeSlider.Resource.Attribute.absoluteMinValue = global::Telbedex.Tellato.Droid.Resource.Attribute.absoluteMinValue;
+			global::Xamarin.RangeSlider.Resource.Attribute.activateOnDefaultValues = global::Telbedex.Tellato.Droid.Resource.Attribute.activateOnDefaultValues;
+			global::Xamarin.RangeSlider.Resource.Attribute.activeColor = global::Telbedex.Tellato.Droid.Resource.Attribute.activeColor;
+			global::Xamarin.RangeSlider.Resource.Attribute.alwaysActive = global::Telbedex.Tellato.Droid.Resource.Attribute.alwaysActive;
+			global::Xamarin.RangeSlider.Resource.Attribute.barHeight = global::Telbedex.Tellato.Droid.Resource.Attribute.barHeight;
+			global::Xamarin.RangeSlider.Resource.Attribute.defaultColor = global::Telbedex.Tellato.Droid.Resource.Attribute.defaultColor;
+			global::Xamarin.RangeSlider.Resource.Attribute.internalPadding = global::Telbedex.Tellato.Droid.Resource.Attribute.internalPadding;
+			global::Xamarin.RangeSlider.Resource.Attribute.maxThumbHidden = global::Telbedex.Tellato.Droid.Resource.Attribute.maxThumbHidden;
+			global::Xamarin.RangeSlider.Resource.Attribute.minThumbHidden = global::Telbedex.Tellato.Droid.Resource.Attribute.minThumbHidden;
+			global::Xamarin.RangeSlider.Resource.Attribute.showRangeLabels = global::Telbedex.Tellato.Droid.Resource.Attribute.showRangeLabels;
+			global::Xamarin.RangeSlider.Resource.Attribute.stepValue = global::Telbedex.Tellato.Droid.Resource.Attribute.stepValue;
+			global::Xamarin.RangeSlider.Resource.Attribute.stepValueContinuously = global::Telbedex.Tellato.Droid.Resource.Attribute.stepValueContinuously;
+			global::Xamarin.RangeSlider.Resource.Attribute.textAboveThumbsColor = global::Telbedex.Tellato.Droid.Resource.Attribute.textAboveThumbsColor;
+			global::Xamarin.RangeSlider.Resource.Attribute.textSize = global::Telbedex.Tellato.Droid.Resource.Attribute.textSize;
+			global::Xamarin.RangeSlider.Resource.Attribute.thumbDisabled = global::Telbedex.Tellato.Droid.Resource.Attribute.thumbDisabled;
+			global::Xamarin.RangeSlider.Resource.Attribute.thumbNormal = global::Telbedex.Tellato.Droid.Resource.Attribute.thumbNormal;
+			global::Xamarin.RangeSlider.Resource.Attribute.thumbPressed = global::Telbedex.Tellato.Droid.Resource.Attribute.thumbPressed;
+			global::Xamarin.RangeSlider.Resource.Attribute.thumbShadow = global::Telbedex.Tellato.Droid.Resource.Attribute.thumbShadow;
+			global::Xamarin.RangeSlider.Resource.Attribute.thumbShadowBlur = global::Telbedex.Tellato.Droid.Resource.Attribute.thumbShadowBlur;
+			global::Xamarin.RangeSlider.Resource.Attribute.thumbShadowColor = global::Telbedex.Tellato.Droid.Resource.Attribute.thumbShadowColor;
+			global::Xamarin.RangeSlider.Resource.Attribute.thumbShadowXOffset = global::Telbedex.Tellato.Droid.Resource.Attribute.thumbShadowXOffset;
+			global::Xamarin.RangeSlider.Resource.Attribute.thumbShadowYOffset = global::Telbedex.Tellato.Droid.Resource.Attribute.thumbShadowYOffset;
+			global::Xamarin.RangeSlider.Resource.Attribute.valuesAboveThumbs = global::Telbedex.Tellato.Droid.Resource.Attribute.valuesAboveThumbs;
+			global::Xamarin.RangeSlider.Resource.String.app_name = global::Telbedex.Tellato.Droid.Resource.String.app_name;
+			global::Xamarin.RangeSlider.Resource.Styleable.RangeSliderControl = global::Telbedex.Tellato.Droid.Resource.Styleable.RangeSliderControl;
+			global::Xamarin.RangeSlider.Resource.Styleable.RangeSliderControl_absoluteMaxValue = global::Telbedex.Tellato.Droid.Resource.Styleable.RangeSliderControl_absoluteMaxValue;
+			global::Xamarin.RangeSlider.Resource.Styleable.RangeSliderControl_absoluteMinValue = global::Telbedex.Tellato.Droid.Resource.Styleable.RangeSliderControl_absoluteMinValue;
+			global::Xamarin.RangeSlider.Resource.Styleable.RangeSliderControl_activateOnDefaultValues = global::Telbedex.Tellato.Droid.Resource.Styleable.RangeSliderControl_activateOnDefaultValues;
+			global::Xamarin.RangeSlider.Resource.Styleable.RangeSliderControl_activeColor = global::Telbedex.Tellato.Droid.Resource.Styleable.RangeSliderControl_activeColor;
+			global::Xamarin.RangeSlider.Resource.Styleable.RangeSliderControl_alwaysActive = global::Telbedex.Tellato.Droid.Resource.Styleable.RangeSliderControl_alwaysActive;
+			global::Xamarin.RangeSlider.Resource.Styleable.RangeSliderControl_barHeight = global::Telbedex.Tellato.Droid.Resource.Styleable.RangeSliderControl_barHeight;
+			global::Xamarin.RangeSlider.Resource.Styleable.RangeSliderControl_defaultColor = global::Telbedex.Tellato.Droid.Resource.Styleable.RangeSliderControl_defaultColor;
+			global::Xamarin.RangeSlider.Resource.Styleable.RangeSliderControl_internalPadding = global::Telbedex.Tellato.Droid.Resource.Styleable.RangeSliderControl_internalPadding;
+			global::Xamarin.RangeSlider.Resource.Styleable.RangeSliderControl_maxThumbHidden = global::Telbedex.Tellato.Droid.Resource.Styleable.RangeSliderControl_maxThumbHidden;
+			global::Xamarin.RangeSlider.Resource.Styleable.RangeSliderControl_minThumbHidden = global::Telbedex.Tellato.Droid.Resource.Styleable.RangeSliderControl_minThumbHidden;
+			global::Xamarin.RangeSlider.Resource.Styleable.RangeSliderControl_showRangeLabels = global::Telbedex.Tellato.Droid.Resource.Styleable.RangeSliderControl_showRangeLabels;
+			global::Xamarin.RangeSlider.Resource.Styleable.RangeSliderControl_stepValue = global::Telbedex.Tellato.Droid.Resource.Styleable.RangeSliderControl_stepValue;
+			global::Xamarin.RangeSlider.Resource.Styleable.RangeSliderControl_stepValueContinuously = global::Telbedex.Tellato.Droid.Resource.Styleable.RangeSliderControl_stepValueContinuously;
+			global::Xamarin.RangeSlider.Resource.Styleable.RangeSliderControl_textAboveThumbsColor = global::Telbedex.Tellato.Droid.Resource.Styleable.RangeSliderControl_textAboveThumbsColor;
+			global::Xamarin.RangeSlider.Resource.Styleable.RangeSliderControl_textSize = global::Telbedex.Tellato.Droid.Resource.Styleable.RangeSliderControl_textSize;
+			global::Xamarin.RangeSlider.Resource.Styleable.RangeSliderControl_thumbDisabled = global::Telbedex.Tellato.Droid.Resource.Styleable.RangeSliderControl_thumbDisabled;
+			global::Xamarin.RangeSlider.Resource.Styleable.RangeSliderControl_thumbNormal = global::Telbedex.Tellato.Droid.Resource.Styleable.RangeSliderControl_thumbNormal;
+			global::Xamarin.RangeSlider.Resource.Styleable.RangeSliderControl_thumbPressed = global::Telbedex.Tellato.Droid.Resource.Styleable.RangeSliderControl_thumbPressed;
+			global::Xamarin.RangeSlider.Resource.Styleable.RangeSliderControl_thumbShadow = global::Telbedex.Tellato.Droid.Resource.Styleable.RangeSliderControl_thumbShadow;
+			global::Xamarin.RangeSlider.Resource.Styleable.RangeSliderControl_thumbShadowBlur = global::Telbedex.Tellato.Droid.Resource.Styleable.RangeSliderControl_thumbShadowBlur;
+			global::Xamarin.RangeSlider.Resource.Styleable.RangeSliderControl_thumbShadowColor = global::Telbedex.Tellato.Droid.Resource.Styleable.RangeSliderControl_thumbShadowColor;
+			global::Xamarin.RangeSlider.Resource.Styleable.RangeSliderControl_thumbShadowXOffset = global::Telbedex.Tellato.Droid.Resource.Styleable.RangeSliderControl_thumbShadowXOffset;
+			global::Xamarin.RangeSlider.Resource.Styleable.RangeSliderControl_thumbShadowYOffset = global::Telbedex.Tellato.Droid.Resource.Styleable.RangeSliderControl_thumbShadowYOffset;
+			global::Xamarin.RangeSlider.Resource.Styleable.RangeSliderControl_valuesAboveThumbs = global::Telbedex.Tellato.Droid.Resource.Styleable.RangeSliderControl_valuesAboveThumbs;
+		}
+
 		public partial class Animation
 		{
 
@@ -56,6 +110,78 @@ namespace Telbedex.Tellato.Droid
 
 		public partial class Attribute
 		{
+
+			// aapt resource value: 0x7f010001
+			public const int absoluteMaxValue = 2130771969;
+
+			// aapt resource value: 0x7f010000
+			public const int absoluteMinValue = 2130771968;
+
+			// aapt resource value: 0x7f010014
+			public const int activateOnDefaultValues = 2130771988;
+
+			// aapt resource value: 0x7f01000a
+			public const int activeColor = 2130771978;
+
+			// aapt resource value: 0x7f010005
+			public const int alwaysActive = 2130771973;
+
+			// aapt resource value: 0x7f010008
+			public const int barHeight = 2130771976;
+
+			// aapt resource value: 0x7f010009
+			public const int defaultColor = 2130771977;
+
+			// aapt resource value: 0x7f010007
+			public const int internalPadding = 2130771975;
+
+			// aapt resource value: 0x7f010003
+			public const int maxThumbHidden = 2130771971;
+
+			// aapt resource value: 0x7f010002
+			public const int minThumbHidden = 2130771970;
+
+			// aapt resource value: 0x7f010004
+			public const int showRangeLabels = 2130771972;
+
+			// aapt resource value: 0x7f010015
+			public const int stepValue = 2130771989;
+
+			// aapt resource value: 0x7f010016
+			public const int stepValueContinuously = 2130771990;
+
+			// aapt resource value: 0x7f01000b
+			public const int textAboveThumbsColor = 2130771979;
+
+			// aapt resource value: 0x7f010017
+			public const int textSize = 2130771991;
+
+			// aapt resource value: 0x7f01000e
+			public const int thumbDisabled = 2130771982;
+
+			// aapt resource value: 0x7f01000c
+			public const int thumbNormal = 2130771980;
+
+			// aapt resource value: 0x7f01000d
+			public const int thumbPressed = 2130771981;
+
+			// aapt resource value: 0x7f01000f
+			public const int thumbShadow = 2130771983;
+
+			// aapt resource value: 0x7f010013
+			public const int thumbShadowBlur = 2130771987;
+
+			// aapt resource value: 0x7f010010
+			public const int thumbShadowColor = 2130771984;
+
+			// aapt resource value: 0x7f010011
+			public const int thumbShadowXOffset = 2130771985;
+
+			// aapt resource value: 0x7f010012
+			public const int thumbShadowYOffset = 2130771986;
+
+			// aapt resource value: 0x7f010006
+			public const int valuesAboveThumbs = 2130771974;
 
 			private Attribute()
 			{
@@ -1873,6 +1999,88 @@ namespace Telbedex.Tellato.Droid
 			public const int Theme_Transparent = 2131427329;
 
 			private Style()
+			{
+			}
+		}
+
+		public partial class Styleable
+		{
+
+			public static int[] RangeSliderControl = new int[] { 2130771968, 2130771969, 2130771970, 2130771971, 2130771972, 2130771973, 2130771974, 2130771975, 2130771976, 2130771977, 2130771978, 2130771979, 2130771980, 2130771981, 2130771982, 2130771983, 2130771984, 2130771985, 2130771986, 2130771987, 2130771988, 2130771989, 2130771990, 2130771991 };
+
+			// aapt resource value: 1
+			public const int RangeSliderControl_absoluteMaxValue = 1;
+
+			// aapt resource value: 0
+			public const int RangeSliderControl_absoluteMinValue = 0;
+
+			// aapt resource value: 20
+			public const int RangeSliderControl_activateOnDefaultValues = 20;
+
+			// aapt resource value: 10
+			public const int RangeSliderControl_activeColor = 10;
+
+			// aapt resource value: 5
+			public const int RangeSliderControl_alwaysActive = 5;
+
+			// aapt resource value: 8
+			public const int RangeSliderControl_barHeight = 8;
+
+			// aapt resource value: 9
+			public const int RangeSliderControl_defaultColor = 9;
+
+			// aapt resource value: 7
+			public const int RangeSliderControl_internalPadding = 7;
+
+			// aapt resource value: 3
+			public const int RangeSliderControl_maxThumbHidden = 3;
+
+			// aapt resource value: 2
+			public const int RangeSliderControl_minThumbHidden = 2;
+
+			// aapt resource value: 4
+			public const int RangeSliderControl_showRangeLabels = 4;
+
+			// aapt resource value: 21
+			public const int RangeSliderControl_stepValue = 21;
+
+			// aapt resource value: 22
+			public const int RangeSliderControl_stepValueContinuously = 22;
+
+			// aapt resource value: 11
+			public const int RangeSliderControl_textAboveThumbsColor = 11;
+
+			// aapt resource value: 23
+			public const int RangeSliderControl_textSize = 23;
+
+			// aapt resource value: 14
+			public const int RangeSliderControl_thumbDisabled = 14;
+
+			// aapt resource value: 12
+			public const int RangeSliderControl_thumbNormal = 12;
+
+			// aapt resource value: 13
+			public const int RangeSliderControl_thumbPressed = 13;
+
+			// aapt resource value: 15
+			public const int RangeSliderControl_thumbShadow = 15;
+
+			// aapt resource value: 19
+			public const int RangeSliderControl_thumbShadowBlur = 19;
+
+			// aapt resource value: 16
+			public const int RangeSliderControl_thumbShadowColor = 16;
+
+			// aapt resource value: 17
+			public const int RangeSliderControl_thumbShadowXOffset = 17;
+
+			// aapt resource value: 18
+			public const int RangeSliderControl_thumbShadowYOffset = 18;
+
+			// aapt resource value: 6
+			public const int RangeSliderControl_valuesAboveThumbs = 6;
+
+			private Styleable()
 			{
 			}
 		}

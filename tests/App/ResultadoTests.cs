@@ -43,6 +43,7 @@ namespace Tellato.Tests.App
             Assert.Equal(2, Nomes().Length);
             Dispositivo.Tocar("filtroDaToolbar");
             Dispositivo.Tocar("SomenteComPagamentoOnLine");
+            Assert.Equal("R$0 - R$200", Dispositivo.Encontrar("RangeDePreco").TextoParaExibir());
             Dispositivo.Digitar("RangeDePreco", "0-75");
             Dispositivo.Tocar("ButtonAplicarFiltro");
 

@@ -28,6 +28,9 @@ namespace Android.Content
         public string GetString(int resId, params Java.Lang.Object[] formatArgs) => Resources.GetString(resId, formatArgs);
         public Graphics.Drawables.Drawable GetDrawable(int id) => Resources.GetDrawable(id);
 
+        /// <summary>The values the attribute set gives to the attributes named by their ids.</summary>
+        public Res.TypedArray ObtainStyledAttributes(Util.IAttributeSet set, int[] attrs, int defStyleAttr, int defStyleRes) => new Res.TypedArray(set, attrs);
+
         public virtual void StartActivity(Intent intent) => Dispositivo.IniciarActivity(this, intent, null);
         public void StartActivity(Type type) => StartActivity(new Intent(this, type));
         /// <summary>The device creates the service the intent names and hands it the intent.</summary>

@@ -149,6 +149,27 @@ namespace Android.Content.Res
     }
 }
 
+namespace Android.Content.Res
+{
+    /// <summary>The values of the attributes asked for, read from the attribute set by the attributes' names.</summary>
+    public class TypedArray : Java.Lang.Object
+    {
+        private readonly Util.ConjuntoDeAtributos atributos;
+        private readonly int[] ids;
+
+        internal TypedArray(Util.IAttributeSet set, int[] attrs)
+        {
+            atributos = set as Util.ConjuntoDeAtributos;
+            ids = attrs;
+        }
+
+        public float GetFloat(int index, float defValue) =>
+            atributos != null && atributos.Valores.TryGetValue(Resources.NomeDoId(ids[index]), out var valor) ? float.Parse(valor, CultureInfo.InvariantCulture) : defValue;
+
+        public void Recycle() { }
+    }
+}
+
 namespace Android.Util
 {
     public class DisplayMetrics : Java.Lang.Object
@@ -163,6 +184,18 @@ namespace Android.Util
     public enum DisplayMetricsDensity { Low = 120, Medium = 160, High = 240, Xhigh = 320, Xxhigh = 480, Xxxhigh = 640 }
 
     public interface IAttributeSet { }
+
+    /// <summary>The app's own attributes (res-auto) an inflated element gives its view, by name.</summary>
+    internal sealed class ConjuntoDeAtributos : IAttributeSet
+    {
+        public ConjuntoDeAtributos(System.Xml.Linq.XElement elemento)
+        {
+            Valores = elemento.Attributes().Where(a => a.Name.NamespaceName == "http://schemas.android.com/apk/res-auto")
+                .ToDictionary(a => a.Name.LocalName, a => a.Value);
+        }
+
+        public Dictionary<string, string> Valores { get; }
+    }
 
     public static class Log
     {

@@ -30,9 +30,25 @@ namespace Android.Runtime
         public bool IsApplication { get; set; }
     }
 
+    /// <summary>Hands the application's resource ids to the libraries' Resource classes, once, through the application's designer.</summary>
     public static class ResourceIdManager
     {
-        public static void UpdateIdValues() { }
+        private static bool atualizado;
+
+        public static void UpdateIdValues()
+        {
+            if (atualizado)
+                return;
+            foreach (var assembly in AppDomain.CurrentDomain.GetAssemblies())
+            {
+                var designer = assembly.GetCustomAttribute<ResourceDesignerAttribute>();
+                if (designer?.IsApplication != true)
+                    continue;
+                atualizado = true;
+                assembly.GetType(designer.FullName, true).GetMethod("UpdateIdValues", BindingFlags.Public | BindingFlags.Static)?.Invoke(null, null);
+                return;
+            }
+        }
     }
 
     public static class JNINativeWrapper

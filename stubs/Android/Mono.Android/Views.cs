@@ -239,9 +239,9 @@ namespace Android.Views
             }
 
             var tipo = Tipo(elemento.Name.LocalName);
-            var view = (View)(tipo.GetConstructor(new[] { typeof(Context) }) != null
-                ? Activator.CreateInstance(tipo, context)
-                : Activator.CreateInstance(tipo, context, null));
+            var view = (View)(tipo.GetConstructor(new[] { typeof(Context), typeof(Util.IAttributeSet) }) != null
+                ? Activator.CreateInstance(tipo, context, new Util.ConjuntoDeAtributos(elemento))
+                : Activator.CreateInstance(tipo, context));
             string Atributo(string nome) => (string)elemento.Attribute(XName.Get(nome, AndroidNs));
 
             var id = Atributo("id");
