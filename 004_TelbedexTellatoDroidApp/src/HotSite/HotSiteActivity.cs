@@ -1,6 +1,4 @@
 using System;
-using System.Collections.Generic;
-using System.Linq;
 using Android.App;
 using Android.Content;
 using Android.Content.PM;
@@ -9,18 +7,23 @@ using Android.Support.V4.App;
 using Android.Support.V4.View;
 using Android.Views;
 using Android.Widget;
-using Telbedex.Tellato.Core;
+using Android.Support.Design.Widget;
 using Telbedex.Tellato.Droid.App.Avaliacoes;
-using Telbedex.Tellato.Droid.HotSite.CarouselFotosEstabelecimento;
+using Telbedex.Tellato.Droid.App.HotSite.CarouselFotosEstabelecimento;
+using Telbedex.Tellato.Droid.App.HotSite.Informacao;
+using Telbedex.Tellato.Droid.App.HotSite.LocalizacaoEstabelecimento;
+using Telbedex.Tellato.Droid.App.HotSite.Pacote;
+using Telbedex.Tellato.Droid.App.HotSite.Profissional;
+using Telbedex.Tellato.Droid.App.MeusCompromisso;
+using Telbedex.Tellato.Droid.App.ServicoDoEstabelecimento;
 using Telbedex.Tellato.Droid.Util;
 using Telbedex.Tellato.Estabelecimentos;
-using Telbedex.Tellato.Estabelecimentos.Api;
-using Fragment = Android.Support.V4.App.Fragment;
 
 namespace Telbedex.Tellato.Droid.App.HotSite
 {
     /// <summary>
-    /// An establishment's page: its name, its rating, its photos, and sharing it.
+    /// An establishment's page: its name, its rating, sharing it, its photo carousel, and its tabs
+    /// (services by category, packages, professionals, information, location).
     /// </summary>
     [Activity(Label = "Estudio Exemplo", Icon = "@drawable/ic_tellato", ScreenOrientation = ScreenOrientation.Portrait)]
     public class HotSiteActivity : BaseActivity, IHotSiteActivity
@@ -51,27 +54,27 @@ namespace Telbedex.Tellato.Droid.App.HotSite
                 StartActivity(Intent.CreateChooser(intent, GetString(Resource.String.hotsite_compartilhar)));
             };
             presenter.ObterDadosDoHotSiteEstabelecimento(estabelecimento.Id);
-            CarregarFotos();
+            SupportFragmentManager.BeginTransaction().Replace(Resource.Id.hotsite_carousel, new CarouselDeFotosDoEstabelecimentoFragment(estabelecimento)).Commit();
+            ConstruirAbas();
+        }
+
+        private void ConstruirAbas()
+        {
+            var paginas = FindViewById<ViewPager>(Resource.Id.hotsite_paginas);
+            FindViewById<TabLayout>(Resource.Id.hotsite_abas).SetupWithViewPager(paginas);
+            var adapter = new MeusCompromissosPagesAdapter(SupportFragmentManager);
+            adapter.AddFragment(new ServicoDoEstabelecimentoFragment(estabelecimento), "Serviços");
+            adapter.AddFragment(new PacotesDoHotSiteFragment(estabelecimento.Id), "Pacotes");
+            adapter.AddFragment(new ProfissionaisDoHotSiteFragment(estabelecimento.Id), "Profissionais");
+            adapter.AddFragment(new InformacoesDoHotSiteFragment(estabelecimento.Id), "Informações");
+            adapter.AddFragment(new LocalizacaoDoEstabelecimentoNoHotSiteFragment(estabelecimento.Id), "Localização");
+            paginas.Adapter = adapter;
         }
 
         public override bool OnOptionsItemSelected(IMenuItem item)
         {
             Finish();
             return true;
-        }
-
-        private async void CarregarFotos()
-        {
-            try
-            {
-                var fotos = (await new EstabelecimentosApiClient().ObterFotosDeEstabelecimento(estabelecimento.Id, TellatoApp.DimensaoBaseService.ObterValor())).ToList();
-                var paginas = fotos.Select((foto, posicao) => (Fragment)new FotoDoCarouselDeFotosDoEstabelecimentoFragment(foto.Url, posicao, fotos.Count)).ToList();
-                FindViewById<ViewPager>(Resource.Id.hotsite_fotos).Adapter = new FotosAdapter(SupportFragmentManager, paginas);
-            }
-            catch (Exception)
-            {
-                ExibirErro(Mensagens.ErroGenerico);
-            }
         }
 
         public void ExibirErro(string mensagem)
@@ -114,20 +117,6 @@ namespace Telbedex.Tellato.Droid.App.HotSite
         public void ExibirBtnDeAvaliarEstabelecimento()
         {
             FindViewById<Button>(Resource.Id.hotsite_avaliacoes).Visibility = ViewStates.Visible;
-        }
-
-        private class FotosAdapter : FragmentPagerAdapter
-        {
-            private readonly List<Fragment> paginas;
-
-            public FotosAdapter(Android.Support.V4.App.FragmentManager manager, List<Fragment> paginas) : base(manager)
-            {
-                this.paginas = paginas;
-            }
-
-            public override int Count => paginas.Count;
-
-            public override Fragment GetItem(int position) => paginas[position];
         }
     }
 }

@@ -28,7 +28,7 @@ namespace Telbedex.Tellato.Droid.App.HotSite
                 estabelecimento = await new EstabelecimentosApiClient().ObterDadosDeEstabelecimento(idDoEstabelecimento);
                 view.ConstruirNomeDoEstabelecimentoNaToolBar(estabelecimento.Nome);
                 if (estabelecimento.TotalAvaliacoes >= MinimoDeAvaliacoes && estabelecimento.Configuracoes.ExibeAvaliacoesEstabelecimento)
-                    view.ConstruirBtnDeAvaliarEstabelecimento($"{estabelecimento.TotalAvaliacoes} avaliações", estabelecimento.TotalEstrelas);
+                    view.ConstruirBtnDeAvaliarEstabelecimento(string.Format(estabelecimento.TotalAvaliacoes > 1 ? "{0} avaliações" : "{0} avaliação", estabelecimento.TotalAvaliacoes), estabelecimento.TotalEstrelas);
                 else
                     view.ConstruirBtnDeSemAvaliacoesSuficientes(Mensagens.Hotsite.SemAvaliacoesSuficientes);
                 if (estabelecimento.Configuracoes.PermiteAvaliarEstabelecimento && Usuario.Usuario.Logado)
