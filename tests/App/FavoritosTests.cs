@@ -67,5 +67,22 @@ namespace Tellato.Tests.App
             Assert.Equal(Mensagens.Main.EfetueLoginParaVisualizarOsFavoritos, Dispositivo.UltimoToast);
             Assert.Empty(Nomes());
         }
+
+        [Fact]
+        public void Profissionais_DesmarcadoSaiDaListaOuTextoDeNenhum()
+        {
+            AbrirFavoritos("ana@exemplo.com.br");
+            Dispositivo.Digitar("favoritos_abas", "Profissionais");
+            Assert.Equal("Amanda", Aparelho.Texto("favoritos_profissional_nome"));
+            Assert.Equal("Salão Bela Vista", Aparelho.Texto("favoritos_profissional_estabelecimento"));
+            Dispositivo.Tocar("favoritos_profissional_favorito");
+            Assert.False(Dispositivo.Encontrar<Android.Widget.CheckBox>("favoritos_profissional_favorito").Checked);
+
+            AbrirFavoritos("ana@exemplo.com.br");
+            Dispositivo.Digitar("favoritos_abas", "Profissionais");
+            Assert.Null(Dispositivo.Encontrar("favoritos_profissional_nome"));
+            Assert.Equal(Mensagens.Main.NenhumProfissionalFavoritoEncontrado, Aparelho.Texto("favoritos_profissionais_vazio"));
+            new Telbedex.Tellato.Profissionais.Api.ProfissionaisApiClient().MarcarOuDesmarcarComoFavorito(1, true).Wait();
+        }
     }
 }

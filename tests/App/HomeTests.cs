@@ -67,5 +67,20 @@ namespace Tellato.Tests.App
             Assert.Equal(Mensagens.Main.LogoutRealizadoComSucesso, Dispositivo.UltimoToast);
             Assert.False(Telbedex.Tellato.Usuario.Usuario.Logado);
         }
+
+        [Fact]
+        public void Notificacoes_PaginamEAbremODetalheDoAgendamento()
+        {
+            Aparelho.IniciarNaHome("ana@exemplo.com.br", "segredo1");
+            Aparelho.Menu(Telbedex.Tellato.Droid.Resource.Id.menu_notificacoes);
+            int Linhas() => Dispositivo.Raiz.Descendentes().Count(v => v.Id == Telbedex.Tellato.Droid.Resource.Id.notificacao_titulo);
+            Assert.Equal(10, Linhas());
+            Dispositivo.Rolar("notificacoes_lista");
+            Assert.Equal(11, Linhas());
+
+            Dispositivo.Tocar("notificacao_titulo#2");
+            Assert.IsType<Telbedex.Tellato.Droid.App.MeusCompromisso.Detalhe.MeusCompromissosDetalhesActivity>(Dispositivo.Atual);
+            Assert.Equal("Manicure", Aparelho.Texto("meus_compromissos_compromisso_nome_servico_txt"));
+        }
     }
 }

@@ -119,9 +119,9 @@ namespace Tellato.Tests.Server
             await Entrar();
             Assert.True(await new UsuarioApiClient().SolicitarExclusaoDaConta());
             var pagina = await new NotificacoesApiClient().ObterNotificacoes(1, 2);
-            Assert.Equal(3, pagina.TotalRegistros);
+            Assert.Equal(11, pagina.TotalRegistros);
             Assert.Equal(new[] { 2, 1 }, pagina.Registros.Select(n => n.Id));
-            Assert.Equal(new[] { 3 }, (await new NotificacoesApiClient().ObterNotificacoes(2, 2)).Registros.Select(n => n.Id));
+            Assert.Equal(new[] { 3, 5 }, (await new NotificacoesApiClient().ObterNotificacoes(2, 2)).Registros.Select(n => n.Id));
 
             await new NotificacoesApiClient().CriarNotificacaoEstabelecimento(new Telbedex.Tellato.Notificacoes.Models.NotificacaoEstabelecimento { IdEstabelecimento = 1 });
             await new FeedbackApiClient().EnviarFeedbackDoAplicativo(new FeedbackDoUsuario { Texto = "Muito bom", App = "android" });

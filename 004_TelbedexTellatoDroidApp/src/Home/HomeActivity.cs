@@ -96,6 +96,7 @@ namespace Telbedex.Tellato.Droid.App.Home
             var logado = Usuario.Usuario.Logado;
             menu.FindItem(Resource.Id.menu_entrar).SetVisible(!logado);
             menu.FindItem(Resource.Id.menu_perfil).SetVisible(logado);
+            menu.FindItem(Resource.Id.menu_notificacoes).SetVisible(logado);
             menu.FindItem(Resource.Id.menu_sair).SetVisible(logado);
             menu.FindItem(Resource.Id.menu_carteira).SetVisible(logado && MainApplication.AppTheme.ExibeOpcaoPagamentoOnline);
             menu.FindItem(Resource.Id.menu_pontos).SetVisible(logado && MainApplication.AppTheme.ExibeOpcaoProgramaDeFidelidade);
@@ -123,6 +124,9 @@ namespace Telbedex.Tellato.Droid.App.Home
                     return true;
                 case Resource.Id.menu_pontos:
                     StartActivity(new Intent(this, typeof(PontosDeFidelidadeActivity)));
+                    return true;
+                case Resource.Id.menu_notificacoes:
+                    StartActivity(new Intent(this, typeof(Notificacoes.ListarNotificacoesActivity)));
                     return true;
                 case Resource.Id.menu_sair:
                     Usuario.Usuario.Logout();
