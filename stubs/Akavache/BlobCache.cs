@@ -23,15 +23,18 @@ namespace Akavache
         private readonly ConcurrentDictionary<string, (object Value, DateTimeOffset CreatedAt, DateTimeOffset? Expiration)> entries =
             new ConcurrentDictionary<string, (object, DateTimeOffset, DateTimeOffset?)>();
 
+        /// <summary>An entry is kept per key and per type of object.</summary>
+        private static string Chave<T>(string key) => $"{key} ({typeof(T).Name})";
+
         public bool TryGet<T>(string key, out T value, out DateTimeOffset createdAt)
         {
             value = default;
             createdAt = default;
-            if (!entries.TryGetValue(typeof(T).FullName + "___" + key, out var entry))
+            if (!entries.TryGetValue(Chave<T>(key), out var entry))
                 return false;
             if (entry.Expiration.HasValue && entry.Expiration.Value <= DateTimeOffset.UtcNow)
             {
-                entries.TryRemove(typeof(T).FullName + "___" + key, out _);
+                entries.TryRemove(Chave<T>(key), out _);
                 return false;
             }
             value = (T)entry.Value;
@@ -41,11 +44,12 @@ namespace Akavache
 
         public void Insert<T>(string key, T value, DateTimeOffset? absoluteExpiration)
         {
-            entries[typeof(T).FullName + "___" + key] = (value, DateTimeOffset.Now, absoluteExpiration);
+            entries[Chave<T>(key)] = (value, DateTimeOffset.Now, absoluteExpiration);
         }
     }
 
-    public static class JsonSerializationMixin
+    /// <summary>The cache's reads that fall back to a fetch, as the core library calls them.</summary>
+    public static class ObjetosEmCache
     {
         /// <summary>
         /// The cached object while it has not expired; else runs the fetch and caches its result.

@@ -307,7 +307,7 @@ namespace Tellato.Server
         public static Estabelecimento Estabelecimento(EstabelecimentoDados e, UsuarioDados usuario) => new Estabelecimento
         {
             Id = e.Id, Nome = e.Nome, Endereco = e.Endereco, Latitude = e.Latitude, Longitude = e.Longitude, TotalAvaliacoes = e.Avaliacoes.Count,
-            TotalEstrelas = Estrelas(e), UrlHotsite = e.UrlFoto, Configuracoes = e.Configuracoes,
+            TotalEstrelas = Estrelas(e), UrlHotsite = e.UrlHotsite, Configuracoes = e.Configuracoes,
             Favorito = usuario?.EstabelecimentosFavoritos.Contains(e.Id) == true
         };
 

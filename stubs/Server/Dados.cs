@@ -89,10 +89,10 @@ namespace Tellato.Server
         public int Id { get; set; }
         public string Nome { get; set; }
         public string Endereco { get; set; }
-        public int IdCidade { get; set; }
         public double Latitude { get; set; }
         public double Longitude { get; set; }
         public string UrlFoto { get; set; }
+        public string UrlHotsite { get; set; }
         public string UrlPromocao { get; set; }
         public bool PagamentoOnline { get; set; }
         public List<string> Fotos { get; set; } = new();

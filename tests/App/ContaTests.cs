@@ -15,6 +15,10 @@ namespace Tellato.Tests.App
 {
     public class ContaTests : IClassFixture<ServidorFixture>
     {
+        private readonly ServidorFixture servidor;
+
+        public ContaTests(ServidorFixture servidor) => this.servidor = servidor;
+
         private static void AbrirLogin(string irParaFavoritos = null)
         {
             Aparelho.IniciarNaHome();
@@ -40,6 +44,8 @@ namespace Tellato.Tests.App
             Assert.True(Sessao.Logado);
             Assert.Contains(Mensagens.Main.LoginRealizadoComSucesso, Dispositivo.Toasts);
             Assert.IsType<FavoritosActivity>(Dispositivo.Atual);
+            Assert.Contains(servidor.Dados.Usuarios[0].Dispositivos, d => d.Token.Contains(Dispositivo.IdDoAparelho));
+            Assert.Empty(Dispositivo.FalhasDeServicos);
         }
 
         [Fact]

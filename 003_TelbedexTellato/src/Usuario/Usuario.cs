@@ -26,8 +26,6 @@ namespace Telbedex.Tellato.Usuario
 
         public static string UrlFoto => TellatoApp.SettingsStorage?.Get<string>(chaveUrlFoto);
 
-        public static InformacoesDoUsuario Informacoes { get; private set; }
-
         public static Task Login(TokenResponse tokenResponse)
         {
             token = tokenResponse;
@@ -39,15 +37,16 @@ namespace Telbedex.Tellato.Usuario
         public static void Logout()
         {
             token = null;
-            Informacoes = null;
             TellatoApp.SettingsStorage?.Save<TokenResponse>(chaveToken, null);
             AtualizarNomeEhFotoDoUsuario(null, null);
             TellatoApp.BroadcastService?.DispararNotificacaoDeLoginOuLogout();
         }
 
+        /// <summary>
+        /// The user's information was loaded (or dropped): the app is told the user's data changed.
+        /// </summary>
         public static void DefinirInformacoesDoUsuario(InformacoesDoUsuario informacoes)
         {
-            Informacoes = informacoes;
             TellatoApp.BroadcastService?.DispararNotificacaoDeAtualizacaoDosDadosDoUsuario();
         }
 

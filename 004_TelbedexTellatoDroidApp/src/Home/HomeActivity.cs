@@ -18,7 +18,6 @@ using Telbedex.Tellato.Droid.App.PontosDeFidelidade;
 using Telbedex.Tellato.Droid.Home.Carousel;
 using Telbedex.Tellato.Droid.Util;
 using Telbedex.Tellato.Servicos;
-using Fragment = Android.Support.V4.App.Fragment;
 
 namespace Telbedex.Tellato.Droid.App.Home
 {
@@ -62,8 +61,11 @@ namespace Telbedex.Tellato.Droid.App.Home
 
         private void MontarCarousel()
         {
-            FindViewById<Android.Support.V4.View.ViewPager>(Resource.Id.home_carousel).Adapter =
-                new CarouselPagesAdapter(SupportFragmentManager, new List<Fragment> { new CarouselItem01Fragment(), new CarouselItem02Fragment(), new CarouselItem03Fragment() });
+            var adapter = new MeusCompromissosPagesAdapter(SupportFragmentManager);
+            adapter.AddFragment(new CarouselItem01Fragment(), string.Empty);
+            adapter.AddFragment(new CarouselItem02Fragment(), string.Empty);
+            adapter.AddFragment(new CarouselItem03Fragment(), string.Empty);
+            FindViewById<Android.Support.V4.View.ViewPager>(Resource.Id.home_carousel).Adapter = adapter;
         }
 
         protected override void OnResume()
@@ -235,20 +237,6 @@ namespace Telbedex.Tellato.Droid.App.Home
             {
                 aoReceber();
             }
-        }
-
-        private class CarouselPagesAdapter : FragmentPagerAdapter
-        {
-            private readonly List<Fragment> paginas;
-
-            public CarouselPagesAdapter(Android.Support.V4.App.FragmentManager manager, List<Fragment> paginas) : base(manager)
-            {
-                this.paginas = paginas;
-            }
-
-            public override int Count => paginas.Count;
-
-            public override Fragment GetItem(int position) => paginas[position];
         }
     }
 }

@@ -1,3 +1,4 @@
+using Telbedex.Tellato.Droid.Code;
 using Telbedex.Tellato.Droid.Code.Core;
 using Telbedex.Tellato.Enderecos;
 using Telbedex.Tellato.Estabelecimentos;

@@ -271,7 +271,6 @@ namespace Android.App
         }
     }
 
-    public enum ProgressDialogStyle { Spinner = 0, Horizontal = 1 }
 
     public class AlertDialog : Dialog
     {

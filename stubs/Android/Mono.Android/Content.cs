@@ -64,7 +64,6 @@ namespace Android.Content
         public const string ActionDial = "android.intent.action.DIAL";
         public const string ActionSend = "android.intent.action.SEND";
         public const string ActionGetContent = "android.intent.action.GET_CONTENT";
-        public const string ActionPick = "android.intent.action.PICK";
         public const string ExtraText = "android.intent.extra.TEXT";
 
         public Intent() { }
@@ -288,8 +287,6 @@ namespace Android
             public const string AccessCoarseLocation = "android.permission.ACCESS_COARSE_LOCATION";
             public const string AccessFineLocation = "android.permission.ACCESS_FINE_LOCATION";
             public const string Camera = "android.permission.CAMERA";
-            public const string ReadExternalStorage = "android.permission.READ_EXTERNAL_STORAGE";
-            public const string WriteExternalStorage = "android.permission.WRITE_EXTERNAL_STORAGE";
             public const string CallPhone = "android.permission.CALL_PHONE";
         }
     }

@@ -52,7 +52,6 @@ namespace Android.Widget
             public ItemClickEventArgs(AdapterView parent, View view, int position, long id) : base(parent, view, position, id) { }
         }
 
-        public class NothingSelectedEventArgs : EventArgs { }
     }
 
     /// <summary>A drop-down list: the device picks an item by its position.</summary>
@@ -62,7 +61,6 @@ namespace Android.Widget
         public Spinner(Context context) : base(context) { }
 
         public event EventHandler<ItemSelectedEventArgs> ItemSelected;
-        public event EventHandler<NothingSelectedEventArgs> NothingSelected;
         public int SelectedItemPosition { get; private set; } = -1;
         public Java.Lang.Object SelectedItem => SelectedItemPosition >= 0 ? adapter.GetItem(SelectedItemPosition) : null;
         public Java.Lang.Object GetItemAtPosition(int position) => adapter.GetItem(position);
@@ -136,7 +134,6 @@ namespace Android.Provider
     public static class MediaStore
     {
         public const string ActionImageCapture = "android.media.action.IMAGE_CAPTURE";
-        public const string ExtraOutput = "output";
     }
 }
 
@@ -144,15 +141,6 @@ namespace Android.Support.V4.Content.Res
 {
     public static class ResourcesCompat
     {
-        public static Android.Graphics.Drawables.Drawable GetDrawable(Android.Content.Res.Resources res, int id, Android.Content.Res.Resources.Theme theme) => res.GetDrawable(id);
-    }
-}
-
-namespace Android.Content.Res
-{
-    public partial class Resources
-    {
-        public class Theme : Java.Lang.Object { }
     }
 }
 

@@ -89,8 +89,6 @@ namespace Android.Graphics
         }
     }
 
-    public enum PorterDuffMode { SrcIn, SrcAtop, Multiply }
-
     public class PorterDuff : Java.Lang.Object
     {
         public enum Mode { SrcIn, SrcAtop, Multiply }

@@ -11,7 +11,6 @@ namespace Android.Locations
     public class LocationManager : Java.Lang.Object
     {
         public const string GpsProvider = "gps";
-        public const string NetworkProvider = "network";
 
         /// <summary>Where the device is; null when it has no position.</summary>
         public static Location PosicaoDoDispositivo { get; set; } = new Location { Latitude = -23.5629, Longitude = -46.6544 };

@@ -46,10 +46,6 @@ namespace Android.Text
         public IEnumerable<char> Text { get; }
         public int Start => 0;
     }
-
-    public static class TextUtils
-    {
-    }
 }
 
 namespace Android.Text.Method

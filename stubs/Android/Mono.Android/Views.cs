@@ -25,7 +25,6 @@ namespace Android.Views
 
     public enum KeyEventActions { Down = 0, Up = 1 }
 
-    public enum ShowAsAction { Never = 0, IfRoom = 1, Always = 2 }
 
     public class KeyEvent : Java.Lang.Object
     {
@@ -73,11 +72,9 @@ namespace Android.Views
         public event EventHandler Click { add { click += value; Clickable = true; } remove => click -= value; }
         public event EventHandler<LongClickEventArgs> LongClick;
         public event EventHandler<FocusChangeEventArgs> FocusChange;
-        public event EventHandler<TouchEventArgs> Touch;
 
         public class LongClickEventArgs : EventArgs { public bool Handled { get; set; } = true; }
         public class FocusChangeEventArgs : EventArgs { public FocusChangeEventArgs(bool hasFocus) { HasFocus = hasFocus; } public bool HasFocus { get; } }
-        public class TouchEventArgs : EventArgs { public bool Handled { get; set; } }
 
         /// <summary>Whether a tap on this view is handled here rather than by the view around it.</summary>
         internal virtual bool Clicavel => Clickable;
@@ -377,17 +374,6 @@ namespace Android.Views
         public IMenuItem SetVisible(bool visible) { IsVisible = visible; return this; }
         public IMenuItem SetTitle(string title) { TitleFormatted = title; return this; }
         public IMenuItem SetIcon(int iconRes) => this;
-    }
-}
-
-namespace Android.Views.Animations
-{
-    public class Animation : Java.Lang.Object
-    {
-    }
-
-    public static class AnimationUtils
-    {
     }
 }
 

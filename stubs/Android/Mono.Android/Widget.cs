@@ -227,7 +227,6 @@ namespace Android.Widget
         public ScrollView(Context context) : base(context) { }
     }
 
-    public enum FocusSearchDirection { Down = 130, Up = 33 }
 
     public class HorizontalScrollView : FrameLayout { public HorizontalScrollView(Context context) : base(context) { } }
 

@@ -50,14 +50,6 @@ namespace Android.Support.V4.Content
     }
 }
 
-namespace Android.Support.V4.App
-{
-    public static class ActivityCompat
-    {
-        public static void RequestPermissions(Activity activity, string[] permissions, int requestCode) => activity.RequestPermissions(permissions, requestCode);
-        public static bool ShouldShowRequestPermissionRationale(Activity activity, string permission) => false;
-    }
-}
 
 namespace Android.Support.V4.Graphics.Drawable
 {
@@ -127,7 +119,6 @@ namespace Android
 
         public static class Layout
         {
-            public const int SimpleListItem1 = 17367043;
             public const int SimpleSpinnerItem = 17367048;
             public const int SimpleSpinnerDropDownItem = 17367049;
         }

@@ -287,7 +287,6 @@ namespace Plugin.CurrentActivity
 {
     public static class CrossCurrentActivity
     {
-        public static Activity Activity => Dispositivo.Atual;
     }
 }
 

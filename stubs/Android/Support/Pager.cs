@@ -139,7 +139,6 @@ namespace Android.Support.Design.Widget
             internal TabLayout Layout { get; set; }
             public int Position { get; internal set; }
             public string Text { get; set; }
-            public Android.Views.View CustomView { get; set; }
             public Tab SetText(string text) { Text = text; return this; }
             public Tab SetIcon(int resId) => this;
             public void Select() => Layout.Selecionar(this);
