@@ -6,7 +6,7 @@ using Android.OS;
 using Android.Views;
 using Android.Widget;
 using Telbedex.Tellato.Droid.App.Avaliacoes.Avaliar;
-using Telbedex.Tellato.Droid.Extensions;
+using Telbedex.Tellato.Droid.App.HotSite.Profissional;
 using Telbedex.Tellato.Droid.Util;
 using Telbedex.Tellato.Estabelecimentos;
 
@@ -44,31 +44,8 @@ namespace Telbedex.Tellato.Droid.App.Avaliacoes
 
         public void ExibirProfissionais(List<ProfissionalEstabelecimento> profissionais)
         {
-            var lista = FindViewById<LinearLayout>(Resource.Id.avaliacao_profissionais);
-            lista.RemoveAllViews();
-            for (var posicao = 0; posicao < profissionais.Count; posicao++)
-            {
-                var profissional = profissionais[posicao];
-                var linha = LayoutInflater.Inflate(Resource.Layout.avaliacao_item_profissional, lista, false);
-                linha.FindViewById<TextView>(Resource.Id.avaliacao_profissional_nome).Text = profissional.Nome;
-                linha.FindViewById<ImageView>(Resource.Id.avaliacao_profissional_foto).CarregarImagemDeUrl(profissional.UrlFoto, this, Resource.Drawable.avatar_profissional);
-                var favorito = linha.FindViewById<CheckBox>(Resource.Id.avaliacao_profissional_favorito);
-                favorito.Checked = profissional.Favorito;
-                var posicaoDaLinha = posicao;
-                favorito.Click += async (s, e) =>
-                {
-                    try
-                    {
-                        await presenter.MarcarOuDesmarcarEstabelecimentoFavorito(profissional.idProfissionalEstabelecimento, favorito.Checked, posicaoDaLinha);
-                    }
-                    catch (Exception)
-                    {
-                        favorito.Checked = !favorito.Checked;
-                        ExibirMensagem(Mensagens.ErroGenerico);
-                    }
-                };
-                lista.AddView(linha);
-            }
+            LinhasDeProfissionais.Preencher(this, FindViewById<LinearLayout>(Resource.Id.avaliacao_profissionais), profissionais,
+                presenter.MarcarOuDesmarcarEstabelecimentoFavorito, ExibirMensagem);
         }
 
         public override bool OnOptionsItemSelected(IMenuItem item)

@@ -1,9 +1,7 @@
-using System;
 using System.Collections.Generic;
 using Android.OS;
 using Android.Views;
 using Android.Widget;
-using Telbedex.Tellato.Droid.Extensions;
 using Telbedex.Tellato.Droid.Util;
 using Telbedex.Tellato.Estabelecimentos;
 
@@ -35,31 +33,8 @@ namespace Telbedex.Tellato.Droid.App.HotSite.Profissional
         public void ConstruirListaDeProfissionaisDoEstabelecimento(List<ProfissionalEstabelecimento> listaDeProfissionalEstabelecimento, bool permiteAvaliarProfissional)
         {
             profissionais = listaDeProfissionalEstabelecimento;
-            var lista = view.FindViewById<LinearLayout>(Resource.Id.hotsite_profissionais_lista);
-            lista.RemoveAllViews();
-            for (var posicao = 0; posicao < profissionais.Count; posicao++)
-            {
-                var profissional = profissionais[posicao];
-                var linha = LayoutInflater.From(Context).Inflate(Resource.Layout.avaliacao_item_profissional, lista, false);
-                linha.FindViewById<TextView>(Resource.Id.avaliacao_profissional_nome).Text = profissional.Nome;
-                linha.FindViewById<ImageView>(Resource.Id.avaliacao_profissional_foto).CarregarImagemDeUrl(profissional.UrlFoto, Context, Resource.Drawable.avatar_profissional);
-                var favorito = linha.FindViewById<CheckBox>(Resource.Id.avaliacao_profissional_favorito);
-                favorito.Checked = profissional.Favorito;
-                var posicaoDaLinha = posicao;
-                favorito.Click += async (s, e) =>
-                {
-                    try
-                    {
-                        await presenter.MarcarOuDesmarcarEstabelecimentoFavorito(profissional.idProfissionalEstabelecimento, favorito.Checked, posicaoDaLinha);
-                    }
-                    catch (Exception)
-                    {
-                        ExibirErro(Mensagens.ErroGenerico);
-                        AtualizarItem(posicaoDaLinha);
-                    }
-                };
-                lista.AddView(linha);
-            }
+            LinhasDeProfissionais.Preencher(Context, view.FindViewById<LinearLayout>(Resource.Id.hotsite_profissionais_lista), profissionais,
+                presenter.MarcarOuDesmarcarEstabelecimentoFavorito, ExibirErro);
         }
 
         /// <summary>
