@@ -59,14 +59,51 @@ namespace Tellato.Tests.App
         }
 
         [Fact]
-        public void Pacotes_OuOTextoDeNenhum()
+        public void Servicos_PrecoGratuitoOuAPartirDe()
+        {
+            Abrir("savassi");
+            Assert.Equal("Avaliação para laser - Gratuito - 30min", Aparelho.Texto("hotsite_servico_nome#2"));
+            Abrir("espaço zen");
+            Assert.StartsWith("Limpeza de pele - a partir de R$ 120,00", Aparelho.Texto("hotsite_servico_nome"));
+        }
+
+        [Fact]
+        public void Configuracoes_SemPacotesSemPrecoSemAgendamento()
+        {
+            Abrir("espaço zen");
+            Assert.DoesNotContain("Pacotes", Dispositivo.Encontrar("hotsite_abas").TextoParaExibir());
+            Abrir("mineiro");
+            Assert.StartsWith("Corte feminino - Preço sob consulta", Aparelho.Texto("hotsite_servico_nome"));
+            Abrir("cambuí");
+            Dispositivo.Tocar("hotsite_servico_nome");
+            Assert.IsType<HotSiteActivity>(Dispositivo.Atual);
+        }
+
+        [Fact]
+        public void Pacotes_ComSeusItensOuOTextoDeNenhum()
         {
             Abrir("hidratação");
             Dispositivo.Digitar("hotsite_abas", "Pacotes");
             Assert.Equal("Dia da noiva", Aparelho.Texto("hotsite_pacote_nome"));
+            Assert.Null(Dispositivo.Encontrar("hotsite_pacote_itens"));
+            Dispositivo.Tocar("hotsite_pacote_nome");
+            Assert.Equal("1x Escova - R$ 50,00\n2x Manicure - R$ 35,00", Aparelho.Texto("hotsite_pacote_itens"));
+            Dispositivo.Tocar("hotsite_pacote_nome");
+            Assert.Null(Dispositivo.Encontrar("hotsite_pacote_itens"));
             Abrir("barba");
             Dispositivo.Digitar("hotsite_abas", "Pacotes");
             Assert.Equal(Mensagens.Hotsite.NenhumPacoteEncontrado, Aparelho.Texto("hotsite_pacotes_vazio"));
+        }
+
+        [Fact]
+        public void Profissionais_RecomendacoesOndePodemSerAvaliados()
+        {
+            Abrir("hidratação");
+            Dispositivo.Digitar("hotsite_abas", "Profissionais");
+            Assert.Equal("42 recomendações", Aparelho.Texto("avaliacao_profissional_recomendacoes"));
+            Abrir("barba");
+            Dispositivo.Digitar("hotsite_abas", "Profissionais");
+            Assert.Null(Dispositivo.Encontrar("avaliacao_profissional_recomendacoes"));
         }
 
         [Fact]

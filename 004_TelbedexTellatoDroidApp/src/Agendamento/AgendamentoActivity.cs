@@ -14,6 +14,7 @@ using Telbedex.Tellato.Agendamentos.Models;
 using Telbedex.Tellato.Api;
 using Telbedex.Tellato.Api.Exceptions;
 using Telbedex.Tellato.Core.Helpers;
+using Telbedex.Tellato.Droid.App.ResultadoDaBuscaPorEstabelecimentos;
 using Telbedex.Tellato.Droid.Util;
 using Telbedex.Tellato.Estabelecimentos;
 using Telbedex.Tellato.Estabelecimentos.Api;
@@ -155,9 +156,8 @@ namespace Telbedex.Tellato.Droid.App.Agendamento
                 progressDialog.ConfigStartLoading();
                 var detalhe = await new ServicosApiClient().ObterDetalhesDeUmServicoEstabelecimento(modelo.IdServicoEstabelecimento.Value, modelo.DadosDoProfissional?.Id);
                 modelo.DefinirDetalhesDoServico(detalhe);
-                FindViewById<TextView>(Resource.Id.agendamento_servico).Text = detalhe.ExibePreco && detalhe.Preco.HasValue
-                    ? $"{detalhe.Nome} - {detalhe.Preco.Value.Formatar()} - {TimeSpanHelper.ConverterDuracaoParaTexto(detalhe.DuracaoEmMinutos)}"
-                    : $"{detalhe.Nome} - {TimeSpanHelper.ConverterDuracaoParaTexto(detalhe.DuracaoEmMinutos)}";
+                FindViewById<TextView>(Resource.Id.agendamento_servico).Text =
+                    $"{detalhe.Nome} - {PrecoDoServico.Texto(this, detalhe.ExibePreco, detalhe.IdPrecoTipo, detalhe.Preco, detalhe.PrecoFixo)} - {TimeSpanHelper.ConverterDuracaoParaTexto(detalhe.DuracaoEmMinutos)}";
                 FindViewById<LinearLayout>(Resource.Id.agendamento_servicos).RemoveAllViews();
             }
             catch (ValidationException ex)

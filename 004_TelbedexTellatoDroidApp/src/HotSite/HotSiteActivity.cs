@@ -55,16 +55,19 @@ namespace Telbedex.Tellato.Droid.App.HotSite
             };
             presenter.ObterDadosDoHotSiteEstabelecimento(estabelecimento.Id);
             SupportFragmentManager.BeginTransaction().Replace(Resource.Id.hotsite_carousel, new CarouselDeFotosDoEstabelecimentoFragment(estabelecimento)).Commit();
-            ConstruirAbas();
         }
 
-        private void ConstruirAbas()
+        /// <summary>
+        /// The Pacotes tab only for an establishment that has packages.
+        /// </summary>
+        public void ConstruirAbas(ConfiguracoesDoEstabelecimento configuracoes)
         {
             var paginas = FindViewById<ViewPager>(Resource.Id.hotsite_paginas);
             FindViewById<TabLayout>(Resource.Id.hotsite_abas).SetupWithViewPager(paginas);
             var adapter = new MeusCompromissosPagesAdapter(SupportFragmentManager);
-            adapter.AddFragment(new ServicoDoEstabelecimentoFragment(estabelecimento), "Serviços");
-            adapter.AddFragment(new PacotesDoHotSiteFragment(estabelecimento.Id), "Pacotes");
+            adapter.AddFragment(new ServicoDoEstabelecimentoFragment(estabelecimento, configuracoes), "Serviços");
+            if (configuracoes.PossuiPacotes)
+                adapter.AddFragment(new PacotesDoHotSiteFragment(estabelecimento.Id), "Pacotes");
             adapter.AddFragment(new ProfissionaisDoHotSiteFragment(estabelecimento.Id), "Profissionais");
             adapter.AddFragment(new InformacoesDoHotSiteFragment(estabelecimento.Id), "Informações");
             adapter.AddFragment(new LocalizacaoDoEstabelecimentoNoHotSiteFragment(estabelecimento.Id), "Localização");

@@ -27,6 +27,7 @@ namespace Telbedex.Tellato.Droid.App.HotSite
                 view.AbrirViewDeCarregamento();
                 estabelecimento = await new EstabelecimentosApiClient().ObterDadosDeEstabelecimento(idDoEstabelecimento);
                 view.ConstruirNomeDoEstabelecimentoNaToolBar(estabelecimento.Nome);
+                view.ConstruirAbas(estabelecimento.Configuracoes);
                 if (estabelecimento.TotalAvaliacoes >= MinimoDeAvaliacoes && estabelecimento.Configuracoes.ExibeAvaliacoesEstabelecimento)
                     view.ConstruirBtnDeAvaliarEstabelecimento(string.Format(estabelecimento.TotalAvaliacoes > 1 ? "{0} avaliações" : "{0} avaliação", estabelecimento.TotalAvaliacoes), estabelecimento.TotalEstrelas);
                 else

@@ -20,5 +20,9 @@ namespace Telbedex.Tellato.Droid.App.HotSite
         /// the text shown.
         /// </summary>
         void ConstruirBtnDeSemAvaliacoesSuficientes(string semAvaliacoesSuficientes);
+        /// <summary>
+        /// The tabs, once the establishment's settings that switch its features are known.
+        /// </summary>
+        void ConstruirAbas(Telbedex.Tellato.Estabelecimentos.ConfiguracoesDoEstabelecimento configuracoes);
     }
 }

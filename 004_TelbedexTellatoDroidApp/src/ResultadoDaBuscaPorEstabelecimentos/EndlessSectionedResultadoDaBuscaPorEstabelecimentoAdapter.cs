@@ -136,25 +136,16 @@ namespace Telbedex.Tellato.Droid.App.ResultadoDaBuscaPorEstabelecimentos
             viewHolder.TextViewNomeDoServico.Text = servico.Nome;
             viewHolder.TextViewDuracaoDoServico.Text = TimeSpanHelper.ConverterDuracaoParaTexto(servico.DuracaoEmMinutos);
 
-            // A price shows only when ExibePreco is set and the type is Normal or Faixa. Gratuito
-            // shows the free text whatever ExibePreco holds. Any other case shows the hidden-price
-            // text.
-            if (servico.ExibePreco && (servico.IdPrecoTipo == (int)PrecoTipo.Normal || servico.IdPrecoTipo == (int)PrecoTipo.Faixa))
+            if (PrecoDoServico.ExibeValor(servico.ExibePreco, servico.IdPrecoTipo))
             {
                 ConstruirServico(viewHolder, servico);
             }
-            else if (servico.IdPrecoTipo == (int)PrecoTipo.Gratuito)
+            else
             {
-                viewHolder.TextViewPrecoLiquido.Text = _parent.Context.GetString(Resource.String.precoGratuito);
+                viewHolder.TextViewPrecoLiquido.Text = PrecoDoServico.TextoSemValor(_parent.Context, servico.IdPrecoTipo);
 
                 // These views may still be visible from an earlier bind on a recycled holder, so
                 // they are hidden here.
-                viewHolder.TextViewDescontoDoServico.Visibility = ViewStates.Gone;
-                viewHolder.TextViewPrecoBruto.Visibility = ViewStates.Gone;
-            }
-            else
-            {
-                viewHolder.TextViewPrecoLiquido.Text = _parent.Context.GetString(Resource.String.precoOculto);
                 viewHolder.TextViewDescontoDoServico.Visibility = ViewStates.Gone;
                 viewHolder.TextViewPrecoBruto.Visibility = ViewStates.Gone;
             }

@@ -6,23 +6,27 @@ using Android.Widget;
 using Telbedex.Tellato.Agendamentos.Models;
 using Telbedex.Tellato.Core.Helpers;
 using Telbedex.Tellato.Droid.App.Agendamento;
+using Telbedex.Tellato.Droid.App.ResultadoDaBuscaPorEstabelecimentos;
 using Telbedex.Tellato.Droid.Util;
 using Telbedex.Tellato.Estabelecimentos;
 
 namespace Telbedex.Tellato.Droid.App.ServicoDoEstabelecimento
 {
     /// <summary>
-    /// The establishment's services under their categories; a service opens its booking, as a
-    /// search result's service row does.
+    /// The establishment's services under their categories, each with its price by the results'
+    /// rule; a service opens its booking, as a search result's service row does. The
+    /// establishment's settings may hide the prices or the booking.
     /// </summary>
     public class ServicoDoEstabelecimentoFragment : Android.Support.V4.App.Fragment, IServicoDoEstabelecimentoFragment
     {
         private readonly EstabelecimentoPesquisa estabelecimento;
+        private readonly ConfiguracoesDoEstabelecimento configuracoes;
         private View view;
 
-        public ServicoDoEstabelecimentoFragment(EstabelecimentoPesquisa estabelecimento)
+        public ServicoDoEstabelecimentoFragment(EstabelecimentoPesquisa estabelecimento, ConfiguracoesDoEstabelecimento configuracoes)
         {
             this.estabelecimento = estabelecimento;
+            this.configuracoes = configuracoes;
         }
 
         public override View OnCreateView(LayoutInflater inflater, ViewGroup container, Bundle savedInstanceState)
@@ -44,10 +48,12 @@ namespace Telbedex.Tellato.Droid.App.ServicoDoEstabelecimento
                 foreach (var servico in categoria.Servicos)
                 {
                     var linha = (TextView)LayoutInflater.From(Context).Inflate(Resource.Layout.hotsite_item_servico, servicos, false);
-                    linha.Text = servico.ExibePreco && servico.Preco.HasValue
-                        ? $"{servico.Nome} - {servico.Preco.Value.Formatar()} - {TimeSpanHelper.ConverterDuracaoParaTexto(servico.DuracaoEmMinutos)}"
-                        : $"{servico.Nome} - {TimeSpanHelper.ConverterDuracaoParaTexto(servico.DuracaoEmMinutos)}";
-                    linha.Click += (s, e) => Agendar(servico);
+                    var preco = configuracoes.PermiteExibicaoPrecoHotsite
+                        ? PrecoDoServico.Texto(Context, servico.ExibePreco, servico.IdPrecoTipo, servico.Preco, servico.PrecoFixo)
+                        : GetString(Resource.String.precoOculto);
+                    linha.Text = $"{servico.Nome} - {preco} - {TimeSpanHelper.ConverterDuracaoParaTexto(servico.DuracaoEmMinutos)}";
+                    if (configuracoes.PermiteAgendamentoHotsite)
+                        linha.Click += (s, e) => Agendar(servico);
                     servicos.AddView(linha);
                 }
                 lista.AddView(linhaDaCategoria);

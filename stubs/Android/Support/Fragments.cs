@@ -14,6 +14,9 @@ namespace Android.Support.V4.App
         public Bundle Arguments { get; set; }
         public Android.Views.View View { get; internal set; }
         public FragmentManager FragmentManager { get; internal set; }
+        private FragmentManager filhos;
+        /// <summary>The manager of the fragments nested in this one.</summary>
+        public FragmentManager ChildFragmentManager => filhos ??= new FragmentManager { Activity = Activity };
         public Android.Content.Res.Resources Resources => Android.Content.Res.Resources.Atual;
 
         public virtual void OnCreate(Bundle savedInstanceState) { }

@@ -40,7 +40,7 @@ namespace Telbedex.Tellato.Droid.App.HotSite.CarouselFotosEstabelecimento
 
         public void ConstruirCarrosselDeFotos(IList<string> list)
         {
-            var adapter = new MeusCompromissosPagesAdapter(FragmentManager);
+            var adapter = new MeusCompromissosPagesAdapter(ChildFragmentManager);
             for (var posicao = 0; posicao < list.Count; posicao++)
                 adapter.AddFragment(new FotoDoCarouselDeFotosDoEstabelecimentoFragment(list[posicao], posicao, list.Count), string.Empty);
             view.FindViewById<ViewPager>(Resource.Id.hotsite_fotos).Adapter = adapter;

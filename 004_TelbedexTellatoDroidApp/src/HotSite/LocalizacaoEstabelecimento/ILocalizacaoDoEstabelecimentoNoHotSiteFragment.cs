@@ -16,5 +16,6 @@ namespace Telbedex.Tellato.Droid.App.HotSite.LocalizacaoEstabelecimento
         void OcultarContenedor();
         void MostrarContenedor();
         void FecharLoad();
+        void ExibirMensagem(string mensagem);
     }
 }

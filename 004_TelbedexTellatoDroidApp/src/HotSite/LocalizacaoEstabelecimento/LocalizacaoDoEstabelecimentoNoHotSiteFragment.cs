@@ -6,6 +6,7 @@ using Android.Gms.Maps.Model;
 using Android.OS;
 using Android.Views;
 using Android.Widget;
+using Telbedex.Tellato.Droid.App.MeusCompromisso.Detalhe;
 using Telbedex.Tellato.Droid.Util;
 
 namespace Telbedex.Tellato.Droid.App.HotSite.LocalizacaoEstabelecimento
@@ -33,26 +34,9 @@ namespace Telbedex.Tellato.Droid.App.HotSite.LocalizacaoEstabelecimento
             progressDialog = new ProgressDialog(Activity);
             view.FindViewById<MapView>(Resource.Id.hotsite_mapa).OnCreate(savedInstanceState);
             presenter = new LocalizacaoDoEstabelecimentoNoHotSitePresenter(this);
-            view.FindViewById<Button>(Resource.Id.hotsite_como_chegar_uber).Click += (s, e) => presenter.ConstruirUrlUber(UberInstalado());
+            view.FindViewById<Button>(Resource.Id.hotsite_como_chegar_uber).Click += (s, e) => presenter.ConstruirUrlUber(MeusCompromissosDetalhesActivity.UberInstalado(Context));
             presenter.DefinirLocalizacaoEstabelecimento(idDoEstabelecimento);
             return view;
-        }
-
-        /// <summary>
-        /// Returns true when the ride app is NOT installed, as the appointment's details do: the
-        /// web link is used then.
-        /// </summary>
-        private bool UberInstalado()
-        {
-            try
-            {
-                Context.PackageManager.GetPackageInfo("com.ubercab", Android.Content.PM.PackageInfoFlags.Activities);
-                return false;
-            }
-            catch (Android.Content.PM.PackageManager.NameNotFoundException)
-            {
-                return true;
-            }
         }
 
         public void MostrarEstabelecimentoNoMapa(double latitude, double longitude)
@@ -86,6 +70,11 @@ namespace Telbedex.Tellato.Droid.App.HotSite.LocalizacaoEstabelecimento
         public void FecharLoad()
         {
             progressDialog.Dismiss();
+        }
+
+        public void ExibirMensagem(string mensagem)
+        {
+            mensagem.ToastShow(ToastLength.Long);
         }
 
         public void OcultarContenedor()

@@ -34,7 +34,7 @@ namespace Telbedex.Tellato.Droid.App.HotSite.LocalizacaoEstabelecimento
             }
             catch (Exception)
             {
-                // The tab stays hidden, as for an establishment with no coordinates.
+                view.ExibirMensagem(Mensagens.ErroGenerico);
             }
             finally
             {

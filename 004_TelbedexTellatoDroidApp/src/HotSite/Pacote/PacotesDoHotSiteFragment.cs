@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using Android.App;
 using Android.OS;
 using Android.Views;
@@ -10,7 +11,8 @@ using Telbedex.Tellato.Estabelecimentos;
 namespace Telbedex.Tellato.Droid.App.HotSite.Pacote
 {
     /// <summary>
-    /// The establishment's packages of services, or the text that it has none.
+    /// The establishment's packages of services, or the text that it has none; tapping a package
+    /// shows or hides its items.
     /// </summary>
     public class PacotesDoHotSiteFragment : Android.Support.V4.App.Fragment, IPacotesDoHotSiteFragment
     {
@@ -43,6 +45,13 @@ namespace Telbedex.Tellato.Droid.App.HotSite.Pacote
                 linha.FindViewById<TextView>(Resource.Id.hotsite_pacote_nome).Text = pacote.Nome;
                 linha.FindViewById<TextView>(Resource.Id.hotsite_pacote_descricao).Text = pacote.Descricao;
                 linha.FindViewById<TextView>(Resource.Id.hotsite_pacote_valor).Text = pacote.Valor.Formatar();
+                var itens = linha.FindViewById<TextView>(Resource.Id.hotsite_pacote_itens);
+                itens.Text = string.Join("\n", pacote.Itens.Select(item => $"{item.Quantidade}x {item.Nome} - {item.Valor}"));
+                linha.Click += (s, e) =>
+                {
+                    pacote.Expanded = !pacote.Expanded;
+                    itens.Visibility = pacote.Expanded ? ViewStates.Visible : ViewStates.Gone;
+                };
                 lista.AddView(linha);
             }
         }

@@ -2,13 +2,15 @@ using System.Collections.Generic;
 using Android.OS;
 using Android.Views;
 using Android.Widget;
+using Telbedex.Tellato.Droid.App.MeusCompromisso.Detalhe;
 using Telbedex.Tellato.Droid.Util;
 using Telbedex.Tellato.Estabelecimentos;
 
 namespace Telbedex.Tellato.Droid.App.HotSite.Profissional
 {
     /// <summary>
-    /// The establishment's professionals, each with its photo and its favourite check.
+    /// The establishment's professionals, each with its photo, its favourite check and, where
+    /// professionals may be rated, its recommendations.
     /// </summary>
     public class ProfissionaisDoHotSiteFragment : Android.Support.V4.App.Fragment, IProfissionaisDoHotSiteFragment
     {
@@ -33,8 +35,11 @@ namespace Telbedex.Tellato.Droid.App.HotSite.Profissional
         public void ConstruirListaDeProfissionaisDoEstabelecimento(List<ProfissionalEstabelecimento> listaDeProfissionalEstabelecimento, bool permiteAvaliarProfissional)
         {
             profissionais = listaDeProfissionalEstabelecimento;
-            LinhasDeProfissionais.Preencher(Context, view.FindViewById<LinearLayout>(Resource.Id.hotsite_profissionais_lista), profissionais,
-                presenter.MarcarOuDesmarcarEstabelecimentoFavorito, ExibirErro);
+            var lista = view.FindViewById<LinearLayout>(Resource.Id.hotsite_profissionais_lista);
+            LinhasDeProfissionais.Preencher(Context, lista, profissionais, presenter.MarcarOuDesmarcarEstabelecimentoFavorito, ExibirErro);
+            for (var posicao = 0; posicao < profissionais.Count; posicao++)
+                MeusCompromissosDetalhesActivity.ConstruirNumeroDeRecomendacoes(lista.GetChildAt(posicao).FindViewById<TextView>(Resource.Id.avaliacao_profissional_recomendacoes),
+                    profissionais[posicao].Recomendacoes, profissionais[posicao].idProfissionalEstabelecimento, permiteAvaliarProfissional);
         }
 
         /// <summary>

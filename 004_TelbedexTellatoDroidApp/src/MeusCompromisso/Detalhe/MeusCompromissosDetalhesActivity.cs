@@ -463,16 +463,16 @@ namespace Telbedex.Tellato.Droid.App.MeusCompromisso.Detalhe
 
 		void ComoChegarComOhUber(object sender, EventArgs e)
 		{
-            _iMeusCompromissosDetalhesPresenter.ObterUrlDoUber(_agendamentoEstabelecimento.Nome, _agendamentoEstabelecimento.Latitude, _agendamentoEstabelecimento.Longitude, UberInstalado());
+            _iMeusCompromissosDetalhesPresenter.ObterUrlDoUber(_agendamentoEstabelecimento.Nome, _agendamentoEstabelecimento.Latitude, _agendamentoEstabelecimento.Longitude, UberInstalado(this));
 		}
 
 		/// <summary>
 		/// Returns true when the app is NOT installed. GetPackageInfo throws NameNotFoundException
 		/// for a missing package, which leaves the result at true.
 		/// </summary>
-		private bool UberInstalado()
+		internal static bool UberInstalado(Android.Content.Context context)
 		{
-			var packageManager = PackageManager;
+			var packageManager = context.PackageManager;
 
 			var showUpdate = true;
 			try
@@ -787,7 +787,7 @@ namespace Telbedex.Tellato.Droid.App.MeusCompromisso.Detalhe
 		    fotoDoProfissional.CarregarImagemDeUrl(urlFoto, this, Resource.Drawable.avatar_profissional, Resource.Drawable.avatar_profissional_erro, false);
 		}
 
-		void ConstruirNumeroDeRecomendacoes(TextView recomendacoes, int numeroDeRecomendacoes, int idDoProfissional, bool exibirRecomendacoes)
+		internal static void ConstruirNumeroDeRecomendacoes(TextView recomendacoes, int numeroDeRecomendacoes, int idDoProfissional, bool exibirRecomendacoes)
 		{
 			// The count is shown only when the place allows ratings and the professional has a
 			// positive id. Otherwise the text is cleared as well as hidden.
