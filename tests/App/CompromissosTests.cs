@@ -75,8 +75,8 @@ namespace Tellato.Tests.App
         {
             AbrirDetalhes(1);
             Assert.Equal("Esmalte claro", Aparelho.Texto("meus_compromissos_comentario_agendamento_txt"));
-            Assert.Equal("17", Aparelho.Texto("meus_compromissos_text_dia_ag"));
-            Assert.False(string.IsNullOrEmpty(Aparelho.Texto("meus_compromissos_titulo_comentario_agendamento")));
+            Assert.Equal(servidor.Dados.Agendamentos.Single(a => a.Id == 3).DataHora.Day.ToString("00"), Aparelho.Texto("meus_compromissos_text_dia_ag"));
+            Assert.Equal("Comentário sobre o agendamento", Aparelho.Texto("meus_compromissos_titulo_comentario_agendamento"));
         }
 
         [Fact]
@@ -149,9 +149,10 @@ namespace Tellato.Tests.App
         }
 
         [Fact]
-        public void Cancelamento_PedeOMotivoEVoltaComOStatus()
+        public void Cancelamento_PedeOMotivoEVoltaComOStatusEOMotivoNosPassados()
         {
-            AbrirDetalhes(2);
+            Abrir("bruno@exemplo.com.br", "segredo2");
+            Dispositivo.Tocar("compromisso_servico#1");
             Dispositivo.Tocar("meus_compromissos_fab_btn_nao_vou_poder_ir");
             Assert.IsType<CancelamentoActivity>(Dispositivo.Atual);
             Dispositivo.Tocar("cancelamento_confirmar");
@@ -163,9 +164,19 @@ namespace Tellato.Tests.App
             Assert.IsType<MeusCompromissosDetalhesActivity>(Dispositivo.Atual);
             Assert.Equal("Cancelado", Aparelho.Texto("meus_compromissos_text_status"));
             Assert.False(Visivel("meus_compromissos_fab_btn_nao_vou_poder_ir"));
-            Assert.Equal((int)Telbedex.Tellato.Agendamentos.Enums.AgendamentoStatusEnum.Cancelado, servidor.Dados.Agendamentos.Single(a => a.Id == 4).Status);
+
+            Dispositivo.Voltar();
+            Aparelho.Menu(Telbedex.Tellato.Droid.Resource.Id.menu_compromissos);
+            Dispositivo.Digitar("meus_compromissos_tab_layout", "Passados");
+            Dispositivo.Tocar("compromisso_servico#1");
+            Assert.Equal("Viagem de trabalho", Aparelho.Texto("meus_compromissos_comentario_agendamento_txt"));
+            Assert.StartsWith($"Cliente em {DateTime.Now:dd/MM/yyyy}", Aparelho.Texto("meus_compromissos_data_comentario_agendamento"));
             lock (servidor.Dados)
-                servidor.Dados.Agendamentos.Single(a => a.Id == 4).Status = 3;
+            {
+                var agendamento = servidor.Dados.Agendamentos.Single(a => a.Id == 5);
+                agendamento.Status = 4;
+                agendamento.DetalheCancelamento = agendamento.QuemEfetuouCancelamento = null;
+            }
         }
 
         [Fact]

@@ -1,3 +1,4 @@
+using System.Linq;
 using Android.StandIn;
 using Android.Support.Design.Widget;
 using Telbedex.Tellato;
@@ -19,13 +20,10 @@ namespace Tellato.Tests.App
 
         public ContaTests(ServidorFixture servidor) => this.servidor = servidor;
 
-        private static void AbrirLogin(string irParaFavoritos = null)
+        private static void AbrirLogin()
         {
             Aparelho.IniciarNaHome();
-            var intent = new Android.Content.Intent(Android.App.Application.Context, typeof(LoginActivity));
-            if (irParaFavoritos != null)
-                intent.PutExtra("LoginActivity.IrParaFavoritos", irParaFavoritos);
-            Dispositivo.Abrir(intent);
+            Dispositivo.Abrir(new Android.Content.Intent(Android.App.Application.Context, typeof(LoginActivity)));
         }
 
         private static void Entrar(string email, string senha)
@@ -36,14 +34,17 @@ namespace Tellato.Tests.App
         }
 
         [Fact]
-        public void Login_ComSenhaLevaAosFavoritosQuandoPedido()
+        public void Login_ComSenhaLevaAosFavoritosQuemOsEscolheuNaHome()
         {
-            AbrirLogin("sim");
+            Aparelho.IniciarNaHome();
+            Aparelho.Menu(Telbedex.Tellato.Droid.Resource.Id.menu_favoritos);
+            Assert.IsType<LoginActivity>(Dispositivo.Atual);
             Entrar("ana@exemplo.com.br", "segredo1");
 
             Assert.True(Sessao.Logado);
             Assert.Contains(Mensagens.Main.LoginRealizadoComSucesso, Dispositivo.Toasts);
             Assert.IsType<FavoritosActivity>(Dispositivo.Atual);
+            Assert.NotEmpty(Dispositivo.Raiz.Descendentes().Where(v => v.Id == Telbedex.Tellato.Droid.Resource.Id.favoritos_lugares_nome_estabelecimento));
             Assert.Contains(servidor.Dados.Usuarios[0].Dispositivos, d => d.Token.Contains(Dispositivo.IdDoAparelho));
             Assert.Empty(Dispositivo.FalhasDeServicos);
         }
@@ -74,7 +75,7 @@ namespace Tellato.Tests.App
             Dispositivo.Tocar("bt_login_facebook");
             Assert.False(Sessao.Logado);
             Assert.IsType<LoginActivity>(Dispositivo.Atual);
-            Assert.NotNull(Dispositivo.UltimoToast);
+            Assert.Equal("Nenhuma conta está associada a este login do Facebook.", Dispositivo.UltimoToast);
 
             ContaDoFacebook.Token = "fb-token-ana";
             Dispositivo.Tocar("bt_login_facebook");

@@ -13,6 +13,10 @@ namespace Tellato.Tests.App
 {
     public class FavoritosTests : IClassFixture<ServidorFixture>
     {
+        private readonly ServidorFixture servidor;
+
+        public FavoritosTests(ServidorFixture servidor) => this.servidor = servidor;
+
         private static string[] Nomes() => Dispositivo.Raiz.Descendentes()
             .Where(v => v.Id == Telbedex.Tellato.Droid.Resource.Id.favoritos_lugares_nome_estabelecimento)
             .Select(v => ((Android.Widget.TextView)v).Text).ToArray();
@@ -61,11 +65,19 @@ namespace Tellato.Tests.App
         }
 
         [Fact]
-        public void Visitante_VeAMensagemDeLogin()
+        public void ProfissionalMarcadoNaPagina_ApareceAoVoltar()
         {
-            AbrirFavoritos(null);
-            Assert.Equal(Mensagens.Main.EfetueLoginParaVisualizarOsFavoritos, Dispositivo.UltimoToast);
-            Assert.Empty(Nomes());
+            Aparelho.IniciarNaHome("ana@exemplo.com.br", "segredo1");
+            new EstabelecimentosApiClient().MarcarOuDesmarcarComoFavorito(3, true).Wait();
+            AbrirFavoritos("ana@exemplo.com.br");
+            Dispositivo.Tocar($"favoritos_lugares_botao_ver_servico#{System.Array.IndexOf(Nomes(), "Espaço Zen") + 1}");
+            Dispositivo.Digitar("hotsite_abas", "Profissionais");
+            Dispositivo.Tocar("avaliacao_profissional_favorito#2");
+            Dispositivo.Voltar();
+            Dispositivo.Digitar("favoritos_abas", "Profissionais");
+            Assert.Contains("Juliana", Dispositivo.Raiz.Descendentes().Where(v => v.Id == Telbedex.Tellato.Droid.Resource.Id.favoritos_profissional_nome)
+                .Select(v => ((Android.Widget.TextView)v).Text));
+            servidor.Dados.Usuarios[0].ProfissionaisFavoritos.Remove(5);
         }
 
         [Fact]

@@ -13,6 +13,10 @@ namespace Tellato.Tests.App
 {
     public class HomeTests : IClassFixture<ServidorFixture>
     {
+        private readonly ServidorFixture servidor;
+
+        public HomeTests(ServidorFixture servidor) => this.servidor = servidor;
+
         [Fact]
         public void Categorias_VemDoServidorELevamAoResultado()
         {
@@ -69,10 +73,12 @@ namespace Tellato.Tests.App
         }
 
         [Fact]
-        public void Notificacoes_PaginamEAbremODetalheDoAgendamento()
+        public void Notificacoes_ZeramAsNaoLidasPaginamEAbremODetalheDoAgendamento()
         {
             Aparelho.IniciarNaHome("ana@exemplo.com.br", "segredo1");
+            servidor.Dados.Usuarios[0].QtdNotificacoesNaoLidas = 3;
             Aparelho.Menu(Telbedex.Tellato.Droid.Resource.Id.menu_notificacoes);
+            Assert.Equal(0, servidor.Dados.Usuarios[0].QtdNotificacoesNaoLidas);
             int Linhas() => Dispositivo.Raiz.Descendentes().Count(v => v.Id == Telbedex.Tellato.Droid.Resource.Id.notificacao_titulo);
             Assert.Equal(10, Linhas());
             Dispositivo.Rolar("notificacoes_lista");

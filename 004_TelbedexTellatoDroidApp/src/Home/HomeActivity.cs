@@ -119,7 +119,15 @@ namespace Telbedex.Tellato.Droid.App.Home
                     StartActivity(new Intent(this, typeof(MeusCompromissosActivity)));
                     return true;
                 case Resource.Id.menu_favoritos:
-                    StartActivity(new Intent(this, typeof(FavoritosActivity)));
+                    if (Usuario.Usuario.Logado)
+                        StartActivity(new Intent(this, typeof(FavoritosActivity)));
+                    else
+                    {
+                        // Signing in lands on the favourites.
+                        var login = new Intent(this, typeof(LoginActivity));
+                        NavigateApp.PutExtra(login, "LoginActivity.IrParaFavoritos", "sim");
+                        StartActivity(login);
+                    }
                     return true;
                 case Resource.Id.menu_carteira:
                     StartActivity(new Intent(this, typeof(FormasDePagamentoActivity)));

@@ -41,9 +41,28 @@ namespace Telbedex.Tellato.Droid.App.MeusCompromisso
             holder.ItemView.FindViewById<TextView>(Resource.Id.favoritos_lugares_textview_loading).Text = "Por favor, aguarde...";
         }
 
+        /// <summary>
+        /// The row's taps are wired once and act on the appointment the row shows when tapped.
+        /// </summary>
         public override Linha OnCreateDataViewHolder(ViewGroup parent, int viewType)
         {
-            return new Linha(inflater.Inflate(Resource.Layout.item_meus_compromissos, parent, false));
+            var holder = new Linha(inflater.Inflate(Resource.Layout.item_meus_compromissos, parent, false));
+            var linha = holder.ItemView;
+            linha.FindViewById<CheckBox>(Resource.Id.compromisso_profissional_favorito).Click += (s, e) => favoritar(data[holder.AdapterPosition].Servicos[0].Profissional);
+            linha.FindViewById<Button>(Resource.Id.compromisso_pagar).Click += (s, e) => pagar(data[holder.AdapterPosition]);
+            linha.Click += (s, e) => Abrir(data[holder.AdapterPosition]);
+            return holder;
+        }
+
+        private void Abrir(Agendamentos.Agendamento agendamento)
+        {
+            var servico = agendamento.Servicos[0];
+            var intent = new Intent(fragment.Context, typeof(MeusCompromissosDetalhesActivity));
+            NavigateApp.PutExtra(intent, "MeusCompromissosDetalhesActivity.agendamento", agendamento);
+            NavigateApp.PutExtra(intent, "MeusCompromissosDetalhesActivity.agendamentoEstabelecimento", agendamento.Estabelecimento);
+            NavigateApp.PutExtra(intent, "MeusCompromissosDetalhesActivity.servico", servico);
+            NavigateApp.PutExtra(intent, "MeusCompromissosDetalhesActivity.isActual", atuais ? "1" : "0");
+            NavigateApp.ToFragmentIntent(fragment, intent);
         }
 
         public override void OnBindDataViewHolder(Linha holder, int position)
@@ -56,23 +75,9 @@ namespace Telbedex.Tellato.Droid.App.MeusCompromisso
             linha.FindViewById<TextView>(Resource.Id.compromisso_estabelecimento).Text = agendamento.Estabelecimento?.Nome;
             linha.FindViewById<TextView>(Resource.Id.compromisso_status).Text = servico.FoiPago ? Mensagens.PagamentoOnline.AgendamentoPagoPeloApp : servico.Status?.Descricao;
 
-            var favorito = linha.FindViewById<CheckBox>(Resource.Id.compromisso_profissional_favorito);
-            favorito.Checked = servico.Profissional?.Favorito == true;
-            favorito.Click += (s, e) => favoritar(servico.Profissional);
-
-            var botaoPagar = linha.FindViewById<Button>(Resource.Id.compromisso_pagar);
-            botaoPagar.Visibility = atuais && !servico.FoiPago && (servico.Status?.Id == 3 || servico.Status?.Id == 4) ? ViewStates.Visible : ViewStates.Gone;
-            botaoPagar.Click += (s, e) => pagar(agendamento);
-
-            linha.Click += (s, e) =>
-            {
-                var intent = new Intent(fragment.Context, typeof(MeusCompromissosDetalhesActivity));
-                NavigateApp.PutExtra(intent, "MeusCompromissosDetalhesActivity.agendamento", agendamento);
-                NavigateApp.PutExtra(intent, "MeusCompromissosDetalhesActivity.agendamentoEstabelecimento", agendamento.Estabelecimento);
-                NavigateApp.PutExtra(intent, "MeusCompromissosDetalhesActivity.servico", servico);
-                NavigateApp.PutExtra(intent, "MeusCompromissosDetalhesActivity.isActual", atuais ? "1" : "0");
-                NavigateApp.ToFragmentIntent(fragment, intent);
-            };
+            linha.FindViewById<CheckBox>(Resource.Id.compromisso_profissional_favorito).Checked = servico.Profissional?.Favorito == true;
+            linha.FindViewById<Button>(Resource.Id.compromisso_pagar).Visibility =
+                atuais && !servico.FoiPago && (servico.Status?.Id == 3 || servico.Status?.Id == 4) ? ViewStates.Visible : ViewStates.Gone;
         }
 
         public class Linha : RecyclerView.ViewHolder

@@ -156,7 +156,9 @@ namespace Telbedex.Tellato.Droid.App.Notificacoes
 
             public override Linha OnCreateDataViewHolder(ViewGroup parent, int viewType)
             {
-                return new Linha(inflater.Inflate(Resource.Layout.notificacao_item, parent, false));
+                var linha = new Linha(inflater.Inflate(Resource.Layout.notificacao_item, parent, false));
+                linha.ItemView.Click += (s, e) => activity.Abrir(data[linha.AdapterPosition]);
+                return linha;
             }
 
             public override void OnBindDataViewHolder(Linha holder, int position)
@@ -166,7 +168,6 @@ namespace Telbedex.Tellato.Droid.App.Notificacoes
                 holder.ItemView.FindViewById<TextView>(Resource.Id.notificacao_texto).Text = notificacao.Texto;
                 holder.ItemView.FindViewById<TextView>(Resource.Id.notificacao_estabelecimento).Text = notificacao.Estabelecimento;
                 holder.ItemView.FindViewById<TextView>(Resource.Id.notificacao_data).Text = $"{notificacao.DataHora.ToLocalTime():dd/MM/yyyy HH:mm}";
-                holder.ItemView.Click += (s, e) => activity.Abrir(notificacao);
             }
 
             public class Linha : RecyclerView.ViewHolder

@@ -1,6 +1,7 @@
 using System;
 using System.Linq;
 using Telbedex.Tellato.Notificacoes.Api;
+using Telbedex.Tellato.Usuario.Api;
 
 namespace Telbedex.Tellato.Droid.App.Notificacoes
 {
@@ -23,6 +24,8 @@ namespace Telbedex.Tellato.Droid.App.Notificacoes
                 if (pagina == 1 && notificacoes.TotalRegistros == 0)
                     view.NenhumaNotificacaoEncontrada();
                 view.InserirNotificacoes(notificacoes.Registros.ToList());
+                if (pagina == 1)
+                    await new UsuarioApiClient().ZerarQtdNotificacoes();
             }
             catch (Exception)
             {

@@ -118,6 +118,7 @@ namespace Android.App
                 return;
             Retomada = true;
             OnResume();
+            AvisarFragmentos(true);
             OnPostResume();
         }
 
@@ -126,8 +127,11 @@ namespace Android.App
             if (!Retomada)
                 return;
             Retomada = false;
+            AvisarFragmentos(false);
             OnPause();
         }
+
+        internal virtual void AvisarFragmentos(bool retomada) { }
 
         internal void ChamarOnDestroy()
         {

@@ -82,6 +82,10 @@ namespace Android.Support.V7.App
         public ActionBar SupportActionBar { get; private set; }
         public V4.App.FragmentManager SupportFragmentManager { get; }
 
+        /// <summary>The fragments follow the activity: resumed after it, paused before it.</summary>
+        internal override void AvisarFragmentos(bool retomada) =>
+            SupportFragmentManager.Fragments.ToList().ForEach(f => { if (retomada) f.Retomar(); else f.Pausar(); });
+
         /// <summary>The toolbar whose up arrow the person taps.</summary>
         internal V7.Widget.Toolbar BarraDeAcao { get; private set; }
 

@@ -1,6 +1,7 @@
 // Stand-in for the Android support library v4 fragments: fragments get their lifecycle from the
-// manager's transactions and from pager adapters.
+// manager's transactions and from pager adapters, and are resumed and paused with their activity.
 using System.Collections.Generic;
+using System.Linq;
 using Android.Content;
 using Android.OS;
 using Android.Views;
@@ -54,12 +55,35 @@ namespace Android.Support.V4.App
             }
             OnActivityCreated(null);
             OnStart();
-            OnResume();
+            Retomar();
+        }
+
+        private bool retomado;
+
+        /// <summary>Resumes the fragment, then the fragments nested in it, unless already resumed.</summary>
+        internal void Retomar()
+        {
+            if (!retomado)
+            {
+                retomado = true;
+                OnResume();
+            }
+            filhos?.Fragments.ToList().ForEach(f => f.Retomar());
+        }
+
+        internal void Pausar()
+        {
+            filhos?.Fragments.ToList().ForEach(f => f.Pausar());
+            if (retomado)
+            {
+                retomado = false;
+                OnPause();
+            }
         }
 
         internal void Desanexar()
         {
-            OnPause();
+            Pausar();
             OnStop();
             OnDestroyView();
             (View?.Parent as ViewGroup)?.RemoveView(View);

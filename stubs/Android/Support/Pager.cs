@@ -87,7 +87,10 @@ namespace Android.Support.V4.View
                 {
                     var fragmento = fragmentos.GetItem(i);
                     if (fragmento.Activity == null)
+                    {
+                        fragmentos.Gerenciador.Fragmentos.Add((pagina.Id, fragmento, null));
                         fragmento.Anexar(activity, pagina, fragmentos.Gerenciador);
+                    }
                     else if (fragmento.View != null)
                         pagina.AddView(fragmento.View);
                 }

@@ -1,5 +1,6 @@
 // Stand-in for the support library v7 RecyclerView, CardView and SearchView: the list binds every
-// item of its adapter when the adapter is set or notified; scrolling is fired by the device.
+// item of its adapter when the adapter is set or notified, reusing the rows it holds as a real
+// list recycles them; scrolling is fired by the device.
 using System;
 using System.Collections.Generic;
 using Android.Content;
@@ -24,6 +25,7 @@ namespace Android.Support.V7.Widget
         {
             this.adapter?.Listas.Remove(this);
             this.adapter = adapter;
+            linhas.Clear();
             adapter?.Listas.Add(this);
             Vincular();
         }
@@ -46,15 +48,22 @@ namespace Android.Support.V7.Widget
 
         internal int ItemCount => adapter?.ItemCount ?? 0;
 
-        /// <summary>Creates and binds a holder for every item, in order.</summary>
+        private readonly List<ViewHolder> linhas = new List<ViewHolder>();
+
+        /// <summary>Binds a holder for every item, in order: the row held at that place when it is of the item's type, else a new one.</summary>
         internal void Vincular()
         {
             RemoveAllViews();
             if (adapter == null)
                 return;
+            var anteriores = new List<ViewHolder>(linhas);
+            linhas.Clear();
             for (var i = 0; i < adapter.ItemCount; i++)
             {
-                var holder = adapter.OnCreateViewHolder(this, adapter.GetItemViewType(i));
+                var tipo = adapter.GetItemViewType(i);
+                var holder = i < anteriores.Count && anteriores[i].Tipo == tipo ? anteriores[i] : adapter.OnCreateViewHolder(this, tipo);
+                holder.Tipo = tipo;
+                linhas.Add(holder);
                 holder.AdapterPosition = i;
                 adapter.OnBindViewHolder(holder, i);
                 AddView(holder.ItemView);
@@ -82,6 +91,7 @@ namespace Android.Support.V7.Widget
             protected ViewHolder(Android.Views.View itemView) { ItemView = itemView; }
             public Android.Views.View ItemView { get; }
             public int AdapterPosition { get; internal set; } = -1;
+            internal int Tipo { get; set; }
         }
 
         public abstract class LayoutManager : Java.Lang.Object

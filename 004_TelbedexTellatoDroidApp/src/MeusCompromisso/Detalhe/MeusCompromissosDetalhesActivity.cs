@@ -747,11 +747,12 @@ namespace Telbedex.Tellato.Droid.App.MeusCompromisso.Detalhe
 		{
 			var viewComentarioCancelamento = FindViewById(Resource.Id.compromissos_agendamento_cancelado);
 			// A cancellation note hides the booking-date line and reuses the comment title, text
-			// and date views. Because ConstruirCancelamentoDoAgendamento runs after
-			// ConstruirComentarioDoAgendamento, its text replaces the comment text.
+			// and date views, showing their container. Because ConstruirCancelamentoDoAgendamento
+			// runs after ConstruirComentarioDoAgendamento, its text replaces the comment text.
 			if (!string.IsNullOrEmpty(_servico.DetalheCancelamento))
 			{
 				viewComentarioCancelamento.Visibility = ViewStates.Visible;
+				FindViewById(Resource.Id.meus_compromissos_comentario_agendamento).Visibility = ViewStates.Visible;
 				FindViewById<TextView>(Resource.Id.meus_compromissos_titulo_comentario_agendamento).Text = "Comentário sobre cancelamento";
 				FindViewById<TextView>(Resource.Id.meus_compromissos_comentario_agendamento_txt).Text = _servico.DetalheCancelamento;
 				FindViewById<TextView>(Resource.Id.meus_compromissos_data_comentario_agendamento).Text = string.Format("{0} em {1:dd/MM/yyyy} às {2:HH:mm}", _servico.QuemEfetuouCancelamento, _servico.DataHoraCancelamento, _servico.DataHoraCancelamento);

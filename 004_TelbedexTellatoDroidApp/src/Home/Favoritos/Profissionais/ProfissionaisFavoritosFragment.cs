@@ -118,7 +118,10 @@ namespace Telbedex.Tellato.Droid.App.Home.Favoritos.Profissionais
 
             public override Linha OnCreateDataViewHolder(ViewGroup parent, int viewType)
             {
-                return new Linha(inflater.Inflate(Resource.Layout.favoritos_profissional_card, parent, false));
+                var linha = new Linha(inflater.Inflate(Resource.Layout.favoritos_profissional_card, parent, false));
+                var favorito = linha.ItemView.FindViewById<CheckBox>(Resource.Id.favoritos_profissional_favorito);
+                favorito.Click += (s, e) => fragment.presenter.FavoritarProfissional(data[linha.AdapterPosition].idProfissionalEstabelecimento, favorito.Checked, linha.AdapterPosition);
+                return linha;
             }
 
             public override void OnBindDataViewHolder(Linha holder, int position)
@@ -127,9 +130,7 @@ namespace Telbedex.Tellato.Droid.App.Home.Favoritos.Profissionais
                 holder.ItemView.FindViewById<ImageView>(Resource.Id.favoritos_profissional_foto).CarregarImagemDeUrl(profissional.UrlFoto, fragment.Context, Resource.Drawable.avatar_profissional);
                 holder.ItemView.FindViewById<TextView>(Resource.Id.favoritos_profissional_nome).Text = profissional.Nome;
                 holder.ItemView.FindViewById<TextView>(Resource.Id.favoritos_profissional_estabelecimento).Text = profissional.NomeEstabelecimento;
-                var favorito = holder.ItemView.FindViewById<CheckBox>(Resource.Id.favoritos_profissional_favorito);
-                favorito.Checked = profissional.Favorito;
-                favorito.Click += (s, e) => fragment.presenter.FavoritarProfissional(profissional.idProfissionalEstabelecimento, favorito.Checked, position);
+                holder.ItemView.FindViewById<CheckBox>(Resource.Id.favoritos_profissional_favorito).Checked = profissional.Favorito;
             }
 
             public class Linha : RecyclerView.ViewHolder
