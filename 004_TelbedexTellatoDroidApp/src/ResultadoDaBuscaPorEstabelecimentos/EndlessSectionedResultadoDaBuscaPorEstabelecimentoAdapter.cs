@@ -1,4 +1,3 @@
-using PrecoTipo = Telbedex.Tellato.Servicos.Enums.PrecoTipoEnum;
 using System;
 using System.Collections.Generic;
 using System.Linq;
