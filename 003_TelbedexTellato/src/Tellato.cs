@@ -111,6 +111,7 @@ namespace Telbedex.Tellato
             public static string EmailObrigatorio = "É obrigatório informar o seu e-mail.";
             public static string SenhaObrigatoria = "É obrigatório informar a sua senha.";
             public static string AniversarioInvalido = "A data de aniversário informada não é válida.";
+            public static string TelefoneInvalido = "Informe o telefone com DDD e número.";
             public static string SenhaDeveTerNoMinimo6Caracteres = "A senha deve ter no mínimo 6 caracteres.";
             public static string NovaSenhaDeveTerNoMinimo6Caracteres = "Sua nova senha deve ter no mínimo 6 caracteres.";
             public static string InformeASenhaAtual = "Para alterar sua senha, informe a senha atual.";
@@ -233,15 +234,16 @@ namespace Telbedex.Tellato
         /// </summary>
         public static string TransformarEmStringUnica(this IEnumerable<string> source)
         {
-            return source.Aggregate(new System.Text.StringBuilder(), (sb, str) =>
+            var itens = source.ToList();
+            var posicao = 0;
+            return itens.Aggregate(new System.Text.StringBuilder(), (sb, str) =>
             {
+                // Only the item in the last position gets " e ", whatever its value.
+                var ehOUltimo = posicao++ == itens.Count - 1;
                 // The first item gets no separator, so an empty sequence yields "".
                 if (sb.Length > 0)
                 {
-                    // This compares values, so any earlier item equal to the last one also gets "
-                    // e ". Last() runs over the source for every item, so the work grows with the
-                    // square of the count.
-                    if (str == source.Last())
+                    if (ehOUltimo)
                         sb.Append(" e ");
                     else
                         sb.Append(", ");

@@ -109,6 +109,7 @@ namespace Tellato.Tests.Core
         public void TextosAuxiliares()
         {
             Assert.Equal("a, b e c", new[] { "a", "b", "c" }.TransformarEmStringUnica());
+            Assert.Equal("x, a, b e a", new[] { "x", "a", "b", "a" }.TransformarEmStringUnica());
             Assert.Equal("Maria", "maria".PrimeiraLetraMaiuscula());
             Assert.True("cliente@exemplo.com.br".IsValidEmail());
             Assert.False("cliente@".IsValidEmail());

@@ -87,6 +87,7 @@ namespace Tellato.Tests.Server
             perfil.Email = "bruno@exemplo.com.br";
             await Assert.ThrowsAsync<ValidationException>(() => cliente.AtualizarPerfil(perfil));
 
+            await Assert.ThrowsAsync<ValidationException>(() => cliente.AtualizarFotoDoPerfil(new byte[0], "vazia.jpg"));
             var foto = await cliente.AtualizarFotoDoPerfil(new byte[] { 1, 2, 3 }, "foto.jpg");
             Assert.EndsWith("?id=2", foto.UrlFoto);
             Assert.Equal(new byte[] { 1, 2, 3 }, await foto.UrlFoto.GetBytesAsync());
