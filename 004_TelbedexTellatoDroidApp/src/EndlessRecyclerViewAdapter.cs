@@ -124,13 +124,12 @@ namespace Telbedex.Tellato.Droid.App
         }
         
         /// <summary>
-        /// Hides the footer and appends the page, then redraws the whole list with one change
-        /// notification.
+        /// Hides the footer and appends the page on the main looper, then redraws the whole list
+        /// with one change notification.
         /// </summary>
         public void AddNewPage(List<T> page)
         {
-            footerVisible = false;
-            data.AddRange(page);
+            mainHandler.Post(() => { footerVisible = false; data.AddRange(page); });
             mainHandler.Post(new RunnableAnonymousInnerClassHelper(this));
         }
 

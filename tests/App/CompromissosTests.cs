@@ -108,7 +108,7 @@ namespace Tellato.Tests.App
             Dispositivo.Tocar("meus_compromissos_fab_btn_comochegarcom_uber");
             var intents = Dispositivo.IntentsExternas.Select(i => i.Data.ToString()).ToList();
             Assert.Equal("tel:(11) 3251-1000", intents[0]);
-            Assert.StartsWith("http://maps.google.com/maps?q=-23.5614,-46.6559(Salão Bela Vista)", intents[1]);
+            Assert.StartsWith("http://maps.google.com/maps?q=-23.5614,-46.6559(Sal%C3%A3o%20Bela%20Vista)", intents[1]);
             Assert.StartsWith("https://m.uber.com/ul/", intents[2]);
             Assert.Contains("dropoff[latitude]=-23.5614", intents[2]);
         }

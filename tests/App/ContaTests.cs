@@ -101,14 +101,20 @@ namespace Tellato.Tests.App
 
             Dispositivo.Digitar("textFieldNome", "joana");
             Dispositivo.Digitar("textFieldEmail", "joana@exemplo.com.br");
-            Dispositivo.Digitar("textFieldTelefone", "11977776666");
+            Dispositivo.Digitar("textFieldTelefone", "1");
             Dispositivo.Tocar("radioButtonFeminino");
             Dispositivo.Digitar("textFieldSenha", "segredo9");
             Dispositivo.Digitar("textFieldConfirmarSenha", "segredo9");
             Dispositivo.Tocar("buttonCadastrar");
+            Assert.Equal(Mensagens.Perfil.TelefoneInvalido, Dispositivo.UltimoToast);
+
+            Dispositivo.Digitar("textFieldTelefone", "11977776666");
+            Dispositivo.Tocar("buttonCadastrar");
 
             Assert.True(Sessao.Logado);
             Assert.IsType<HomeActivity>(Dispositivo.Atual);
+            // No service done yet: nothing to repeat on Home's carousel.
+            Assert.Null(Dispositivo.Encontrar("carouseil_first_item_button"));
             Assert.Equal("Joana Prado", new Telbedex.Tellato.Usuario.Api.UsuarioApiClient().ObterPerfilDoUsuario().Result.Nome);
         }
 

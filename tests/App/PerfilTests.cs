@@ -51,6 +51,9 @@ namespace Tellato.Tests.App
             Assert.Equal(primeiro, Aparelho.Texto("PrimeiroTelefone"));
 
             Dispositivo.Tocar("btnTelefone");
+            Dispositivo.Digitar("telefone", "1");
+            Dispositivo.Tocar("btnSalvar");
+            Assert.Equal(Mensagens.Perfil.TelefoneInvalido, Dispositivo.UltimoToast);
             Dispositivo.Digitar("telefone", "1133224455");
             Dispositivo.Tocar("btnSalvar");
             AbrirPerfil();

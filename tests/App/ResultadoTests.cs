@@ -32,6 +32,18 @@ namespace Tellato.Tests.App
             Pesquisar("manicure");
             Assert.Equal(new[] { "Salão Bela Vista", "Espaço Zen" }, Nomes());
 
+            // Amenities swapped one for one, keeping one in common, still count as a change.
+            Dispositivo.Tocar("filtroDaToolbar");
+            Dispositivo.Tocar("flexboxLayoutFacilidades/Wi-Fi");
+            Dispositivo.Tocar("flexboxLayoutFacilidades/Estacionamento");
+            Dispositivo.Tocar("ButtonAplicarFiltro");
+            Assert.Equal(new[] { "Salão Bela Vista" }, Nomes());
+            Dispositivo.Tocar("filtroDaToolbar");
+            Dispositivo.Tocar("flexboxLayoutFacilidades/Estacionamento");
+            Dispositivo.Tocar("flexboxLayoutFacilidades/Café");
+            Dispositivo.Tocar("ButtonAplicarFiltro");
+            Assert.Equal(new[] { "Espaço Zen" }, Nomes());
+
             Dispositivo.Digitar("actionPesquisarCategoria", "inexistente");
             Assert.Equal("Nenhum estabelecimento ou serviço foi encontrado", Dispositivo.UltimoToast);
         }

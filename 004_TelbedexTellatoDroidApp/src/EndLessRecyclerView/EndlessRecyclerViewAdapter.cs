@@ -100,10 +100,9 @@ namespace Telbedex.Tellato.Droid.App.EndLessRecyclerView
 
         public void AddNewPage(List<T> page)
         {
-            // Hides the footer before appending, so the new page takes the positions the footer
-            // held.
-            this.footerVisible = false;
-            this.data.AddRange(page);
+            // Hides the footer and appends on the main looper, ahead of the notice, so the page
+            // takes the positions the footer held whatever thread calls this.
+            this.mainHandler.Post(() => { this.footerVisible = false; this.data.AddRange(page); });
             this.mainHandler.Post(new RunnableAnonymousInnerClassHelper(this));
         }
 

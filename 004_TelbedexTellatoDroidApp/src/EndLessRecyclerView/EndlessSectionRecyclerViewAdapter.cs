@@ -64,9 +64,9 @@ namespace Telbedex.Tellato.Droid.App.EndLessRecyclerView
 	    {
 		    Log.Info("ENDLESS_SECTIONED", "EndlessSectionRecyclerViewAdapter().OnBindViewHolder(), position: " + position);
 
-		    // The footer is identified by position == ItemCount, one past the last counted item.
-		    // This must match the check in GetItemViewType.
-		    if (position == ItemCount)
+		    // The footer is identified by position == base.ItemCount, one past the last item of the
+		    // sections. This must match the check in GetItemViewType.
+		    if (position == base.ItemCount)
 	        {
 	            OnBindFooterViewHolder((FHT) holder, position);
 	        }
@@ -94,7 +94,7 @@ namespace Telbedex.Tellato.Droid.App.EndLessRecyclerView
 	    {
 		    Log.Info("ENDLESS_SECTIONED", "EndlessSectionRecyclerViewAdapter().GetItemViewType(), Position: " + position);
 
-		    if(position == ItemCount)
+		    if(position == base.ItemCount)
 	        {
 	            return TYPE_FOOTER;
 	        }
@@ -105,8 +105,8 @@ namespace Telbedex.Tellato.Droid.App.EndLessRecyclerView
 	    }
 
 	    /// <summary>
-	    /// The insert position is ItemCount read now, that is one past the current items, where the
-	    /// footer belongs.
+	    /// The insert position is the sections' count read now, that is one past the current items,
+	    /// where the footer belongs.
 	    /// </summary>
 	    public void ShowLoadingIndicator()
 	    {
@@ -115,7 +115,7 @@ namespace Telbedex.Tellato.Droid.App.EndLessRecyclerView
 	        {
 	            if (mainHandler != null)
 	            {
-	                mainHandler.Post(new RunnableNotifyItemInserted(this, ItemCount));
+	                mainHandler.Post(new RunnableNotifyItemInserted(this, base.ItemCount));
 	            }
 	        }
 	        catch (Exception ex)
@@ -130,9 +130,14 @@ namespace Telbedex.Tellato.Droid.App.EndLessRecyclerView
 
 	        if (mainHandler != null)
 	        {
-	            mainHandler.Post(new RunnableNotifyItemRemoved(this, ItemCount));
+	            mainHandler.Post(new RunnableNotifyItemRemoved(this, base.ItemCount));
 	        }
 	    }
+
+	    /// <summary>
+	    /// The sections' rows, plus the footer while it is visible.
+	    /// </summary>
+	    public override int ItemCount => base.ItemCount + (footerVisible ? 1 : 0);
 
 	    public bool IsRefreshing()
 	    {
@@ -140,15 +145,14 @@ namespace Telbedex.Tellato.Droid.App.EndLessRecyclerView
 	    }
 
 	    /// <summary>
-	    /// The new page is appended to the shared list immediately, but the full refresh is posted,
-	    /// so the view catches up on the next main-loop pass.
+	    /// The new page is appended to the shared list on the main looper, ahead of the full
+	    /// refresh, so the view catches up on the next main-loop pass.
 	    /// </summary>
 	    public void AddNewPage(List<T> page)
 	    {
-	        footerVisible = false;
-	        data.AddRange(page);
 	        if (mainHandler != null)
 	        {
+	            mainHandler.Post(() => { footerVisible = false; data.AddRange(page); });
 	            mainHandler.Post(new RunnableAnonymousInnerClassHelper(this));
 	        }
 	    }

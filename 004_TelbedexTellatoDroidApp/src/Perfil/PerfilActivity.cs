@@ -269,9 +269,9 @@ namespace Telbedex.Tellato.Droid.App.Perfil
 
             var btnFotoDoFacebook = content.FindViewById<LinearLayout>(Resource.Id.btnFotoFacebook);
 
-            // Depends on _perfilModel having been loaded. The social-account option is only
-            // offered when the profile is linked to Facebook; otherwise it is hidden.
-            if (_perfilModel.FacebookAssociado)
+            // The social-account option is only offered when the loaded profile is linked to
+            // Facebook; otherwise, or before the profile has loaded, it is hidden.
+            if (_perfilModel?.FacebookAssociado == true)
                 btnFotoDoFacebook.Click += delegate (object c, EventArgs e)
                 {
                     btnFotoFacebook();
@@ -377,6 +377,9 @@ namespace Telbedex.Tellato.Droid.App.Perfil
             // list order.
             int indexTelefonePadrao = ContainerTefonesDoPerfil.IndexOfChild(ViewPrimeiroTelefone) + 1;
             ContainerTefonesDoPerfil.AddView(view, indexTelefonePadrao);
+
+            // A filled row needs the DDD and the number while it is on the screen.
+            ValidationRules.Add(new ValidationRule<EditText>(view.FindViewById<EditText>(Resource.Id.telefone), null, campo => ContainerTefonesDoPerfil.IndexOfChild(view) < 0 || string.IsNullOrWhiteSpace(campo.Text) || Mascara.Unmask(campo.Text).Length >= 10, Mensagens.Perfil.TelefoneInvalido));
         }
 
         private void inserirComportamentoSalvarPerfil()
@@ -400,6 +403,7 @@ namespace Telbedex.Tellato.Droid.App.Perfil
 
         private Telbedex.Tellato.Usuario.Perfil ViewToModel()
         {
+            _perfilModel = _perfilModel ?? new Telbedex.Tellato.Usuario.Perfil();
             _perfilModel.DataNascimento = GetBirthDay();
             _perfilModel.Email = Email.Text;
             _perfilModel.Newsletter = QueroReceberNoticias.Checked;
@@ -445,7 +449,7 @@ namespace Telbedex.Tellato.Droid.App.Perfil
 
             // After removing the mask, the first two digits are the DDD and the rest is the
             // number. For example, "(11) 98765-4321" unmasks to "11987654321", giving DDD "11" and
-            // Numero "987654321". This requires at least two digits after unmasking.
+            // Numero "987654321". Validation asks for at least ten digits.
             novoTelefone.DDD = Mascara.Unmask(telefone).Substring(0, 2);
             novoTelefone.Numero = Mascara.Unmask(telefone).Substring(2);
 
@@ -526,10 +530,9 @@ namespace Telbedex.Tellato.Droid.App.Perfil
         {
             base.OnActivityResult(requestCode, resultCode, data);
 
-            // Any Ok result that carries extras is handled as a camera capture, whose thumbnail
-            // bitmap sits under the "data" extra; only results without extras reach the gallery
-            // branch below.
-            if (resultCode == Result.Ok && data.Extras != null)
+            // A camera capture (request 0) brings its thumbnail bitmap under the "data" extra; a
+            // gallery pick goes to the branch below, whatever extras it carries.
+            if (requestCode == 0 && resultCode == Result.Ok && data.Extras != null)
             {
                 Bitmap thumbnail = (Bitmap)data.Extras.Get("data");
                 var bitmap = ConvertBitmapToByteArray(thumbnail);
@@ -542,7 +545,7 @@ namespace Telbedex.Tellato.Droid.App.Perfil
             else if (requestCode == PickImageId && resultCode == Result.Ok && data != null)
             {
                 Android.Net.Uri uri = data.Data;
-                Stream stream = ContentResolver.OpenInputStream(data.Data);
+                using Stream stream = ContentResolver.OpenInputStream(data.Data);
                 Bitmap imagemReal = BitmapFactory.DecodeStream(stream);
 
                 var imagemDiminuidaTamanho = AjutarTamanhoDaImagem(uri, stream, imagemReal);
@@ -607,8 +610,8 @@ namespace Telbedex.Tellato.Droid.App.Perfil
         {
             try
             {
-                Stream stream = ContentResolver.OpenInputStream(uri);
-                ByteArrayOutputStream output = new ByteArrayOutputStream();
+                using Stream stream = ContentResolver.OpenInputStream(uri);
+                using ByteArrayOutputStream output = new ByteArrayOutputStream();
                 var bitmap = BitmapFactory.DecodeStream(stream);
                 return MemoryStreamToArray(bitmap);
 
@@ -665,6 +668,7 @@ namespace Telbedex.Tellato.Droid.App.Perfil
             }, Mensagens.Perfil.AniversarioInvalido));
 
             ValidationRules.Add(new ValidationRule<EditText>(PrimeiroTelefone, LabelPrimeiroTelefone, view => !string.IsNullOrEmpty(PrimeiroTelefone.Text), "Telefone", TipoCampo.Masculino));
+            ValidationRules.Add(new ValidationRule<EditText>(PrimeiroTelefone, LabelPrimeiroTelefone, view => Mascara.Unmask(PrimeiroTelefone.Text).Length >= 10, Mensagens.Perfil.TelefoneInvalido));
         }
 
         private void ValidateField(EditText textField)

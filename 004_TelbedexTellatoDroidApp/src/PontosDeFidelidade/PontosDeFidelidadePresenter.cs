@@ -54,7 +54,7 @@ namespace Telbedex.Tellato.Droid.App.PontosDeFidelidade
             }
             catch (System.Exception e)
             {
-                Log.Error("InformacoesDoHotSitePresenter", "Error ao obter informações do estabelecimento", e.StackTrace);
+                Log.Error("InformacoesDoHotSitePresenter", "Error ao obter informações do estabelecimento {0}", e.StackTrace);
                 _ipontosDeFidelidadeActivity.ExibirMensagem(Mensagens.ErroGenerico);
                 _ipontosDeFidelidadeActivity.FecharLoad();
                 _ipontosDeFidelidadeActivity.FecharActivity();

@@ -33,11 +33,13 @@ namespace Telbedex.Tellato.Droid.App.PontosDeFidelidade
                                 Inflate(Resource.Layout.adapter_pontos, parent, false), OnClickAcao);
         }
         /// <summary>
-        /// The position comes from AdapterPosition. It can be -1 if the row is tapped while being
-        /// removed, and then the indexer throws.
+        /// The position comes from AdapterPosition. It is -1 if the row is tapped while being
+        /// removed, and then the tap is ignored.
         /// </summary>
         void OnClickAcao(int position)
         {
+            if (position < 0)
+                return;
             OnClickEstabelecimento?.Invoke(_estabelecimentoComPontosFidelidade[position], position);
         }
         public override void OnBindViewHolder(RecyclerView.ViewHolder viewHolder, int position)

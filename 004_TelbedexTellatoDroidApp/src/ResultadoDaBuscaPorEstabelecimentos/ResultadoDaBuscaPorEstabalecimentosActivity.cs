@@ -93,8 +93,9 @@ namespace Telbedex.Tellato.Droid.App.ResultadoDaBuscaPorEstabelecimentos
             ConstruirRecyclerView();
 
             // When neither a search text nor a category is held yet, both are read from the Intent
-            // extras, and the presenter is asked for the first page.
-            if (idCategoriaDeServico == 0 && string.IsNullOrEmpty(textoPesquisado))
+            // extras, and the presenter is asked for the first page. A recreated screen searches
+            // from its saved state instead, in OnRestoreInstanceState.
+            if (savedInstanceState == null && idCategoriaDeServico == 0 && string.IsNullOrEmpty(textoPesquisado))
             {
                 ConstruirFiltroApartirDeLocalDeOrigem();
             }
@@ -233,7 +234,7 @@ namespace Telbedex.Tellato.Droid.App.ResultadoDaBuscaPorEstabelecimentos
 
         private void RecuperarEstabelecimentosPorTextoPesquisado(object obj, Android.Support.V7.Widget.SearchView.QueryTextSubmitEventArgs args)
         {
-            textoPesquisado = args.NewText;
+            textoPesquisado = args.Query;
             if(!string.IsNullOrEmpty(textoPesquisado))
             {
                 AtribuirTextoTituloEhSearch((Android.Support.V7.Widget.SearchView)obj, textoPesquisado);
@@ -635,23 +636,18 @@ namespace Telbedex.Tellato.Droid.App.ResultadoDaBuscaPorEstabelecimentos
 
         public void AbrirPopupCarregando()
         {
-            // The work is sent back to the UI thread through RunOnUiThread, so these methods can
-            // be called from any thread. The dialog opens or closes on a later UI pass, not
-            // immediately.
-            new Thread(delegate () {
-                RunOnUiThread(delegate () {
-                    DeviceApp.ConfigStartLoading(progressDialog);
-                });
-            }).Start();
+            // The work is sent to the UI thread through RunOnUiThread, so these methods can be
+            // called from any thread, and an open and a close keep the order they were asked in.
+            RunOnUiThread(delegate () {
+                DeviceApp.ConfigStartLoading(progressDialog);
+            });
         }
 
         public void FecharPopupCarregando()
         {
-            new Thread(delegate () {
-                RunOnUiThread(delegate () {
-                    progressDialog.Dismiss();
-                });
-            }).Start();
+            RunOnUiThread(delegate () {
+                progressDialog.Dismiss();
+            });
         }
 
         public void DesmarcarCheckDeFavorito(int position)

@@ -85,8 +85,7 @@ namespace Telbedex.Tellato.Droid.App.ResultadoDaBuscaPorEstabelecimentos
             {
                 iResultadoDaBuscaPorEstabelecimentosActivity.AbrirPopupCarregando();
 
-                // For empty text the loading popup is opened but nothing closes it, because the
-                // close call only runs in the catch.
+                // Empty text searches nothing and closes the popup again.
                 if (!string.IsNullOrEmpty(textoPesquisado))
                 {
                     iResultadoDaBuscaPorEstabelecimentosActivity.ConstruirRecycle();
@@ -97,6 +96,10 @@ namespace Telbedex.Tellato.Droid.App.ResultadoDaBuscaPorEstabelecimentos
                     // true lets the first page load even if an earlier search set
                     // _possuiMaisRegistros to false.
                     ConstroiFiltroPorTipoDePesquisa(true);
+                }
+                else
+                {
+                    iResultadoDaBuscaPorEstabelecimentosActivity.FecharPopupCarregando();
                 }
             }
             catch (Exception ex)
@@ -112,8 +115,7 @@ namespace Telbedex.Tellato.Droid.App.ResultadoDaBuscaPorEstabelecimentos
             {
                 iResultadoDaBuscaPorEstabelecimentosActivity.AbrirPopupCarregando();
 
-                // For an id of zero or less nothing is searched, and the popup opened above stays
-                // open.
+                // For an id of zero or less nothing is searched, and the popup is closed again.
                 if (idCategoria > 0)
                 {
                     _filtroPesquisaEstabelecimento =
@@ -122,6 +124,10 @@ namespace Telbedex.Tellato.Droid.App.ResultadoDaBuscaPorEstabelecimentos
                     // Passes false, so if _possuiMaisRegistros is still false from an earlier
                     // search, only the paging loader is removed.
                     ConstroiFiltroPorTipoDePesquisa(false);
+                }
+                else
+                {
+                    iResultadoDaBuscaPorEstabelecimentosActivity.FecharPopupCarregando();
                 }
             }
             catch (Exception ex)
@@ -161,31 +167,40 @@ namespace Telbedex.Tellato.Droid.App.ResultadoDaBuscaPorEstabelecimentos
         /// </summary>
         private async void ConstroiFiltroPorTipoDePesquisa(bool isPequisa)
         {
-            if (_filtroPesquisaEstabelecimento != null)
+            try
             {
-                iResultadoDaBuscaPorEstabelecimentosActivity.SetValorMinimoDoPreco(_filtroPesquisaEstabelecimento.PrecoInicial);
-                iResultadoDaBuscaPorEstabelecimentosActivity.SetValorMaximoDoPreco(_filtroPesquisaEstabelecimento.PrecoFinal);
+                if (_filtroPesquisaEstabelecimento != null)
+                {
+                    iResultadoDaBuscaPorEstabelecimentosActivity.SetValorMinimoDoPreco(_filtroPesquisaEstabelecimento.PrecoInicial);
+                    iResultadoDaBuscaPorEstabelecimentosActivity.SetValorMaximoDoPreco(_filtroPesquisaEstabelecimento.PrecoFinal);
 
-                var listaDeArea = RecuperarListaDeAreaKm();
-                iResultadoDaBuscaPorEstabelecimentosActivity.MontarListaDeAreaDeBuscaPorKm(listaDeArea);
+                    var listaDeArea = RecuperarListaDeAreaKm();
+                    iResultadoDaBuscaPorEstabelecimentosActivity.MontarListaDeAreaDeBuscaPorKm(listaDeArea);
 
-                iResultadoDaBuscaPorEstabelecimentosActivity.SetSomenteComDesconto(_filtroPesquisaEstabelecimento.SomenteComDesconto);
-                iResultadoDaBuscaPorEstabelecimentosActivity.SetSomenteComPagamentoOnline(_filtroPesquisaEstabelecimento.SomenteComPagamentoOnline);
+                    iResultadoDaBuscaPorEstabelecimentosActivity.SetSomenteComDesconto(_filtroPesquisaEstabelecimento.SomenteComDesconto);
+                    iResultadoDaBuscaPorEstabelecimentosActivity.SetSomenteComPagamentoOnline(_filtroPesquisaEstabelecimento.SomenteComPagamentoOnline);
 
-                // If fetching amenities fails, the list is empty and the search still goes ahead.
-                var listaDeFacilidades = await RecuperarListadeFacilidades();
-                iResultadoDaBuscaPorEstabelecimentosActivity.MontarListaDeFacilidades(listaDeFacilidades);
+                    // If fetching amenities fails, the list is empty and the search still goes ahead.
+                    var listaDeFacilidades = await RecuperarListadeFacilidades();
+                    iResultadoDaBuscaPorEstabelecimentosActivity.MontarListaDeFacilidades(listaDeFacilidades);
 
-                // The snapshot is taken after the await, so it records the filter as it is when
-                // amenities have loaded.
-                CriarFiltroPesquisaInicial(_filtroPesquisaEstabelecimento);
+                    // The snapshot is taken after the await, so it records the filter as it is when
+                    // amenities have loaded.
+                    CriarFiltroPesquisaInicial(_filtroPesquisaEstabelecimento);
 
-                ResetarPaginaAtual();
-                BuscarListaDeEstabelecimento(_paginaAtual, isPequisa);
+                    ResetarPaginaAtual();
+                    BuscarListaDeEstabelecimento(_paginaAtual, isPequisa);
+                }
+                else
+                {
+                    iResultadoDaBuscaPorEstabelecimentosActivity.ErroNoResultadoDaBuscaPorEstabelecimentos("Ocorreu um erro ao criar o filtro");
+                }
             }
-            else
+            catch (Exception ex)
             {
-                iResultadoDaBuscaPorEstabelecimentosActivity.ErroNoResultadoDaBuscaPorEstabelecimentos("Ocorreu um erro ao criar o filtro");
+                // An async void method: a failure here is shown, it never reaches the callers.
+                global::Android.Util.Log.Error("ResultadoDaBuscaPorEstabelecimentosPresenter", "Erro ao montar o filtro da pesquisa {0}", ex.StackTrace);
+                iResultadoDaBuscaPorEstabelecimentosActivity.ErroNoResultadoDaBuscaPorEstabelecimentos(Mensagens.ErroGenerico);
             }
         }
 
@@ -393,13 +408,12 @@ namespace Telbedex.Tellato.Droid.App.ResultadoDaBuscaPorEstabelecimentos
             else if (_filtroPesquisaEstabelecimento.Facilidades.Any()
                 || _filtroPesquisaEstabelecimentoInicial.Facilidades.Any())
             {
-                // Only counts as changed when the two sets share no id at all. Example: {1,2}
-                // compared with {2,3} counts as unchanged, but {1} compared with {} counts as
-                // changed.
+                // Counts as changed when either set holds an id the other lacks. Example: {1,2}
+                // compared with {2,3} counts as changed, and so does {1} compared with {}.
                 if (!_filtroPesquisaEstabelecimento.Facilidades
-                    .Any(f => _filtroPesquisaEstabelecimentoInicial.Facilidades.Contains(f))
+                    .All(f => _filtroPesquisaEstabelecimentoInicial.Facilidades.Contains(f))
                     || !_filtroPesquisaEstabelecimentoInicial.Facilidades
-                    .Any(f => _filtroPesquisaEstabelecimento.Facilidades.Contains(f)))
+                    .All(f => _filtroPesquisaEstabelecimento.Facilidades.Contains(f)))
                 {
                     return true;
                 }

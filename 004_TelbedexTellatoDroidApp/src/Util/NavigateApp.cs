@@ -47,6 +47,15 @@ namespace Telbedex.Tellato.Droid.Util
             bundle.PutString(key, value as string ?? JsonConvert.SerializeObject(value));
         }
 
+        /// <summary>
+        /// Reads back what PutArgument stored; an absent key gives the type's default.
+        /// </summary>
+        public static T GetArgument<T>(Bundle bundle, string key)
+        {
+            var valor = bundle?.GetString(key);
+            return valor == null ? default(T) : typeof(T) == typeof(string) ? (T)(object)valor : JsonConvert.DeserializeObject<T>(valor);
+        }
+
         public static void ToIntent(this Activity activity, Intent intent)
         {
             activity.StartActivity(intent);

@@ -149,8 +149,7 @@ namespace Android.Support.V7.Widget
 
         public class QueryTextSubmitEventArgs : EventArgs
         {
-            public QueryTextSubmitEventArgs(string query) { NewText = query; Query = query; }
-            public string NewText { get; }
+            public QueryTextSubmitEventArgs(string query) { Query = query; }
             public string Query { get; }
             public bool Handled { get; set; }
         }

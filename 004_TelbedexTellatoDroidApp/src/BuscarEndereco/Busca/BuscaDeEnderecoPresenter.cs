@@ -83,7 +83,7 @@ namespace Telbedex.Tellato.Droid.App.BuscarEndereco.Busca
 
         private static void LogDeErro(Exception ex, string mensagem)
         {
-            Android.Util.Log.Error("BuscaDeEnderecoPresenter", mensagem, ex.StackTrace);
+            Android.Util.Log.Error("BuscaDeEnderecoPresenter", mensagem + "\n{0}", ex.StackTrace);
         }
 
         public async void RecuperarListaDeCidadesPorUf()
@@ -217,20 +217,26 @@ namespace Telbedex.Tellato.Droid.App.BuscarEndereco.Busca
             }
             else
             {
-                // If this call throws, the exception escapes past FinalizarLoading and out through
-                // the async void caller.
-                var resultados = await LocalizacaoClient.BuscarLocalizacao(textoParaBusca);
-
-                if(resultados.Any())
+                // A failed lookup leaves no coordinate, so the error below is shown.
+                try
                 {
-                    var resultado = resultados.First();
+                    var resultados = await LocalizacaoClient.BuscarLocalizacao(textoParaBusca);
 
-                    // Only the first geocoding result is used.
-                    if(resultado.Latitude != 0 && resultado.Longitude != 0)
+                    if(resultados.Any())
                     {
-                        latitudeSelecionada = resultado.Latitude;
-                        longitudeSelecionada = resultado.Longitude;
+                        var resultado = resultados.First();
+
+                        // Only the first geocoding result is used.
+                        if(resultado.Latitude != 0 && resultado.Longitude != 0)
+                        {
+                            latitudeSelecionada = resultado.Latitude;
+                            longitudeSelecionada = resultado.Longitude;
+                        }
                     }
+                }
+                catch (Exception ex)
+                {
+                    LogDeErro(ex, "Erro ao obter as coordenadas do local");
                 }
             }
             

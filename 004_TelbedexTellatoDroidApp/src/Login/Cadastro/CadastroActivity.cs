@@ -118,9 +118,10 @@ namespace Telbedex.Tellato.Droid.App.Login.Cadastro
 
         private void LogoutTracker_OnLoggedOut(object sender, EventArgs e)
         {
-            // Logging out of Facebook clears the token, re-enables the prefilled fields and shows
+            // Logging out of Facebook clears the token and its login result, re-enables the prefilled fields and shows
             // the password fields again.
             token = "";
+            loginResult = null;
             HabilitarCamposDoFormulario();
             ResetNomeEhPhone();
         }
@@ -305,8 +306,7 @@ namespace Telbedex.Tellato.Droid.App.Login.Cadastro
                 {
                     new NovoTelefone{
                         // The first two characters of the unmasked phone become the area code
-                        // (Ddd) and the rest become the number. An empty field yields empty
-                        // strings in both.
+                        // (Ddd) and the rest become the number; validation asks for both.
                         Ddd = !string.IsNullOrEmpty(textFieldPhone.Text) ? Mascara.Unmask(textFieldPhone.Text).Substring(0,2) : string.Empty,
                         Numero = !string.IsNullOrEmpty(textFieldPhone.Text) ? Mascara.Unmask(textFieldPhone.Text).Substring(2) : string.Empty
                     }
@@ -343,6 +343,7 @@ namespace Telbedex.Tellato.Droid.App.Login.Cadastro
             // dd/MM/yyyy, the same format GetBirthDay reads.
             ValidationRules.Add(new ValidationRule<EditText>(textFieldBirthDay, labelBirthDay, view => string.IsNullOrEmpty(textFieldBirthDay.Text) || DateTime.TryParseExact(textFieldBirthDay.Text, "dd/MM/yyyy", CultureInfo.InvariantCulture, DateTimeStyles.None, out _), AniversarioInvalido));
             ValidationRules.Add(new ValidationRule<EditText>(textFieldPhone, labelPhone, view => !string.IsNullOrEmpty(textFieldPhone.Text), "Telefone", TipoCampo.Masculino));
+            ValidationRules.Add(new ValidationRule<EditText>(textFieldPhone, labelPhone, view => Mascara.Unmask(textFieldPhone.Text).Length >= 10, TelefoneInvalido));
             ValidationRules.Add(new ValidationRule<EditText>(textFieldPassword, labelPassword, view => VerificarSeOhFacebookRetornouDados() || !string.IsNullOrEmpty(textFieldPassword.Text) || textFieldPassword.Visibility.Equals(false), "Senha", TipoCampo.Feminino));
             ValidationRules.Add(new ValidationRule<EditText>(textFieldPassword, labelPassword, view => VerificarSeOhFacebookRetornouDados() || VerificarSeSenhaEstaVaziaEhPossuiMaisDeSeisDigitos(), SenhaDeveTerNoMinimo6Caracteres));
             ValidationRules.Add(new ValidationRule<EditText>(textFieldConfirmPassword, labelConfirmPassword, view => VerificarSeOhFacebookRetornouDados() || VerificarSeSenhaEstaVaziaEhPossuiMaisDeSeisDigitos() & textFieldPassword.Text.Equals(textFieldConfirmPassword.Text), "O campo \"Confirmação de senha\" não confere."));

@@ -138,10 +138,13 @@ namespace Telbedex.Tellato.Droid.App.Login.Cadastro
             }
             catch (FlurlHttpException ex)
             {
-                var erro = ex.GetResponseJson<TokenErrorResponse>();
+                // A failure after the token (the profile fetch) leaves no half-logged-in session.
+                Usuario.Usuario.Logout();
+                TokenErrorResponse erro = null;
+                try { erro = ex.GetResponseJson<TokenErrorResponse>(); } catch (Exception) { } // sem resposta ou não é json
                 // Only an "invalid_grant" error shows the server's description; any other OAuth
-                // error shows a fixed message.
-                var msgErro = erro.Error.Equals("invalid_grant") ? erro.ErrorDescription : "Ocorreu um erro ao efetuar login. Por favor, tente novamente.";
+                // error, or none, shows a fixed message.
+                var msgErro = "invalid_grant".Equals(erro?.Error) ? erro.ErrorDescription : "Ocorreu um erro ao efetuar login. Por favor, tente novamente.";
                 _cadastroActivity.ExibirAlertaDaApi(msgErro);
                 _cadastroActivity.FecharPopupCarregando();
             }
@@ -186,8 +189,9 @@ namespace Telbedex.Tellato.Droid.App.Login.Cadastro
                 // Logs out first so a token stored before the failure does not leave a
                 // half-logged-in session.
                 Usuario.Usuario.Logout();
-                var erro = ex.GetResponseJson<TokenErrorResponse>();
-                var msgErro = erro.Error.Equals("invalid_grant") ? erro.ErrorDescription : "Ocorreu um erro ao efetuar login. Por favor, tente novamente.";
+                TokenErrorResponse erro = null;
+                try { erro = ex.GetResponseJson<TokenErrorResponse>(); } catch (Exception) { } // sem resposta ou não é json
+                var msgErro = "invalid_grant".Equals(erro?.Error) ? erro.ErrorDescription : "Ocorreu um erro ao efetuar login. Por favor, tente novamente.";
                 _cadastroActivity.ExibirAlertaDaApi(msgErro);
             }
             finally

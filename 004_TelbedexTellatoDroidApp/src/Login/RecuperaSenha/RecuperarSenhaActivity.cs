@@ -166,7 +166,8 @@ namespace Telbedex.Tellato.Droid.App.Login.RecuperaSenha
 
         /// <summary>
         /// Returns true only when the request completed. A ValidationException shows its first
-        /// error message and returns false; any other exception reaches the awaiting click handler.
+        /// error message and returns false; any other failure shows the generic error and returns
+        /// false.
         /// </summary>
         public async Task<bool> RecuperarSenhaUsuario(string email)
         {
@@ -182,6 +183,11 @@ namespace Telbedex.Tellato.Droid.App.Login.RecuperaSenha
                 // First() assumes the exception carries at least one error.
                 var mensagemDeErro = validationException.Erros.First().Mensagem;
                 DeviceApp.ToastShow(mensagemDeErro);
+            }
+            catch (System.Exception)
+            {
+                // Offline or any other failure shows the generic error and keeps the screen.
+                DeviceApp.ToastShow(Mensagens.ErroGenerico);
             }
 
             return false;

@@ -577,7 +577,7 @@ namespace Telbedex.Tellato.Droid.App.MeusCompromisso.Detalhe
 					var latitude = _agendamentoEstabelecimento.Latitude.Value.ToString().Replace(",", ".");
 					var longitude = _agendamentoEstabelecimento.Longitude.Value.ToString().Replace(",", ".");
 					var prefixo = "http://";
-					var uri = Android.Net.Uri.Parse(prefixo + "maps.google.com/maps?q=" + latitude + "," + longitude + "(" + _agendamentoEstabelecimento.Nome + ")&iwloc=A&hl=es");
+					var uri = Android.Net.Uri.Parse(prefixo + "maps.google.com/maps?q=" + latitude + "," + longitude + "(" + System.Uri.EscapeDataString(_agendamentoEstabelecimento.Nome) + ")&iwloc=A&hl=es");
 					var intent = new Intent(Intent.ActionView, uri);
 					StartActivity(intent);
 				}

@@ -34,8 +34,8 @@ namespace Telbedex.Tellato.Droid.App.MeusCompromisso.InformacoesServico
 		}
 
 		/// <summary>
-		/// async void, so exceptions not caught here go unobserved by the caller. The loading
-		/// dialog is always closed by the finally block.
+		/// async void, so exceptions not caught here go unobserved by the caller; a service without
+		/// details shows its message. The loading dialog is always closed by the finally block.
 		/// </summary>
 		public async void ObterInformacoesDoServico(int idServicoEstabelecimento)
 		{
@@ -48,8 +48,7 @@ namespace Telbedex.Tellato.Droid.App.MeusCompromisso.InformacoesServico
 
 				if(detalheDoServicoEstabelecimento == null)
 				{
-					// InvalidOperationException is not caught below. Only the finally block runs
-					// before it escapes the async void method.
+					// Shown to the user by the catch below.
 					throw new InvalidOperationException("Não foram encontrados dados para o serviço selecionado.");
 				}
 
@@ -64,6 +63,10 @@ namespace Telbedex.Tellato.Droid.App.MeusCompromisso.InformacoesServico
                 var mensagem = e.Erros.Any() ? e.Erros.First().Mensagem : Mensagens.ErroGenerico;
 
 				_iInformacoesServicoActivity.ExibirMensagem(mensagem);
+			}
+			catch (InvalidOperationException e)
+			{
+				_iInformacoesServicoActivity.ExibirMensagem(e.Message);
 			}
 			finally
 			{

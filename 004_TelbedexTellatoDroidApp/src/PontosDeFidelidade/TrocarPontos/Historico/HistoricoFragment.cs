@@ -27,6 +27,8 @@ namespace Telbedex.Tellato.Droid.App.PontosDeFidelidade.TrocarPontos.Historico
         public override void OnCreate(Bundle savedInstanceState)
         {
             base.OnCreate(savedInstanceState);            
+            // Read back from the arguments, which a fragment recreated by the system keeps.
+            _idEstabelecimento = NavigateApp.GetArgument<EstabelecimentoComPontosFidelidade>(Arguments, _argEstabelecimento).Id;
         }
        
         public override void OnResume()
@@ -61,8 +63,8 @@ namespace Telbedex.Tellato.Droid.App.PontosDeFidelidade.TrocarPontos.Historico
             var historico = new HistoricoFragment();
             var bundle = new Bundle();
 
-            // The whole establishment goes into the arguments, while the id is also kept directly
-            // in a field.
+            // The whole establishment goes into the arguments, where OnCreate reads the id; it is
+            // also kept directly in a field.
             NavigateApp.PutArgument(bundle, HistoricoFragment._argEstabelecimento, PassarAlgo);
             
             historico._idEstabelecimento = PassarAlgo.Id;
@@ -126,6 +128,9 @@ namespace Telbedex.Tellato.Droid.App.PontosDeFidelidade.TrocarPontos.Historico
                 _recyclerView.Visibility = ViewStates.Visible;
                 progressBar.Visibility = ViewStates.Gone;
             }
+            // The paging footer goes too, so scrolling can ask for a page again.
+            if (_historicoRecyclerAdapter.IsRefreshing())
+                _historicoRecyclerAdapter.RemoveLoadingIndicator();
         }
 
         public void ExibirMensagem(string mensagem)

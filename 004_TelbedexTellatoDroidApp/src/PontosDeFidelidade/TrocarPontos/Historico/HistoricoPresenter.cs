@@ -46,18 +46,21 @@ namespace Telbedex.Tellato.Droid.App.PontosDeFidelidade.TrocarPontos.Historico
                 else
                 {
                     // The "no history" message appears only when the very first page is empty.
-                    // Empty later pages are ignored, and the loading footer is not cleared.
+                    // An empty later page only closes the loading footer.
                     if (paginaAtual == 1)
                     {
                         _ihistoricoFragment.FecharLoad();
                         _ihistoricoFragment.ExibirMensagem(Mensagens.ProgramaFidelidade.NenhumHistoricoEncontrado);
                     }
+                    else
+                        _ihistoricoFragment.FecharLoad();
                 }
             }
             catch (Exception)
             {
-                // On an exception the loader is closed and no message is shown.
+                // On an exception the loader is closed and the generic error is shown.
                 _ihistoricoFragment.FecharLoad();
+                _ihistoricoFragment.ExibirMensagem(Mensagens.ErroGenerico);
             }
         }
     }

@@ -73,13 +73,11 @@ namespace Telbedex.Tellato.Droid.App.PontosDeFidelidade.TrocarPontos.Historico
                 case TipoRegistroHistoricoDeMovimentacaoDTOEnum.UsoDePontos:
                     MontarViewUsoDePontos(tv_dia, tv_mes, tv_msg_principal, tv_msg_complementar, img_vw_tipo_evento, destaque, texto);
                     break;
-                // The two reversal cases call the builders whose names are crossed: a reversed
-                // gain uses the builder named for reversed use, and the reverse.
                 case TipoRegistroHistoricoDeMovimentacaoDTOEnum.ExtornoGanhoDePontos:
-                    MontarViewExtornoDePontosUsados(tv_dia, tv_mes, tv_msg_principal, tv_msg_complementar, img_vw_tipo_evento, detalhe, texto, destaque);
+                    MontarViewExtornoGanhoDePontos(tv_dia, tv_mes, tv_msg_principal, tv_msg_complementar, img_vw_tipo_evento, detalhe, texto, destaque);
                     break;
                 case TipoRegistroHistoricoDeMovimentacaoDTOEnum.ExtornoUsoDePontos:
-                    MontarViewExtornoGanhoDePontos(tv_dia, tv_mes, tv_msg_principal, tv_msg_complementar, img_vw_tipo_evento, detalhe, texto, destaque);
+                    MontarViewExtornoDePontosUsados(tv_dia, tv_mes, tv_msg_principal, tv_msg_complementar, img_vw_tipo_evento, detalhe, texto, destaque);
                     break;
                 case TipoRegistroHistoricoDeMovimentacaoDTOEnum.ExpiracaoDePontos:
                     MontarViewExpiracaoDePontos(tv_dia, tv_mes, tv_msg_principal, tv_msg_complementar, container_trocar, img_vw_tipo_evento, detalhe, texto, destaque);
@@ -103,7 +101,8 @@ namespace Telbedex.Tellato.Droid.App.PontosDeFidelidade.TrocarPontos.Historico
             tv_mes.SetTextColor(new Android.Graphics.Color(ContextCompat.GetColor(_context, Resource.Color.cinza_escuro)));
 
             // Gives the day, the month and the highlighted span the same dark grey; the rest of
-            // the main text keeps whatever colour the view already had.
+            // the main text is black, whatever colour a recycled view had.
+            tv_msg_principal.SetTextColor(new Android.Graphics.Color(ContextCompat.GetColor(_context, Resource.Color.preto)));
             AplicarCorATrechoDoTexto(tv_msg_principal, texto, destaque, Resource.Color.cinza_escuro);
 
             // Shown even when detalhe is empty, unlike the gain and reversal layouts, which hide
@@ -131,6 +130,7 @@ namespace Telbedex.Tellato.Droid.App.PontosDeFidelidade.TrocarPontos.Historico
             img_vw_tipo_evento.SetImageResource(Resource.Drawable.img_balao_triste_whtie);
             tv_dia.SetTextColor(new Android.Graphics.Color(ContextCompat.GetColor(_context, Resource.Color.bege)));
             tv_mes.SetTextColor(new Android.Graphics.Color(ContextCompat.GetColor(_context, Resource.Color.bege)));
+            tv_msg_principal.SetTextColor(new Android.Graphics.Color(ContextCompat.GetColor(_context, Resource.Color.preto)));
             AplicarCorATrechoDoTexto(tv_msg_principal, texto, destaque, Resource.Color.vermelho_tres);
 
             tv_msg_complementar.Visibility = ViewStates.Gone;
@@ -179,6 +179,7 @@ namespace Telbedex.Tellato.Droid.App.PontosDeFidelidade.TrocarPontos.Historico
             img_vw_tipo_evento.SetImageResource(Resource.Drawable.img_balao_alegre_laranja);
             tv_dia.SetTextColor(new Android.Graphics.Color(ContextCompat.GetColor(_context, Resource.Color.verde)));
             tv_mes.SetTextColor(new Android.Graphics.Color(ContextCompat.GetColor(_context, Resource.Color.verde)));
+            tv_msg_principal.SetTextColor(new Android.Graphics.Color(ContextCompat.GetColor(_context, Resource.Color.preto)));
             AplicarCorATrechoDoTexto(tv_msg_principal, texto, destaque, Resource.Color.verde);
 
 
@@ -200,6 +201,7 @@ namespace Telbedex.Tellato.Droid.App.PontosDeFidelidade.TrocarPontos.Historico
             tv_mes.SetTextColor(new Android.Graphics.Color(ContextCompat.GetColor(_context, Resource.Color.laranja)));
             // The highlighted span comes from the detalhe parameter, which the dispatcher fills
             // with the record's Destaque.
+            tv_msg_principal.SetTextColor(new Android.Graphics.Color(ContextCompat.GetColor(_context, Resource.Color.preto)));
             AplicarCorATrechoDoTexto(tv_msg_principal, texto, detalhe, Resource.Color.laranja);
 
             tv_msg_complementar.Visibility = ViewStates.Gone;
@@ -309,18 +311,19 @@ namespace Telbedex.Tellato.Droid.App.PontosDeFidelidade.TrocarPontos.Historico
         }
 
         /// <summary>
-        /// Hides the timeline connector above the first row and below the last row. On a recycled
-        /// view the first and last rows set only one of the two lines, so the other keeps its
-        /// earlier state.
+        /// Hides the timeline connector above the first row and below the last row, and shows the
+        /// other lines, so a recycled view keeps no earlier state.
         /// </summary>
         private void ValidarLineaSupInfImage(HistoricoRecyclerHolder holder, int position)
         {
             if (position == 0)
             {
                 holder.view_linea_sup.Visibility = ViewStates.Invisible;
+                holder.view_linea_inf.Visibility = ItemCount == 1 ? ViewStates.Invisible : ViewStates.Visible;
             }
             else if (position == ItemCount - 1)
             {
+                holder.view_linea_sup.Visibility = ViewStates.Visible;
                 holder.view_linea_inf.Visibility = ViewStates.Invisible;
             }
             else

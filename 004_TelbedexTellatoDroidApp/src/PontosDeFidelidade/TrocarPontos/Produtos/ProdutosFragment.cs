@@ -42,6 +42,10 @@ namespace Telbedex.Tellato.Droid.App.PontosDeFidelidade.TrocarPontos.Produtos
         public override void OnCreate(Bundle savedInstanceState)
         {
             base.OnCreate(savedInstanceState);
+            // Read back from the arguments, which a fragment recreated by the system keeps.
+            var informacoesEstabelecimento = NavigateApp.GetArgument<EstabelecimentoComPontosFidelidade>(Arguments, "ARG_ESTABELECIMENTO");
+            _idEstabelecimento = informacoesEstabelecimento.Id;
+            _pontosEstabelecimento = informacoesEstabelecimento.SaldoDePontos;
         }
 
         public override void OnPause()
@@ -99,7 +103,8 @@ namespace Telbedex.Tellato.Droid.App.PontosDeFidelidade.TrocarPontos.Produtos
         }
 
         /// <summary>
-        /// The id and balance go into fields, not the bundle, so the arguments bundle stays empty.
+        /// The establishment goes into the arguments bundle, from which OnCreate takes the id and
+        /// balance.
         /// </summary>
         internal static Android.Support.V4.App.Fragment NewInstance(EstabelecimentoComPontosFidelidade informacoesEstabelecimento)
         {            
@@ -108,6 +113,7 @@ namespace Telbedex.Tellato.Droid.App.PontosDeFidelidade.TrocarPontos.Produtos
 
             produtos._idEstabelecimento = informacoesEstabelecimento.Id;
             produtos._pontosEstabelecimento = informacoesEstabelecimento.SaldoDePontos;
+            NavigateApp.PutArgument(bundle, "ARG_ESTABELECIMENTO", informacoesEstabelecimento);
             produtos.Arguments = bundle;
 
             return produtos;
@@ -138,7 +144,10 @@ namespace Telbedex.Tellato.Droid.App.PontosDeFidelidade.TrocarPontos.Produtos
                         _produtosRecyclerAdapter.AddNewPage(listaNãoPossiveisNãoFiltrada);
                 }
                 else
+                {
                     maisProdutos = false;
+                    this.FecharLoad();
+                }
             }
             catch (System.Exception)
             {
@@ -176,6 +185,9 @@ namespace Telbedex.Tellato.Droid.App.PontosDeFidelidade.TrocarPontos.Produtos
                 _recyclerView.Visibility = ViewStates.Visible;
                 progressBar.Visibility = ViewStates.Gone;
             }            
+            // The paging footer goes too, so scrolling can ask for a page again.
+            if (_produtosRecyclerAdapter.IsRefreshing())
+                _produtosRecyclerAdapter.RemoveLoadingIndicator();
         }
 
         public void ConstruirSemPontos()

@@ -49,11 +49,16 @@ namespace Telbedex.Tellato.Droid.App.PontosDeFidelidade.TrocarPontos.Produtos
                 {
                     _iProdutosFragment.ConstruirSemPontos();
                 }
+                else
+                {
+                    _iProdutosFragment.FecharLoad();
+                }
             }
             catch (Exception)
             {
-                // Unlike the services presenter, errors are rethrown to whoever awaits this task.
-                throw;
+                // No caller awaits this task, so a failure is shown here; the message closes the
+                // loading too.
+                _iProdutosFragment.ExibirMensagem(Mensagens.ErroGenerico);
             }
 
         }

@@ -96,8 +96,7 @@ namespace Telbedex.Tellato.Droid.App.PontosDeFidelidade.TrocarPontos.Produtos
 
         public override void OnBindDataViewHolder(ProdutosRecyclerHolder holder, int position)
         {   
-            // The header is hidden only on the redeemable branch, so a recycled row can still show
-            // the header it had before.
+            // A recycled row may still show the header it had before; each branch sets it.
             var viewLayout = (ProdutosRecyclerHolder)holder;            
             viewLayout.txtview_descricao_produto.Text    = _produtos[position].Descricao;
             viewLayout.txtview_pontos.Text               = _produtos[position].PontosParaResgate.ToString();            
@@ -117,6 +116,8 @@ namespace Telbedex.Tellato.Droid.App.PontosDeFidelidade.TrocarPontos.Produtos
                 _idsalvo = _produtos[position].Id;
             if (_idsalvo == _produtos[position].Id)
                 AdicionarDivisorDePontos(viewLayout);
+            else
+                viewLayout.linear_nova_secao.Visibility = ViewStates.Gone;
 
             DefinirLayoutComPontosNecessarios(viewLayout);
 

@@ -31,8 +31,9 @@ namespace Telbedex.Tellato.Droid.App.PontosDeFidelidade.TrocarPontos.Produtos
             txtview_descricao_produto  = itemView.FindViewById<TextView>(Resource.Id.txt_view_produtospontosdefidelidade_descricao);
             txtview_pontos             = itemView.FindViewById<TextView>(Resource.Id.txt_view_produtospontosdefidelidade_pontos_valor);
             txtview_pontos_texto       = itemView.FindViewById<TextView>(Resource.Id.txt_view_produtospontosdefidelidade_pontos_texto);
-            // The callback is stored here, but no click handler is attached in this class.
+            // A tap reports the row and its current position.
             this.onClick = onClick;
+            itemView.Click += (sender, e) => this.onClick(new ProdutosRecyclerAdapterClickEventArgs { View = itemView, Position = AdapterPosition });
         }
     }
 }

@@ -37,6 +37,8 @@ namespace Telbedex.Tellato.Droid.App.PontosDeFidelidade.TrocarPontos.Servicos
         public override void OnCreate(Bundle savedInstanceState)
         {
             base.OnCreate(savedInstanceState);
+            // Read back from the arguments, which a fragment recreated by the system keeps.
+            informacoesEstabelecimento = NavigateApp.GetArgument<EstabelecimentoComPontosFidelidade>(Arguments, "ARG_ESTABELECIMENTO");
         }
 
         public override void OnPause()
@@ -70,14 +72,14 @@ namespace Telbedex.Tellato.Droid.App.PontosDeFidelidade.TrocarPontos.Servicos
         }
 
         /// <summary>
-        /// The business data goes in a field, not in the Bundle, so it is only set on instances
-        /// made through this method.
+        /// The business data goes in the arguments Bundle, which OnCreate reads back.
         /// </summary>
         internal static Android.Support.V4.App.Fragment NewInstance(EstabelecimentoComPontosFidelidade informacoesEstabelecimento)
         {
             var fragment = new ServicosFragment();
             Bundle args = new Bundle();
             fragment.informacoesEstabelecimento = informacoesEstabelecimento;
+            NavigateApp.PutArgument(args, "ARG_ESTABELECIMENTO", informacoesEstabelecimento);
             fragment.Arguments = args;
             return fragment;
         }

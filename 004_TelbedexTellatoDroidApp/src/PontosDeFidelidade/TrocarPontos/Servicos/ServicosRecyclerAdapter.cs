@@ -65,8 +65,10 @@ namespace Telbedex.Tellato.Droid.App.PontosDeFidelidade.TrocarPontos.Servicos
             viewLayout.txtview_descricao_servico.SetTextColor(new Color(ContextCompat.GetColor(_context, Resource.Color.cinza_medio)));
             viewLayout.txtview_pontos.SetTextColor(new Color(ContextCompat.GetColor(_context, Resource.Color.azul)));
             viewLayout.txtview_pontos_texto.SetTextColor(new Color(ContextCompat.GetColor(_context, Resource.Color.azul)));
-            // Hides the section header, which a recycled short row may have left visible.
+            // Hides the section header, which a recycled short row may have left visible, and
+            // makes the row tappable again.
             viewLayout.linear_nova_secao.Visibility = ViewStates.Gone;
+            viewLayout.container_servico_item.Clickable = true;
             viewLayout.txtview_agendar.Visibility = ViewStates.Visible;
         }
 
@@ -138,9 +140,12 @@ namespace Telbedex.Tellato.Droid.App.PontosDeFidelidade.TrocarPontos.Servicos
                 }
                 if (_idsalvo == _servicos[position].Id)
                 {
-                    // The header is shown but never hidden in this branch, so a reused holder can
-                    // keep it on a later short row.
                     AdicionarDivisorDePontos(viewLayout);
+                }
+                else
+                {
+                    // A reused holder may still show the header from the first short row.
+                    viewLayout.linear_nova_secao.Visibility = ViewStates.Gone;
                 }
                 DefinirLayoutComPontosNecessarios(viewLayout);
                 viewLayout.txtview_pontos_texto.Text = RetornarTextoParaPontosNecessários(_pontosEstabelecimento, _servicos[position].PontosParaResgate);

@@ -50,13 +50,16 @@ namespace Telbedex.Tellato.Droid.Home.Carousel
             if (Telbedex.Tellato.Usuario.Usuario.Logado)
             {
                 // Must finish before the button and texts are built, since both read the fields
-                // this call sets.
-                await CarregarUltimoServico();
+                // this call sets. Without the user info the page is shown as to a guest.
+                try { await CarregarUltimoServico(); }
+                catch (Exception) { _informacoesDoUsuario = null; }
+            }
 
+            // A guest, or a user with no service done yet, has no last service to repeat.
+            if (_informacoesDoUsuario?.UltimoServicoRealizado != null)
+            {
                 ConstruirBotaoDeRepetirServico(RepetirServico);
 
-                // Assumes the loaded user info always has a last service; a null there ends the
-                // task with an exception.
                 NomeUltimoServico.Text = "Último serviço: " + _informacoesDoUsuario.UltimoServicoRealizado.NomeServico;
                 NomeEstabelecimento.Text = "no estabelecimento " + _informacoesDoUsuario.UltimoServicoRealizado.NomeEstabelecimento;
             }
@@ -116,7 +119,7 @@ namespace Telbedex.Tellato.Droid.Home.Carousel
             if (Telbedex.Tellato.Usuario.Usuario.Logado)
             {
                 this._informacoesDoUsuario = await UsuarioApiClient.ObterInformacoesDoUsuario();
-                this.ultimoServico = this._informacoesDoUsuario.UltimoServicoRealizado.NomeServico;
+                this.ultimoServico = this._informacoesDoUsuario.UltimoServicoRealizado?.NomeServico;
             }
         }
 

@@ -24,7 +24,7 @@ namespace Telbedex.Tellato.Droid.HotSite.CarouselFotosEstabelecimento
 
         /// <summary>
         /// The parameterless constructor is what the platform calls when it recreates the fragment;
-        /// that path leaves the URL null and the position and total at zero.
+        /// OnCreate then reads the URL, position and total back from the arguments.
         /// </summary>
         public FotoDoCarouselDeFotosDoEstabelecimentoFragment()
         {
@@ -36,6 +36,10 @@ namespace Telbedex.Tellato.Droid.HotSite.CarouselFotosEstabelecimento
             _urlDaFoto = urlDaFoto;
             posicaoNoCarousel = posicao;
             quantidadeDePosicoesDoCarousel = totalDeFotos;
+            Arguments = new Bundle();
+            Arguments.PutString(nameof(_urlDaFoto), urlDaFoto);
+            Arguments.PutInt(nameof(posicaoNoCarousel), posicao);
+            Arguments.PutInt(nameof(quantidadeDePosicoesDoCarousel), totalDeFotos);
         }
 
         #endregion
@@ -45,6 +49,9 @@ namespace Telbedex.Tellato.Droid.HotSite.CarouselFotosEstabelecimento
         public override void OnCreate(Bundle savedInstanceState)
         {
             base.OnCreate(savedInstanceState);
+            _urlDaFoto = Arguments?.GetString(nameof(_urlDaFoto));
+            posicaoNoCarousel = Arguments?.GetInt(nameof(posicaoNoCarousel)) ?? 0;
+            quantidadeDePosicoesDoCarousel = Arguments?.GetInt(nameof(quantidadeDePosicoesDoCarousel)) ?? 0;
         }
 
         public override View OnCreateView(LayoutInflater inflater, ViewGroup container, Bundle savedInstanceState)
