@@ -91,6 +91,9 @@ namespace Tellato.Tests.App
         public void Historico_PaginaEOTrocarVoltaAosServicos()
         {
             DarPontosParaAna(10, 12);
+            lock (servidor.Dados)
+                servidor.Dados.MovimentosDePontos.Add(new MovimentoDePontosDados { IdUsuario = 1, IdEstabelecimento = 1, Data = DateTime.Now.AddYears(-5),
+                    Pontos = -10, Tipo = 6, Texto = "Bônus estornado", Validade = DateTime.Today });
             AbrirTrocaDaAna();
             Dispositivo.Digitar("tabLayout", "Histórico");
             int Linhas() => Dispositivo.Raiz.Descendentes().Count(v => v.Id == Telbedex.Tellato.Droid.Resource.Id.tv_msg_principal && v.EstaVisivel);
@@ -99,7 +102,9 @@ namespace Tellato.Tests.App
             Assert.Equal("Bônus 0: 10 pontos", principal.Text);
             Assert.Equal((9, 18), ((Android.Text.SpannableString)principal.TextFormatted).Spans.Select(t => (t.Inicio, t.Fim)).Single());
             Dispositivo.Rolar("rcView_historico");
-            Assert.Equal(16, Linhas());
+            Assert.Equal(17, Linhas());
+            // A reversed gain takes points away: the sad balloon.
+            Assert.Equal(Telbedex.Tellato.Droid.Resource.Drawable.img_balao_triste_verde, Dispositivo.Encontrar<Android.Widget.ImageView>("img_vw_tipo_evento#17").ImagemDoRecurso);
 
             Dispositivo.Tocar("container_trocar#1");
             Assert.Equal("Serviços", ((Android.Support.Design.Widget.TabLayout)Dispositivo.Encontrar("tabLayout")).GetTabAt(0).Text);
