@@ -118,8 +118,8 @@ namespace Telbedex.Tellato.Droid.App.Login.Cadastro
 
         private void LogoutTracker_OnLoggedOut(object sender, EventArgs e)
         {
-            // Logging out of Facebook clears the token and its login result, re-enables the prefilled fields and shows
-            // the password fields again.
+            // Logging out of Facebook clears the token and its login result, re-enables the
+            // prefilled fields and shows the password fields again.
             token = "";
             loginResult = null;
             HabilitarCamposDoFormulario();
