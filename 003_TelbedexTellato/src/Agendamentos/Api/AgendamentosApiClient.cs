@@ -29,11 +29,10 @@ namespace Telbedex.Tellato.Agendamentos.Api
         /// </summary>
         public async Task<PaginaDeAgendamentos> ObterAgendamentos(RequisicaoPaginada paginacao, bool antigos)
         {
-            var result = await Executar(ResourceUrl.SetQueryParam(QueryStringParameters.Paginacao.Pagina, paginacao.Pagina)
-                                                   .SetQueryParam(QueryStringParameters.Paginacao.QuantidadeDeRegistros, paginacao.QuantidadeDeRegistros)
-                                                   .SetQueryParam("antigos", antigos)
-                                                   .GetJsonAsync<PaginaDeAgendamentos>());
-            return result;
+            return await Executar(ResourceUrl.SetQueryParam(QueryStringParameters.Paginacao.Pagina, paginacao.Pagina)
+                                             .SetQueryParam(QueryStringParameters.Paginacao.QuantidadeDeRegistros, paginacao.QuantidadeDeRegistros)
+                                             .SetQueryParam("antigos", antigos)
+                                             .GetJsonAsync<PaginaDeAgendamentos>());
         }
 
         /// <summary>
@@ -41,9 +40,8 @@ namespace Telbedex.Tellato.Agendamentos.Api
         /// </summary>
         public async Task<PaginaDeAgendamentos> ObterAgendamentoPorId(int idAgendamento)
         {
-            var result = await Executar(ResourceUrl.AppendPathSegment(idAgendamento)
-                                                   .GetJsonAsync<PaginaDeAgendamentos>());
-            return result;
+            return await Executar(ResourceUrl.AppendPathSegment(idAgendamento)
+                                             .GetJsonAsync<PaginaDeAgendamentos>());
         }        
 
         /// <summary>
@@ -64,21 +62,19 @@ namespace Telbedex.Tellato.Agendamentos.Api
             {
                 if (novoAgendamento.Id > 0)
                 {
-                    var result = await Executar(ResourceUrl.AppendPathSegment(novoAgendamento.Id)
-                                                     .PutJsonAsync(agendamentoNovoParaServidor)
-                                                     .ReceiveJson<StatusAgendamento>());
-                    return result;
+                    return await Executar(ResourceUrl.AppendPathSegment(novoAgendamento.Id)
+                                               .PutJsonAsync(agendamentoNovoParaServidor)
+                                               .ReceiveJson<StatusAgendamento>());
                 }
 
-                var novoAgendamentoResult = await Executar(ResourceUrl.PostJsonAsync(agendamentoNovoParaServidor)
-                                                                      .ReceiveJson<StatusAgendamento>());
-                return novoAgendamentoResult;
+                return await Executar(ResourceUrl.PostJsonAsync(agendamentoNovoParaServidor)
+                                                 .ReceiveJson<StatusAgendamento>());
             }
             catch (FlurlHttpException ex)
             {
                 // A 400 carrying a non-empty list of validation errors becomes a
                 // ValidationException; any other failure is rethrown unchanged.
-                if (ex.Call.HttpStatus.HasValue && (int)ex.Call.HttpStatus.Value == 400)
+                if (ex.Call.HttpStatus.HasValue && ex.Call.HttpStatus.Value == System.Net.HttpStatusCode.BadRequest)
                 {
                     var errorDeValidacao = ex.GetResponseJson<List<ErroDeValidacao>>();
 
@@ -97,14 +93,13 @@ namespace Telbedex.Tellato.Agendamentos.Api
         {
             try
             {
-                var resultado = await Executar(ResourceUrl.AppendPathSegment(idAgendamento)
-                                                          .SendJsonAsync(HttpMethod.Delete, cancelarAgendamento)
-                                                          .ReceiveJson<AgendamentoStatus>());
-                return resultado;
+                return await Executar(ResourceUrl.AppendPathSegment(idAgendamento)
+                                                 .SendJsonAsync(HttpMethod.Delete, cancelarAgendamento)
+                                                 .ReceiveJson<AgendamentoStatus>());
             }
             catch (FlurlHttpException ex)
             {
-                if (ex.Call.HttpStatus.HasValue && (int)ex.Call.HttpStatus.Value == 400)
+                if (ex.Call.HttpStatus.HasValue && ex.Call.HttpStatus.Value == System.Net.HttpStatusCode.BadRequest)
                 {
                     var errorDeValidacao = ex.GetResponseJson<List<ErroDeValidacao>>();
 
@@ -138,14 +133,13 @@ namespace Telbedex.Tellato.Agendamentos.Api
                             .SetQueryParam(QueryStringParameters.PesquisaAgendamentos.DataAgendamento, filtro.DataAgendamento.Value.ToString("yyyy-MM-dd"));
                 }
 
-                var detalhePagamento = await Executar(url.GetJsonAsync<DadosParaPagamentoDeServicosDTO>());
-                return detalhePagamento;
+                return await Executar(url.GetJsonAsync<DadosParaPagamentoDeServicosDTO>());
             }
             catch (FlurlHttpException ex)
             {
                 // A 500 carrying a single error object with a message is turned into a
                 // ValidationException with that message.
-                if (ex.Call.HttpStatus.HasValue && (int)ex.Call.HttpStatus.Value == 500)
+                if (ex.Call.HttpStatus.HasValue && ex.Call.HttpStatus.Value == System.Net.HttpStatusCode.InternalServerError)
                 {
                     var erro = ex.GetResponseJson<ErroDeValidacao>();
 
@@ -155,7 +149,7 @@ namespace Telbedex.Tellato.Agendamentos.Api
 
                 // For a 400, only the first validation message is kept, unlike the save and cancel
                 // calls, which pass the whole list.
-                if (ex.Call.HttpStatus.HasValue && (int)ex.Call.HttpStatus.Value == 400)
+                if (ex.Call.HttpStatus.HasValue && ex.Call.HttpStatus.Value == System.Net.HttpStatusCode.BadRequest)
                 {
                     var errorDeValidacao = ex.GetResponseJson<List<ErroDeValidacao>>();
 

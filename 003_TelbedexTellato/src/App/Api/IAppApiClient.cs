@@ -1,7 +1,10 @@
 using System.Threading.Tasks;
 namespace Telbedex.Tellato.App.Api
 {
-    public partial interface IAppApiClient
+    /// <summary>
+    /// Fetches app-wide data from the server.
+    /// </summary>
+    public interface IAppApiClient
     {
         /// <summary>
         /// Returns the app-level data, including any announcement.

@@ -54,11 +54,9 @@ namespace Telbedex.Tellato.Profissionais.Api
         /// </summary>
         public async Task<IEnumerable<CategoriaServicoEstabelecimento>> ObterServicosDeProfissionalPorCategoria(int idProfissional)
         {
-            var url = ResourceUrl;
-            var retorno = await Executar(url.AppendPathSegment(idProfissional)
+            return await Executar(ResourceUrl.AppendPathSegment(idProfissional)
                                              .AppendPathSegment("servicosPorCategoria")
                 .GetJsonAsync<IEnumerable<CategoriaServicoEstabelecimento>>());
-            return retorno;
         }
     }
 }

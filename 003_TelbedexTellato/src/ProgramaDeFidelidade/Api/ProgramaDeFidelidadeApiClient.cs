@@ -25,9 +25,7 @@ namespace Telbedex.Tellato.ProgramaDeFidelidade.Api
         {
             try
             {
-                var retorno = await Executar(ResourceUrl.GetJsonAsync<IEnumerable<EstabelecimentoComPontosFidelidade>>());
-
-                return retorno;
+                return await Executar(ResourceUrl.GetJsonAsync<IEnumerable<EstabelecimentoComPontosFidelidade>>());
             }
             catch (FlurlHttpException fe)
             {
@@ -57,9 +55,7 @@ namespace Telbedex.Tellato.ProgramaDeFidelidade.Api
                                     .SetQueryParam(Paginacao.Pagina, pagina)
                                     .SetQueryParam(Paginacao.QuantidadeDeRegistros, quantidadeDeRegistros);
 
-                var retorno = await Executar(queryString.GetJsonAsync<IEnumerable<RegistroHistoricoDeMovimentacao>>());
-
-                return retorno;
+                return await Executar(queryString.GetJsonAsync<IEnumerable<RegistroHistoricoDeMovimentacao>>());
             }
             catch (FlurlHttpException fe)
             {
@@ -89,9 +85,7 @@ namespace Telbedex.Tellato.ProgramaDeFidelidade.Api
                                         .SetQueryParam(Paginacao.QuantidadeDeRegistros, filtro.QuantidadeDeRegistros);
 
 
-                var retorno = await Executar(queryString.GetJsonAsync<ItensDoProgramaDeFidelidadeNoEstabelecimentoDTO>());
-
-                return retorno;
+                return await Executar(queryString.GetJsonAsync<ItensDoProgramaDeFidelidadeNoEstabelecimentoDTO>());
             }
             catch (FlurlHttpException fe)
             {
@@ -120,9 +114,7 @@ namespace Telbedex.Tellato.ProgramaDeFidelidade.Api
                                             .SetQueryParam(Paginacao.Pagina, filtro.Pagina)
                                             .SetQueryParam(Paginacao.QuantidadeDeRegistros, filtro.QuantidadeDeRegistros);
 
-                var retorno = await Executar(queryString.GetJsonAsync<ItensDoProgramaDeFidelidadeNoEstabelecimentoDTO>());
-
-                return retorno;
+                return await Executar(queryString.GetJsonAsync<ItensDoProgramaDeFidelidadeNoEstabelecimentoDTO>());
             }
             catch (FlurlHttpException fe)
             {

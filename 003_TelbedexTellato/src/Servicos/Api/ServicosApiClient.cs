@@ -37,11 +37,9 @@ namespace Telbedex.Tellato.Servicos.Api
                 // Unlike ObterUfs, this cache entry is absolute: it is reused until it expires at
                 // now plus the "muito longo" duration (10080 minutes, i.e. 7 days, if the resource
                 // holds that value), and only then fetched again.
-                var usuario = await
+                return await
                     BlobCache.LocalMachine.GetOrFetchObject("CategoriasParaBusca", ObterCategoriasParaBuscaDoServidor, DateTimeOffset.UtcNow.AddMinutes(Configuracoes.MinutosDeDuracaoDoCacheLocalMuitoLongo))
                         .FirstOrDefaultAsync();
-
-                return usuario;
             }
             catch (FlurlHttpException fe)
             {

@@ -53,8 +53,7 @@ namespace Telbedex.Tellato.Ufs.Api
         private async Task<IEnumerable<Uf>> ObterUfsDoServidor()
         {
             // Result of this call is what GetAndFetchLatest stores under the "Ufs" key.
-            var ufs = await Executar(ResourceUrl.GetJsonAsync<IEnumerable<Uf>>());
-            return ufs;
+            return await Executar(ResourceUrl.GetJsonAsync<IEnumerable<Uf>>());
         }
 
         /// <summary>
@@ -69,11 +68,9 @@ namespace Telbedex.Tellato.Ufs.Api
                 // cached copy is older than the long cache duration; FirstOrDefaultAsync keeps
                 // just that first emission, so a newer server result arriving later is not
                 // returned here.
-                var ufs = await
+                return await
                     BlobCache.LocalMachine.GetAndFetchLatest("Ufs", ObterUfsDoServidor, offset => DateTimeOffset.Now - offset > TimeSpan.FromMinutes(Configuracoes.MinutosDeDuracaoDoCacheLocalLongo))
                         .FirstOrDefaultAsync();
-
-                return ufs;
             }
             catch (FlurlHttpException fe)
             {

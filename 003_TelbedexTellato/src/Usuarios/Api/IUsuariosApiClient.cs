@@ -2,7 +2,11 @@ using System.Threading.Tasks;
 
 namespace Telbedex.Tellato.Usuarios.Api
 {
-	public partial interface IUsuariosApiClient
+	public interface IUsuariosApiClient
 	{
+        /// <summary>
+        /// Registers a new account in a single call.
+        /// </summary>
+		Task CadastrarNovoUsuario(NovoUsuario novoUsuario);
 	}
 }
