@@ -130,7 +130,7 @@ namespace Telbedex.Tellato.Droid.App
         public void AddNewPage(List<T> page)
         {
             mainHandler.Post(() => { footerVisible = false; data.AddRange(page); });
-            mainHandler.Post(new RunnableAnonymousInnerClassHelper(this));
+            mainHandler.Post(new RunnableNotifyDataSetChanged(this));
         }
 
         /// <summary>
@@ -147,10 +147,10 @@ namespace Telbedex.Tellato.Droid.App
     /// <summary>
     /// Runnable that tells the adapter its whole data set changed.
     /// </summary>
-    public class RunnableAnonymousInnerClassHelper : Java.Lang.Object, IRunnable
+    public class RunnableNotifyDataSetChanged : Java.Lang.Object, IRunnable
     {
         private readonly INotifyDataSetChanged _notifyDataSetChanged;
-        public RunnableAnonymousInnerClassHelper(INotifyDataSetChanged notifyDataSetChanged)
+        public RunnableNotifyDataSetChanged(INotifyDataSetChanged notifyDataSetChanged)
         {
             _notifyDataSetChanged = notifyDataSetChanged;
         }

@@ -103,7 +103,7 @@ namespace Telbedex.Tellato.Droid.App.EndLessRecyclerView
             // Hides the footer and appends on the main looper, ahead of the notice, so the page
             // takes the positions the footer held whatever thread calls this.
             this.mainHandler.Post(() => { this.footerVisible = false; this.data.AddRange(page); });
-            this.mainHandler.Post(new RunnableAnonymousInnerClassHelper(this));
+            this.mainHandler.Post(new RunnableNotifyDataSetChanged(this));
         }
 
         public void CustomNotifyItemRemoved(int position)

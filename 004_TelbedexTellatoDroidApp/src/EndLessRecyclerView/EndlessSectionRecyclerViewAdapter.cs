@@ -153,7 +153,7 @@ namespace Telbedex.Tellato.Droid.App.EndLessRecyclerView
 	        if (mainHandler != null)
 	        {
 	            mainHandler.Post(() => { footerVisible = false; data.AddRange(page); });
-	            mainHandler.Post(new RunnableAnonymousInnerClassHelper(this));
+	            mainHandler.Post(new RunnableNotifyDataSetChanged(this));
 	        }
 	    }
 

@@ -9,11 +9,11 @@ namespace Telbedex.Tellato.Droid.App.EndLessRecyclerView
 	/// Wraps a CustomNotifyDataSetChanged call as a Java runnable so it can be posted to an Android
 	/// Handler and run on the looper's thread.
 	/// </summary>
-	public class RunnableAnonymousInnerClassHelper : Java.Lang.Object,Java.Lang.IRunnable
+	public class RunnableNotifyDataSetChanged : Java.Lang.Object,Java.Lang.IRunnable
 	{
 		private readonly INotifyDataSetChanged _notifyDataSetChanged;
 
-		public RunnableAnonymousInnerClassHelper(INotifyDataSetChanged notifyDataSetChanged)
+		public RunnableNotifyDataSetChanged(INotifyDataSetChanged notifyDataSetChanged)
 		{
 			_notifyDataSetChanged = notifyDataSetChanged;
 		}

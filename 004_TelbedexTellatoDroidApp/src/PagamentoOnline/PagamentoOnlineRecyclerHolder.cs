@@ -26,7 +26,7 @@ namespace Telbedex.Tellato.Droid.App.PagamentoOnline
         public TextView tv_pagamento_monto_pagar_anterior { get; private set; }
         public TextView tv_pagamento_monto_pagar { get; private set; }
 
-        public PagamentoOnlineRecyclerHolder(View itemView, Action<int> OnClickAcaoNotificacaoPush, bool isLast) : base(itemView)
+        public PagamentoOnlineRecyclerHolder(View itemView, Action<int> onClick, bool isLast) : base(itemView)
         {
             // The last row binds only the discount and total-amount views. The service name, date,
             // value and container views are left null for it.

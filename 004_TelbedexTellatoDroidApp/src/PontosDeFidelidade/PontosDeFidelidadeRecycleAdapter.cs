@@ -110,8 +110,7 @@ namespace Telbedex.Tellato.Droid.App.PontosDeFidelidade
         {
             var msgPontosAExpirar = pontos > 1 ? " pontos vencem em até " : " ponto vence em até ";
             var msgDiasParaExpirar = dias > 1 ? " dias " : " dia ";
-            var mensagemFormatada = pontos + msgPontosAExpirar + dias + msgDiasParaExpirar;
-            return mensagemFormatada;
+            return pontos + msgPontosAExpirar + dias + msgDiasParaExpirar;
         }
         void DefineImagemVindaDaUrl(ImageView imageView_Estabelecimento, string urlFoto)
         {

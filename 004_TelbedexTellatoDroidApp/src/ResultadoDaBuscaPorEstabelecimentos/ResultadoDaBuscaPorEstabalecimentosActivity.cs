@@ -288,7 +288,7 @@ namespace Telbedex.Tellato.Droid.App.ResultadoDaBuscaPorEstabelecimentos
             decimal valor = 0;
             // 200 is the top of the price slider. At that value the label gets a trailing "+" to
             // mean "this amount or more", for example "R$200+".
-            if (thumb == Thumb.None && val == (float)200)
+            if (thumb == Thumb.None && val == 200)
             {
                 valor = ComvertirEmDecimal(val);
                 return "R$" + valor + "+";

@@ -132,7 +132,7 @@ namespace Telbedex.Tellato.Droid.App.ResultadoDaBuscaPorEstabelecimentos
             }
             catch (Exception ex)
             {
-                global::Android.Util.Log.Error("ResultadoDaBuscaPorEstabelecimentosPresenter", "Erro ao recuperar o estabelecimento por categoria de serviço", ex.StackTrace);
+                Android.Util.Log.Error("ResultadoDaBuscaPorEstabelecimentosPresenter", "Erro ao recuperar o estabelecimento por categoria de serviço", ex.StackTrace);
                 iResultadoDaBuscaPorEstabelecimentosActivity.ErroNoResultadoDaBuscaPorEstabelecimentos(ex.Message);
             }
         }
@@ -151,12 +151,12 @@ namespace Telbedex.Tellato.Droid.App.ResultadoDaBuscaPorEstabelecimentos
             }
             catch (Flurl.Http.FlurlHttpException ex)
             {
-                global::Android.Util.Log.Error("ResultadoDaBuscaPorEstabelecimentosPresenter", "Erro ao obter os resultados da pesquisa", ex.StackTrace);
+                Android.Util.Log.Error("ResultadoDaBuscaPorEstabelecimentosPresenter", "Erro ao obter os resultados da pesquisa", ex.StackTrace);
                 iResultadoDaBuscaPorEstabelecimentosActivity.ErroNoResultadoDaBuscaPorEstabelecimentos(Mensagens.ErroGenerico);
             }
             catch (Exception ex)
             {
-                global::Android.Util.Log.Error("", "Erro ao recuperar os estabelecimentos por localização", ex.StackTrace);
+                Android.Util.Log.Error("", "Erro ao recuperar os estabelecimentos por localização", ex.StackTrace);
                 iResultadoDaBuscaPorEstabelecimentosActivity.ErroNoResultadoDaBuscaPorEstabelecimentos(ex.Message);
             }
         }
@@ -199,7 +199,7 @@ namespace Telbedex.Tellato.Droid.App.ResultadoDaBuscaPorEstabelecimentos
             catch (Exception ex)
             {
                 // An async void method: a failure here is shown, it never reaches the callers.
-                global::Android.Util.Log.Error("ResultadoDaBuscaPorEstabelecimentosPresenter", "Erro ao montar o filtro da pesquisa {0}", ex.StackTrace);
+                Android.Util.Log.Error("ResultadoDaBuscaPorEstabelecimentosPresenter", "Erro ao montar o filtro da pesquisa {0}", ex.StackTrace);
                 iResultadoDaBuscaPorEstabelecimentosActivity.ErroNoResultadoDaBuscaPorEstabelecimentos(Mensagens.ErroGenerico);
             }
         }
@@ -296,7 +296,7 @@ namespace Telbedex.Tellato.Droid.App.ResultadoDaBuscaPorEstabelecimentos
                 }
                 catch (Exception ex)
                 {
-                    global::Android.Util.Log.Error("TRINKSAPP", "Erro ao consultar estabelecimentos, Message: {0}, StackTrace: {1}, InnerMessage: {2}, InnerTrace: {3}", ex.Message, ex.StackTrace, (ex.InnerException != null) ? ex.InnerException.Message : "null", (ex.InnerException != null) ? ex.InnerException.StackTrace : "null");
+                    Android.Util.Log.Error("TRINKSAPP", "Erro ao consultar estabelecimentos, Message: {0}, StackTrace: {1}, InnerMessage: {2}, InnerTrace: {3}", ex.Message, ex.StackTrace, (ex.InnerException != null) ? ex.InnerException.Message : "null", (ex.InnerException != null) ? ex.InnerException.StackTrace : "null");
                     iResultadoDaBuscaPorEstabelecimentosActivity.ErroNoResultadoDaBuscaPorEstabelecimentos(Mensagens.ErroGenerico);
                 }
                 finally
@@ -544,7 +544,7 @@ namespace Telbedex.Tellato.Droid.App.ResultadoDaBuscaPorEstabelecimentos
 
                 // On failure only a log entry is written. The activity is not told and nothing is
                 // updated.
-                global::Android.Util.Log.Error("", "Ocorreu um erro ao obter o estabelecimento", ex.StackTrace);
+                Android.Util.Log.Error("", "Ocorreu um erro ao obter o estabelecimento", ex.StackTrace);
             }
             finally
             {

@@ -35,7 +35,7 @@ namespace Telbedex.Tellato.Droid.App.MeusCompromisso.Detalhe
     /// loaded through the presenter) or from full objects passed in the intent by the appointments
     /// list.
     /// </summary>
-    [Activity(Label = "", LaunchMode = Android.Content.PM.LaunchMode.Standard, ScreenOrientation = global::Android.Content.PM.ScreenOrientation.Portrait)]
+    [Activity(Label = "", LaunchMode = Android.Content.PM.LaunchMode.Standard, ScreenOrientation = Android.Content.PM.ScreenOrientation.Portrait)]
     public class MeusCompromissosDetalhesActivity : BaseActivity, IMeusCompromissosDetalhesActivity
     {
         IMeusCompromissosDetalhesPresenter _iMeusCompromissosDetalhesPresenter;

@@ -55,7 +55,7 @@ namespace Telbedex.Tellato.Droid.App.PontosDeFidelidade.TrocarPontos.Historico
         /// </summary>
         private void ObterHistoricosPorPagina()
         {
-            _iHistoricoPresenter.ObterNotificacoesPorPaginaAsync(_idEstabelecimento);
+            _iHistoricoPresenter.ObterHistoricosPorPaginaAsync(_idEstabelecimento);
         }
 
         public static HistoricoFragment NewInstance(EstabelecimentoComPontosFidelidade PassarAlgo)
@@ -145,7 +145,7 @@ namespace Telbedex.Tellato.Droid.App.PontosDeFidelidade.TrocarPontos.Historico
         public void OnScrolledToBottom()
         {            
             _historicoRecyclerAdapter.ShowLoadingIndicator();
-            _iHistoricoPresenter.ObterNotificacoesPorPaginaAsync(_idEstabelecimento);
+            _iHistoricoPresenter.ObterHistoricosPorPaginaAsync(_idEstabelecimento);
         }
 
         public bool EndlessScrollEnabled()

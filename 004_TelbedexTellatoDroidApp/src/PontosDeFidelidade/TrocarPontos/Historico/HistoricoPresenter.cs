@@ -31,18 +31,18 @@ namespace Telbedex.Tellato.Droid.App.PontosDeFidelidade.TrocarPontos.Historico
             _ihistoricoFragment = iHistoricoFragment;            
         }
 
-        public async Task ObterNotificacoesPorPaginaAsync(int idEstabelecimento)
+        public async Task ObterHistoricosPorPaginaAsync(int idEstabelecimento)
         {
             try
             {
                 // Asks for the next page, but paginaAtual is advanced only after the call returns,
                 // so a failed request asks for the same page again next time.
-                var listaNotificacoes = await ProgramaDeFidelidadeApiClient.ObterHistoricoDeMovimentacoesNoEstabelecimento(idEstabelecimento, paginaAtual + 1, 10);
+                var historicos = await ProgramaDeFidelidadeApiClient.ObterHistoricoDeMovimentacoesNoEstabelecimento(idEstabelecimento, paginaAtual + 1, 10);
 
                 paginaAtual = paginaAtual + 1;
 
-                if(listaNotificacoes != null && listaNotificacoes.Count() > 0)
-                    _ihistoricoFragment.InserirEventos(listaNotificacoes);
+                if(historicos != null && historicos.Count() > 0)
+                    _ihistoricoFragment.InserirEventos(historicos);
                 else
                 {
                     // The "no history" message appears only when the very first page is empty.

@@ -7,6 +7,6 @@ namespace Telbedex.Tellato.Droid.App.PontosDeFidelidade.TrocarPontos.Historico
     /// </summary>
     interface IHistoricoPresenter
     {
-        Task ObterNotificacoesPorPaginaAsync(int idEstabelecimento);
+        Task ObterHistoricosPorPaginaAsync(int idEstabelecimento);
     }
 }

@@ -86,12 +86,12 @@ namespace Telbedex.Tellato.Droid.App.PontosDeFidelidade.TrocarPontos.Servicos
 
         private void ObterServicosPaginados()
         {
-            ObterNotificacoesPorPagina();
+            ObterServicosPorPagina();
         }
 
         private void ConstruirRecyclerView()
         {
-            _recyclerView = (RecyclerView)servicoFragment.FindViewById<RecyclerView>(Resource.Id.recyclerview_produtos);
+            _recyclerView = servicoFragment.FindViewById<RecyclerView>(Resource.Id.recyclerview_produtos);
             AbrirLoad();
 
             _recyclerView.SetLayoutManager(new LinearLayoutManager(Context));
@@ -128,7 +128,7 @@ namespace Telbedex.Tellato.Droid.App.PontosDeFidelidade.TrocarPontos.Servicos
             }
         }
 
-        private void ObterNotificacoesPorPagina()
+        private void ObterServicosPorPagina()
         {
             _iServicosPresenter.ObterServicosPaginadosAsync(informacoesEstabelecimento.Id);
         }
