@@ -60,9 +60,8 @@ namespace Telbedex.Tellato.Droid.App.FormasDePagamento
                 holder.textview_pontos.Text = dots;
                 holder.txt_numero_cartao.Text = _cartoesCadastrados[position].UltimosDigitos;
             }
-            catch (Exception e)
+            catch (Exception)
             {
-                var a = e.Message;
             }
         }
 

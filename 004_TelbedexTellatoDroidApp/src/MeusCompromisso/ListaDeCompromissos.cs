@@ -4,6 +4,7 @@ using Android.Content;
 using Android.Support.V7.Widget;
 using Android.Views;
 using Android.Widget;
+using Telbedex.Tellato.Agendamentos.Enums;
 using Telbedex.Tellato.Droid.App.MeusCompromisso.Detalhe;
 using Telbedex.Tellato.Droid.Util;
 
@@ -77,7 +78,7 @@ namespace Telbedex.Tellato.Droid.App.MeusCompromisso
 
             linha.FindViewById<CheckBox>(Resource.Id.compromisso_profissional_favorito).Checked = servico.Profissional?.Favorito == true;
             linha.FindViewById<Button>(Resource.Id.compromisso_pagar).Visibility =
-                atuais && !servico.FoiPago && (servico.Status?.Id == 3 || servico.Status?.Id == 4) ? ViewStates.Visible : ViewStates.Gone;
+                atuais && !servico.FoiPago && (servico.Status?.Id == (int)AgendamentoStatusEnum.AguardandoConfirmacaoEstabelecimento || servico.Status?.Id == (int)AgendamentoStatusEnum.Confirmado) ? ViewStates.Visible : ViewStates.Gone;
         }
 
         public class Linha : RecyclerView.ViewHolder

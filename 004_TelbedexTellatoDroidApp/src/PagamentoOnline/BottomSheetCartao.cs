@@ -230,8 +230,7 @@ namespace Telbedex.Tellato.Droid.App.PagamentoOnline {
             txt_itens_pontos.Id = i + 44444;
             txt_itens_pontos.SetPadding(15, 5, 5, 5);
             txt_itens_pontos.LayoutParameters = pontosLayour;
-            string psw = "●●●●";
-            txt_itens_pontos.Text = psw;
+            txt_itens_pontos.Text = "●●●●";
             txt_itens_pontos.TextSize = 10;
             txt_itens_pontos.SetTextColor(Android.Graphics.Color.Black);
 

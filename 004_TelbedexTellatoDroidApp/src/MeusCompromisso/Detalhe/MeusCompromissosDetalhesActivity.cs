@@ -19,6 +19,7 @@ using Telbedex.Tellato.Droid.App.Agendamento.Cancelamento;
 using Telbedex.Tellato.Droid.App.Avaliacoes;
 using Telbedex.Tellato.Droid.App.MeusCompromisso.InformacoesServico;
 using Telbedex.Tellato.Agendamentos;
+using Telbedex.Tellato.Agendamentos.Enums;
 using Telbedex.Tellato.Core.Helpers;
 using PCLStorage;
 using Telbedex.Tellato.Droid.Extensions;
@@ -116,9 +117,9 @@ namespace Telbedex.Tellato.Droid.App.MeusCompromisso.Detalhe
         }
 
         /// <summary>
-        /// The rate button is shown only when the status id is 8, the service was paid, and the
-        /// place allows ratings. When _servico is null, the visibility is left as the layout sets
-        /// it.
+        /// The rate button is shown only when the status is Finalizado, the service was paid, and
+        /// the place allows ratings. When _servico is null, the visibility is left as the layout
+        /// sets it.
         /// </summary>
         void ValidaBotaoAvalidar()
         {
@@ -130,7 +131,7 @@ namespace Telbedex.Tellato.Droid.App.MeusCompromisso.Detalhe
             validar.Click += NavegarParaValidacaoEstabelecimento;
             if (_servico != null)
             {
-                if (_servico.Status.Id == 8 && _servico.FoiPago && _servico.EstabelecimentoPermiteAvaliacao)
+                if (_servico.Status.Id == (int)AgendamentoStatusEnum.Finalizado && _servico.FoiPago && _servico.EstabelecimentoPermiteAvaliacao)
                 {
                     validar.Visibility = ViewStates.Visible;
                 }
@@ -152,8 +153,9 @@ namespace Telbedex.Tellato.Droid.App.MeusCompromisso.Detalhe
 
         /// <summary>
         /// Past dates hide the whole menu. For today or later, each option depends on the place
-        /// data and on status ids 3 or 4. Reschedule and cancel also need the exact time to be
-        /// still ahead, not just the date. When _servico is null, nothing is changed.
+        /// data and on the status (awaiting the place's confirmation, or confirmed). Reschedule and
+        /// cancel also need the exact time to be still ahead, not just the date. When _servico is
+        /// null, nothing is changed.
         /// </summary>
         void ConstruirMenuDeBotoesFlutuantes()
         {
@@ -170,7 +172,7 @@ namespace Telbedex.Tellato.Droid.App.MeusCompromisso.Detalhe
 						ConstruirOpcaoDeComoChegar(_agendamentoEstabelecimento.Latitude != null && _agendamentoEstabelecimento.Longitude != null);
 						ConstruirOpcaoDeLigar(!string.IsNullOrEmpty(_agendamentoEstabelecimento.Telefone));
 
-						if (_servico.Status.Id == 3 || _servico.Status.Id == 4)
+						if (_servico.Status.Id == (int)AgendamentoStatusEnum.AguardandoConfirmacaoEstabelecimento || _servico.Status.Id == (int)AgendamentoStatusEnum.Confirmado)
 						{
 							ConstruirOpcapDeIrDeUber(_agendamentoEstabelecimento.Latitude != null && _agendamentoEstabelecimento.Longitude != null);
 							ConstruirOpcaoDeQueroReagendar(_servico.Data > DateTime.Now);
@@ -194,7 +196,7 @@ namespace Telbedex.Tellato.Droid.App.MeusCompromisso.Detalhe
 
 					ConstruirOpcaoDeAgendarOutroServico(true);
 
-					if (_servico.Status.Id == 3 || _servico.Status.Id == 4)
+					if (_servico.Status.Id == (int)AgendamentoStatusEnum.AguardandoConfirmacaoEstabelecimento || _servico.Status.Id == (int)AgendamentoStatusEnum.Confirmado)
 					{
 						// The delay warning is offered only on the appointment's day and before
 						// its start time. For example, at 14:00 a 15:30 slot qualifies, but a
@@ -425,7 +427,7 @@ namespace Telbedex.Tellato.Droid.App.MeusCompromisso.Detalhe
 		/// <summary>
 		/// Any Ok result is treated as a cancellation, including the one from the ride URL intent.
 		/// Status and reason are applied locally, then status, comments and menu are rebuilt. The
-		/// menu rebuild turns off the options that need status 3 or 4.
+		/// menu rebuild turns off the options that need an unconfirmed or confirmed status.
 		/// </summary>
 		protected override void OnActivityResult(int requestCode, [GeneratedEnum] Result resultCode, Intent data)
 		{
