@@ -53,7 +53,7 @@ namespace Telbedex.Tellato.Droid.App
                 SupportActionBar.SetHomeButtonEnabled(true);
                 SupportActionBar.SetHomeAsUpIndicator(drawable);
 
-                toolbarTitle = ((View)toolbar).FindViewById<TextView>(Resource.Id.toolbarTitle);
+                toolbarTitle = toolbar.FindViewById<TextView>(Resource.Id.toolbarTitle);
             }
         }
 

@@ -37,7 +37,7 @@ namespace Telbedex.Tellato.Droid.App
             {
                 var drawable = DrawableCompat.Wrap(GetDrawable(Resource.Drawable.ic_arrow_back));
                 DrawableCompat.SetTint(drawable, ContextCompat.GetColor(this, Resource.Color.colorActionbarBuscandoEmBackArrow));
-                toolbarTitle = ((View)toolbar).FindViewById<TextView>(Resource.Id.toolbarTitle);
+                toolbarTitle = toolbar.FindViewById<TextView>(Resource.Id.toolbarTitle);
                 SetSupportActionBar(toolbar);
                 SupportActionBar.SetDisplayHomeAsUpEnabled(true);
                 SupportActionBar.SetHomeButtonEnabled(true);

@@ -27,7 +27,7 @@ namespace Telbedex.Tellato.Droid.App.FormasDePagamento
     {
         private IFormasDePagamentoPresenter iformasDePagamentoPresenter;
         private RecyclerView _recyclerView;
-        private RelativeLayout _viewSemPontos;
+        private RelativeLayout _viewSemCartoes;
         private LinearLayout _subConteiner;
         private CoordinatorLayout _container;
         private FormasDePagamentoRecyclerAdapter _formasDePagamentoRecyclerAdapter;
@@ -62,7 +62,7 @@ namespace Telbedex.Tellato.Droid.App.FormasDePagamento
         {
             _container = FindViewById<CoordinatorLayout>(Resource.Id.container);
             _subConteiner = FindViewById<LinearLayout>(Resource.Id.sub_conteiner);
-            _viewSemPontos = FindViewById<RelativeLayout>(Resource.Id.view_sem_formas_de_pagamento);
+            _viewSemCartoes = FindViewById<RelativeLayout>(Resource.Id.view_sem_formas_de_pagamento);
         }
 
         protected override void OnResume()
@@ -117,7 +117,7 @@ namespace Telbedex.Tellato.Droid.App.FormasDePagamento
             {
                 cartaoExcluir = null;
             }
-            this.MostrarServicosExpiradosDialog();
+            this.MostrarDialogoDeExclusaoDoCartao();
         }
 
         private void ExcluirCartao()
@@ -140,16 +140,16 @@ namespace Telbedex.Tellato.Droid.App.FormasDePagamento
             }
         }
 
-        public void ConstruirSemPontos()
+        public void ConstruirSemCartoes()
         {
             MapearClickNoBotaoParaCadastrarFormaDePagamento();
-            ExibirOuOcultarViewSemComPontos(true);
+            ExibirOuOcultarViewSemCartoes(true);
         }
 
         public void MontarListaDeFormasDePagamento(ICollection<CartaoDeCreditoDTO> _formasDePagamento)
         {
             _formasDePagamentoRecyclerAdapter.AddAll(_formasDePagamento);
-            ExibirOuOcultarViewSemComPontos(false);
+            ExibirOuOcultarViewSemCartoes(false);
         }
 
         public void MostrarMensagem(string msg)
@@ -172,7 +172,7 @@ namespace Telbedex.Tellato.Droid.App.FormasDePagamento
 
             if (this._formasDePagamentoRecyclerAdapter.ItemCount == 0)
             {
-                ConstruirSemPontos();
+                ConstruirSemCartoes();
             }
         }
 
@@ -199,7 +199,7 @@ namespace Telbedex.Tellato.Droid.App.FormasDePagamento
 
         private void MapearClickNoBotaoParaCadastrarFormaDePagamento()
         {
-            var button = (View)FindViewById<Button>(Resource.Id.btn_cadastrar_nova_forma_de_pagamento);
+            var button = FindViewById<Button>(Resource.Id.btn_cadastrar_nova_forma_de_pagamento);
             button.Click -= BotaoCadastrarFormaDePagamento_Click;
             button.Click += BotaoCadastrarFormaDePagamento_Click;
         }
@@ -209,23 +209,23 @@ namespace Telbedex.Tellato.Droid.App.FormasDePagamento
             NavigateApp.ActivityToActivity(this, new CadastroCartaoActivity());
         }
 
-        private void ExibirOuOcultarViewSemComPontos(bool exibir)
+        private void ExibirOuOcultarViewSemCartoes(bool exibir)
         {
             var _formasDePagamentoRecyclerView = FindViewById<RecyclerView>(Resource.Id.recycler_historico_pontos);
 
             if (exibir)
             {
-                _viewSemPontos.Visibility = ViewStates.Visible;
+                _viewSemCartoes.Visibility = ViewStates.Visible;
                 _formasDePagamentoRecyclerView.Visibility = ViewStates.Gone;
             }
             else
             {
                 _formasDePagamentoRecyclerView.Visibility = ViewStates.Visible;
-                _viewSemPontos.Visibility = ViewStates.Gone;
+                _viewSemCartoes.Visibility = ViewStates.Gone;
             }
         }
 
-        private void MostrarServicosExpiradosDialog()
+        private void MostrarDialogoDeExclusaoDoCartao()
         {
             string lastFourUltimosDigitos;
             if (cartaoExcluir == null)
@@ -289,7 +289,7 @@ namespace Telbedex.Tellato.Droid.App.FormasDePagamento
                     // With an empty list the empty-state view is showing, so the list is made
                     // visible before inserting.
                     if (this._formasDePagamentoRecyclerAdapter.ItemCount == 0)
-                        ExibirOuOcultarViewSemComPontos(false);
+                        ExibirOuOcultarViewSemCartoes(false);
 
                     this._formasDePagamentoRecyclerAdapter.AddItem(new CartaoDeCreditoDTO()
                     {

@@ -51,7 +51,7 @@ namespace Telbedex.Tellato.Droid.App.FormasDePagamento
                 }
                 else
                 {
-                    _iFormasDePagamentoActivity.ConstruirSemPontos();
+                    _iFormasDePagamentoActivity.ConstruirSemCartoes();
                     _iFormasDePagamentoActivity.FecharLoad();
                 }
             }

@@ -10,7 +10,7 @@ namespace Telbedex.Tellato.Droid.App.FormasDePagamento
     {
         void AbrirLoad();
         void FecharLoad();
-        void ConstruirSemPontos();
+        void ConstruirSemCartoes();
         /// <summary>
         /// Receives the full set of saved cards to render, replacing what the list showed.
         /// </summary>

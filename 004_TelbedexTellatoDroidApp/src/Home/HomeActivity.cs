@@ -227,9 +227,9 @@ namespace Telbedex.Tellato.Droid.App.Home
             progressDialog.Dismiss();
         }
 
-        public void ExibirMensagem(string v)
+        public void ExibirMensagem(string mensagem)
         {
-            v.ToastShow(ToastLength.Long);
+            mensagem.ToastShow(ToastLength.Long);
         }
 
         private class ReceptorDeLoginOuLogout : BroadcastReceiver

@@ -16,7 +16,7 @@ namespace Telbedex.Tellato.Droid.App.Home
         void ExibirLoad();
         void OcultarLoad();
 
-        void ExibirMensagem(string v);
+        void ExibirMensagem(string mensagem);
         /// <summary>
         /// Navigates to the salon results and also updates the "search in" label in one step.
         /// </summary>

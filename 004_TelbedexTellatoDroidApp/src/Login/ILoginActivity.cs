@@ -8,7 +8,7 @@ namespace Telbedex.Tellato.Droid.App.Login
         void ExibirLoad();
         void OcultarLoad();
 
-        void ExibirMensagem(string v);
+        void ExibirMensagem(string mensagem);
 
         void TokenGenerado();
         void RegistrarServico();

@@ -418,9 +418,9 @@ namespace Telbedex.Tellato.Droid.App.Login
             }
         }
 
-        public void ExibirMensagem(string v)
+        public void ExibirMensagem(string mensagem)
         {
-            v.ToastShow(ToastLength.Long);
+            mensagem.ToastShow(ToastLength.Long);
         }
 
         #endregion

@@ -148,7 +148,6 @@ namespace Telbedex.Tellato.Droid.App.BuscarEndereco.Busca
             {
                 var siglaUf = ufSelecionada.Split('-');
                 Uf uf = ufs.Where(u => u.Sigla.Equals(siglaUf[0].TrimEnd()))
-                    .Select(u => u)
                     .FirstOrDefault();
 
                 BuscaDeEndereco.Current.DefinirUF(uf);

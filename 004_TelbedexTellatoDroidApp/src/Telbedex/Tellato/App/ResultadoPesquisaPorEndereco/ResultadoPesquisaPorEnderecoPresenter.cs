@@ -121,7 +121,7 @@ namespace Telbedex.Tellato.App.ResultadoPesquisaPorEndereco
                 this._iResultadoPesquisaPorEnderecoActivity.AbrirPopupCarregando();
                 // Matching is by display name, so with duplicate names the first stored result
                 // wins.
-                var enderecoSelecionado = this.listaResultadoBuscaLocalizacao.Where(x => x.Nome.Equals(enderecoEscolhido)).Select(x => x).FirstOrDefault();
+                var enderecoSelecionado = this.listaResultadoBuscaLocalizacao.Where(x => x.Nome.Equals(enderecoEscolhido)).FirstOrDefault();
 
                 if (enderecoSelecionado != null)
                 {
