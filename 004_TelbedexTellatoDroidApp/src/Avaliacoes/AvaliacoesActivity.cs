@@ -45,7 +45,7 @@ namespace Telbedex.Tellato.Droid.App.Avaliacoes
         public void ExibirProfissionais(List<ProfissionalEstabelecimento> profissionais)
         {
             LinhasDeProfissionais.Preencher(this, FindViewById<LinearLayout>(Resource.Id.avaliacao_profissionais), profissionais,
-                presenter.MarcarOuDesmarcarEstabelecimentoFavorito, ExibirMensagem);
+                presenter.MarcarOuDesmarcarProfissionalFavorito, ExibirMensagem);
         }
 
         public override bool OnOptionsItemSelected(IMenuItem item)

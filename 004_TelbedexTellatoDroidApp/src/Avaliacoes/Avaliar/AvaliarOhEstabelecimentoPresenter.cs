@@ -83,7 +83,7 @@ namespace Telbedex.Tellato.Droid.App.Avaliacoes.Avaliar
             }
         }
 
-        public async Task MarcarOuDesmarcarEstabelecimentoFavorito(int idDoProfissional, bool ehFavorito, int position)
+        public async Task MarcarOuDesmarcarProfissionalFavorito(int idDoProfissional, bool ehFavorito, int position)
         {
             await new ProfissionaisApiClient().MarcarOuDesmarcarComoFavorito(idDoProfissional, ehFavorito);
             if (position >= 0 && position < Profissionais.Count)

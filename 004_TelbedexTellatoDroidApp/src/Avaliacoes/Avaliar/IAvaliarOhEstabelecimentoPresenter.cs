@@ -16,6 +16,6 @@ namespace Telbedex.Tellato.Droid.App.Avaliacoes.Avaliar
         /// Returns a Task so callers can await the favourite toggle; position identifies which list
         /// row the view should refresh afterwards.
         /// </summary>
-        Task MarcarOuDesmarcarEstabelecimentoFavorito(int idDoProfissional, bool ehFavorito, int position);
+        Task MarcarOuDesmarcarProfissionalFavorito(int idDoProfissional, bool ehFavorito, int position);
     }
 }

@@ -51,7 +51,7 @@ namespace Telbedex.Tellato.Droid.App.HotSite.CarouselFotosEstabelecimento
             mensagem.ToastShow(ToastLength.Long);
         }
 
-        public void ErroNoResultadoDaBuscaPorEstabelecimentos(string message)
+        public void ErroAoObterFotosDoEstabelecimento(string message)
         {
             message.ToastShow(ToastLength.Long);
         }

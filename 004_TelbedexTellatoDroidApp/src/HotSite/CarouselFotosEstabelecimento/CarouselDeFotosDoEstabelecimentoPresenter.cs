@@ -25,7 +25,7 @@ namespace Telbedex.Tellato.Droid.App.HotSite.CarouselFotosEstabelecimento
             }
             catch (Exception)
             {
-                view.ErroNoResultadoDaBuscaPorEstabelecimentos(Mensagens.ErroGenerico);
+                view.ErroAoObterFotosDoEstabelecimento(Mensagens.ErroGenerico);
             }
             finally
             {

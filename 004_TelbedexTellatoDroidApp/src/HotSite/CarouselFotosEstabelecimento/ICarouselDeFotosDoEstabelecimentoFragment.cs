@@ -9,7 +9,7 @@ namespace Telbedex.Tellato.Droid.App.HotSite.CarouselFotosEstabelecimento
     {
         void ConstruirCarrosselDeFotos(IList<string> list);
         void ExibirErro(string mensagem);
-        void ErroNoResultadoDaBuscaPorEstabelecimentos(string message);
+        void ErroAoObterFotosDoEstabelecimento(string message);
         void AbrirPopupCarregando();
         void FecharPopupCarregando();      
         /// <summary>

@@ -15,7 +15,7 @@ namespace Telbedex.Tellato.Droid.App.HotSite.Informacao
         /// <summary>
         /// The list holds the payment-method entries, despite the parameter name.
         /// </summary>
-        void ConstruirFormasDePagamento(List<string> textoComInstrucoesEspeciais);
+        void ConstruirFormasDePagamento(List<string> formasDePagamento);
         void ConstruirTelefone(List<string> telefones);
         void ConstruirIdiomas(List<string> textoComIdiomas);
         /// <summary>

@@ -46,7 +46,7 @@ namespace Telbedex.Tellato.Droid.App.HotSite.Informacao
 
         public void ConstruirPoliticaDeCancelamento(string textoComPoliticasDeCancelamentos) => Exibir(Resource.Id.hotsite_info_politica, "Política de cancelamento: " + textoComPoliticasDeCancelamentos);
 
-        public void ConstruirFormasDePagamento(List<string> textoComInstrucoesEspeciais) => Exibir(Resource.Id.hotsite_info_formas_pagamento, "Formas de pagamento: " + string.Join(", ", textoComInstrucoesEspeciais));
+        public void ConstruirFormasDePagamento(List<string> formasDePagamento) => Exibir(Resource.Id.hotsite_info_formas_pagamento, "Formas de pagamento: " + string.Join(", ", formasDePagamento));
 
         public void ConstruirTelefone(List<string> telefones) => Exibir(Resource.Id.hotsite_info_telefones, "Telefones: " + string.Join(", ", telefones));
 

@@ -12,7 +12,7 @@ namespace Telbedex.Tellato.Droid.App.HotSite.Pacote
         void FecharLoad();
         void ConstruirListaDePacotesDoEstabelecimento(List<PacoteServicoEstabelecimento> list);
         void ExibirMensagem(string mensagem);
-        void ExibirMensagemDeNenhumProfissionalEncontrado(string nenhumPacoteEncontrado);
+        void ExibirMensagemDeNenhumPacoteEncontrado(string nenhumPacoteEncontrado);
         /// <summary>
         /// Signals whether a request is in progress so the view can avoid starting another.
         /// </summary>

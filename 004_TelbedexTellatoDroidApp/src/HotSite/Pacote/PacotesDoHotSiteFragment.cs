@@ -56,7 +56,7 @@ namespace Telbedex.Tellato.Droid.App.HotSite.Pacote
             }
         }
 
-        public void ExibirMensagemDeNenhumProfissionalEncontrado(string nenhumPacoteEncontrado)
+        public void ExibirMensagemDeNenhumPacoteEncontrado(string nenhumPacoteEncontrado)
         {
             var vazio = view.FindViewById<TextView>(Resource.Id.hotsite_pacotes_vazio);
             vazio.Text = nenhumPacoteEncontrado;

@@ -23,7 +23,7 @@ namespace Telbedex.Tellato.Droid.App.HotSite.Pacote
                 if (pacotes.Any())
                     view.ConstruirListaDePacotesDoEstabelecimento(pacotes);
                 else
-                    view.ExibirMensagemDeNenhumProfissionalEncontrado(Mensagens.Hotsite.NenhumPacoteEncontrado);
+                    view.ExibirMensagemDeNenhumPacoteEncontrado(Mensagens.Hotsite.NenhumPacoteEncontrado);
             }
             catch (Exception)
             {

@@ -8,6 +8,6 @@ namespace Telbedex.Tellato.Droid.App.HotSite.Profissional
     public interface IProfissionaisDoHotSitePresenter
     {        
         void RecuperarListaDeProfissionaisDoEstabelecimento(int idDoEstabelecimento);
-        Task MarcarOuDesmarcarEstabelecimentoFavorito(int idDoProfissional, bool ehFavorito, int position);
+        Task MarcarOuDesmarcarProfissionalFavorito(int idDoProfissional, bool ehFavorito, int position);
     }
 }

@@ -36,7 +36,7 @@ namespace Telbedex.Tellato.Droid.App.HotSite.Profissional
         {
             profissionais = listaDeProfissionalEstabelecimento;
             var lista = view.FindViewById<LinearLayout>(Resource.Id.hotsite_profissionais_lista);
-            LinhasDeProfissionais.Preencher(Context, lista, profissionais, presenter.MarcarOuDesmarcarEstabelecimentoFavorito, ExibirErro);
+            LinhasDeProfissionais.Preencher(Context, lista, profissionais, presenter.MarcarOuDesmarcarProfissionalFavorito, ExibirErro);
             for (var posicao = 0; posicao < profissionais.Count; posicao++)
                 MeusCompromissosDetalhesActivity.ConstruirNumeroDeRecomendacoes(lista.GetChildAt(posicao).FindViewById<TextView>(Resource.Id.avaliacao_profissional_recomendacoes),
                     profissionais[posicao].Recomendacoes, profissionais[posicao].idProfissionalEstabelecimento, permiteAvaliarProfissional);

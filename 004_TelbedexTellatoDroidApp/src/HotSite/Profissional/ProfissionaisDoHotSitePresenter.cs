@@ -41,7 +41,7 @@ namespace Telbedex.Tellato.Droid.App.HotSite.Profissional
         /// <summary>
         /// A guest is asked to sign in and the row goes back to its mark.
         /// </summary>
-        public async Task MarcarOuDesmarcarEstabelecimentoFavorito(int idDoProfissional, bool ehFavorito, int position)
+        public async Task MarcarOuDesmarcarProfissionalFavorito(int idDoProfissional, bool ehFavorito, int position)
         {
             if (Usuario.Usuario.Logado)
             {
