@@ -172,13 +172,13 @@ namespace Telbedex.Tellato.Droid.App.Login.Cadastro
             }
         }
 
-        public async void EfetuarLoginComTokenExterno(ProvedorExterno ProvedorExterno)
+        public async void EfetuarLoginComTokenExterno(ProvedorExterno provedorExterno)
         {
             try
             {
                 _cadastroActivity.AbrirPopupCarregando();
 
-                var token = await oAuthClient.EfetuarLoginComTokenExterno(ProvedorExterno.Codigo, ProvedorExterno.Token);
+                var token = await oAuthClient.EfetuarLoginComTokenExterno(provedorExterno.Codigo, provedorExterno.Token);
                 await Usuario.Usuario.Login(token);
                 await this.CarregarDadosUsuario();
 

@@ -13,6 +13,6 @@ namespace Telbedex.Tellato.Droid.App.Login.Cadastro
         /// <summary>
         /// For sign-up through an external provider instead of a form.
         /// </summary>
-        void EfetuarLoginComTokenExterno(ProvedorExterno ProvedorExterno);
+        void EfetuarLoginComTokenExterno(ProvedorExterno provedorExterno);
     }
 }

@@ -60,8 +60,8 @@ namespace Telbedex.Tellato.Droid.App.Login.RecuperaSenha
             {
                 if (this.Valid())
                 {
-                    var usuarioLogado = await recuperarSenhaPresenter.RecuperarSenhaUsuario(TextFieldEmailRecuperarSenha.Text);
-                    if(usuarioLogado)
+                    var senhaEnviada = await recuperarSenhaPresenter.RecuperarSenhaUsuario(TextFieldEmailRecuperarSenha.Text);
+                    if(senhaEnviada)
                         Finish();
                 }
             };

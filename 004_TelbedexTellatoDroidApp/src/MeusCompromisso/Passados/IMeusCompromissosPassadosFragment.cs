@@ -8,7 +8,7 @@ namespace Telbedex.Tellato.Droid.App.MeusCompromisso.Passados
     /// </summary>
     public interface IMeusCompromissosPassadosFragment
     {
-        void ExibirMensagem(string nenhumCompromissoEncontradoPassado);
+        void ExibirMensagem(string mensagem);
         /// <summary>
         /// The total count lets the view tell when no more pages remain.
         /// </summary>

@@ -155,11 +155,11 @@ namespace Telbedex.Tellato.Droid.App.PontosDeFidelidade.TrocarPontos.Produtos
             }
         }
 
-        private IEnumerable<ItemQueClientePodeResgatarDTO> ObterListaFiltrada(ItensDoProgramaDeFidelidadeNoEstabelecimentoDTO novaPaginaDeServicos, bool isFaltante)
+        private IEnumerable<ItemQueClientePodeResgatarDTO> ObterListaFiltrada(ItensDoProgramaDeFidelidadeNoEstabelecimentoDTO novaPaginaDeProdutos, bool isFaltante)
         {
             // A balance equal to the cost counts as redeemable. For example, with 100 points a
             // 100-point item is redeemable and a 101-point item is not.
-            return novaPaginaDeServicos.Registros.Where(item => isFaltante ? _pontosEstabelecimento < item.PontosParaResgate : _pontosEstabelecimento >= item.PontosParaResgate).Select(s => 
+            return novaPaginaDeProdutos.Registros.Where(item => isFaltante ? _pontosEstabelecimento < item.PontosParaResgate : _pontosEstabelecimento >= item.PontosParaResgate).Select(s => 
                 new ItemQueClientePodeResgatarDTO 
                 {
                     Id = s.Id,
