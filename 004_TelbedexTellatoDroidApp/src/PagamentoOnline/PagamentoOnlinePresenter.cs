@@ -95,7 +95,7 @@ namespace Telbedex.Tellato.Droid.App.PagamentoOnline
 
                 // Only the first service is read here, so an empty Servicos list throws and ends
                 // up in the generic error handler. The value is never used afterwards.
-                var enderecoEstabelecimento = dadoPagamento.Servicos.Select(x => x.Data).First();
+                var dataDoPrimeiroServico = dadoPagamento.Servicos.Select(x => x.Data).First();
 
                 var novoPagamentoOnline = new NovoPagamentoOnlineDTO()
                 {

@@ -5,7 +5,7 @@ namespace Telbedex.Tellato.Droid.App.Perfil
     /// </summary>
     public interface IPerfilActivity
     {
-        void MensagemDeRetornoDaAtualizacaoDoPerfil(string msgSucesso);
+        void MensagemDeRetornoDaAtualizacaoDoPerfil(string mensagem);
         void AbrirLoad();
         void FecharLoad();
         void NovaFoto(string urlFoto);

@@ -691,9 +691,9 @@ namespace Telbedex.Tellato.Droid.App.Perfil
 
         #region Implementação de Interface IPerfilActivity
 
-        public void MensagemDeRetornoDaAtualizacaoDoPerfil(string msgSucesso)
+        public void MensagemDeRetornoDaAtualizacaoDoPerfil(string mensagem)
         {
-            DeviceApp.ToastShow(msgSucesso, ToastLength.Short);
+            DeviceApp.ToastShow(mensagem, ToastLength.Short);
         }
 
         public void AbrirLoad()

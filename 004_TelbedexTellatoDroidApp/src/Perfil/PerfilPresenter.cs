@@ -90,7 +90,7 @@ namespace Telbedex.Tellato.Droid.App.Perfil
                 // FecharLoad runs again in finally, so the view must tolerate closing the loader
                 // more than once.
                 iPerfilView.FecharLoad();
-                iPerfilView.MensagemDeRetornoDaAtualizacaoDoPerfil(ex.Message.ToString());
+                iPerfilView.MensagemDeRetornoDaAtualizacaoDoPerfil(ex.Message);
             }
             finally
             {
@@ -111,7 +111,7 @@ namespace Telbedex.Tellato.Droid.App.Perfil
             catch (Exception ex)
             {
                 iPerfilView.FecharLoad();
-                iPerfilView.MensagemDeRetornoDaAtualizacaoDoPerfil(ex.Message.ToString());
+                iPerfilView.MensagemDeRetornoDaAtualizacaoDoPerfil(ex.Message);
             }
             finally
             {

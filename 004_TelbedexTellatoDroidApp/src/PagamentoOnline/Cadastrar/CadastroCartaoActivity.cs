@@ -60,9 +60,9 @@ namespace Telbedex.Tellato.Droid.App.PagamentoOnline.Cadastrar
             return true;
         }
 
-        public void FlipToCardView(bool IsBlue)
+        public void FlipToCardView(bool mostrarVerso)
         {
-            FindViewById<TextView>(Resource.Id.cadastro_cartao_cvv_exibido).Visibility = IsBlue ? ViewStates.Visible : ViewStates.Gone;
+            FindViewById<TextView>(Resource.Id.cadastro_cartao_cvv_exibido).Visibility = mostrarVerso ? ViewStates.Visible : ViewStates.Gone;
         }
 
         public void UpdateProgressBar(int progress)

@@ -5,7 +5,7 @@ namespace Telbedex.Tellato.Droid.App.PagamentoOnline.Cadastrar.Helpers
     /// </summary>
     interface Communicator
     {
-        void FlipToCardView(bool IsBlue);
+        void FlipToCardView(bool mostrarVerso);
         void UpdateProgressBar(int progress);
         void UpdateViewPager();
         void Submit();
