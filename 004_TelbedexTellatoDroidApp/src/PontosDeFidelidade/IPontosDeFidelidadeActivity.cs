@@ -16,6 +16,6 @@ namespace Telbedex.Tellato.Droid.App.PontosDeFidelidade
         void AbrirLoad();
         void FecharLoad();
         void FecharActivity();
-        void ExibirMensagem(string mensage);
+        void ExibirMensagem(string mensagem);
     }
 }

@@ -62,12 +62,10 @@ namespace Telbedex.Tellato.Droid.App.PontosDeFidelidade
             recyclerView.HasFixedSize = true;
             recyclerView.AddItemDecoration(new DividerItemDecoration(this));
             recyclerView.SetItemAnimator(new DefaultItemAnimator());
-            // The adapter inflates rows with the application context rather than the activity, so
-            // row layouts do not get the activity theme.
-            var recyclerAdapter = this.ApplicationContext;
             // The adapter starts with an empty list so the RecyclerView has an adapter before any
-            // data arrives. AddAll later replaces the list.
-            this._recyclerAdapter = new PontosDeFidelidadeRecycleAdapter(new List<EstabelecimentoComPontosFidelidade>(), recyclerAdapter, false);
+            // data arrives. AddAll later replaces the list. It inflates rows with the application
+            // context rather than the activity, so row layouts do not get the activity theme.
+            this._recyclerAdapter = new PontosDeFidelidadeRecycleAdapter(new List<EstabelecimentoComPontosFidelidade>(), this.ApplicationContext, false);
             _recyclerAdapter.OnClickEstabelecimento += AcaoIrParaTrocarPontosActivity;
             recyclerView.SetAdapter(_recyclerAdapter);
         }

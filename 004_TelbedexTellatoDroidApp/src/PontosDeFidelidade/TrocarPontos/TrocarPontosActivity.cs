@@ -146,8 +146,7 @@ namespace Telbedex.Tellato.Droid.App.PontosDeFidelidade.TrocarPontos
         {
             var msgPontosAExpirar = pontos > 1 ? " pontos vencem em até " : " ponto vence em até ";
             var msgDiasParaExpirar = dias > 1 ? " dias " : " dia ";
-            string mensagemFormatada = pontos + msgPontosAExpirar + dias + msgDiasParaExpirar;
-            return mensagemFormatada;
+            return pontos + msgPontosAExpirar + dias + msgDiasParaExpirar;
         }
         void DefineImagemVindaDaUrl(ImageView imageView_Estabelecimento, string urlFoto)
         {

@@ -58,16 +58,16 @@ namespace Telbedex.Tellato.Droid.App.PontosDeFidelidade.TrocarPontos.Historico
             _iHistoricoPresenter.ObterHistoricosPorPaginaAsync(_idEstabelecimento);
         }
 
-        public static HistoricoFragment NewInstance(EstabelecimentoComPontosFidelidade PassarAlgo)
+        public static HistoricoFragment NewInstance(EstabelecimentoComPontosFidelidade informacoesEstabelecimento)
         {
             var historico = new HistoricoFragment();
             var bundle = new Bundle();
 
             // The whole establishment goes into the arguments, where OnCreate reads the id; it is
             // also kept directly in a field.
-            NavigateApp.PutArgument(bundle, HistoricoFragment._argEstabelecimento, PassarAlgo);
+            NavigateApp.PutArgument(bundle, HistoricoFragment._argEstabelecimento, informacoesEstabelecimento);
             
-            historico._idEstabelecimento = PassarAlgo.Id;
+            historico._idEstabelecimento = informacoesEstabelecimento.Id;
 
             historico.Arguments = bundle;
 
@@ -112,7 +112,7 @@ namespace Telbedex.Tellato.Droid.App.PontosDeFidelidade.TrocarPontos.Historico
         public void InserirEventos(IEnumerable<RegistroHistoricoDeMovimentacao> novaPaginaDeEventos)
         {
            _historicoRecyclerAdapter.AddNewPage(novaPaginaDeEventos.ToList());
-            ((IHistoricoFragment)this).FecharLoad();
+            FecharLoad();
         }
 
         public void AbrirLoad()

@@ -294,20 +294,19 @@ namespace Telbedex.Tellato.Droid.App.PontosDeFidelidade.TrocarPontos.Historico
 
         public override void OnBindDataViewHolder(HistoricoRecyclerHolder holder, int position)
         {
-            var vh = holder as HistoricoRecyclerHolder;
             // The day is padded to two digits and the month name is the pt-BR abbreviation of the
             // record's date.
-            vh.tv_dia.Text = RetornarLayoutDiaDoMes(items[position].Data.Day.ToString());
+            holder.tv_dia.Text = RetornarLayoutDiaDoMes(items[position].Data.Day.ToString());
             CultureInfo ci = new CultureInfo("pt-BR");
             var title = ci.DateTimeFormat.GetAbbreviatedMonthName(this.items[position].Data.Month);
-            vh.tv_mes.Text = title;
+            holder.tv_mes.Text = title;
             // Plain text is set first so that layouts without a highlight still show the message;
             // the styling step may then replace it with a spanned copy.
-            vh.tv_msg_principal.Text = items[position].Texto;
+            holder.tv_msg_principal.Text = items[position].Texto;
 
             ValidarLineaSupInfImage(holder, position);
 
-            MontarParteDinamicaDoHistoricoItem(vh.tv_dia, vh.tv_mes, vh.tv_msg_principal, vh.tv_msg_complementar, vh.tv_trocar, vh.img_vw_trocar, vh.container_trocar, vh.img_vw_tipo_evento, items[position].TipoDoRegistro, items[position].Detalhe, items[position].Destaque, items[position].Texto, items[position].Data, vh.relative_historico_item);
+            MontarParteDinamicaDoHistoricoItem(holder.tv_dia, holder.tv_mes, holder.tv_msg_principal, holder.tv_msg_complementar, holder.tv_trocar, holder.img_vw_trocar, holder.container_trocar, holder.img_vw_tipo_evento, items[position].TipoDoRegistro, items[position].Detalhe, items[position].Destaque, items[position].Texto, items[position].Data, holder.relative_historico_item);
         }
 
         /// <summary>

@@ -213,7 +213,7 @@ namespace Telbedex.Tellato.Droid.App.PontosDeFidelidade.TrocarPontos.Produtos
 
         public void ExibirMensagem(string mensagem)
         {
-            ((IProdutosFragment)this).FecharLoad();
+            FecharLoad();
             DeviceApp.ToastShow(mensagem, ToastLength.Short);
         }
 
