@@ -297,20 +297,19 @@ namespace Telbedex.Tellato.Droid.App.ResultadoDaBuscaPorEstabelecimentos
         /// or 1 use the singular label, as in "(1 avaliação)", and 2 or more use the plural, as in
         /// "(5 avaliações)".
         /// </summary>
-        private void ExibeAvaliacoesEstabelecimento(RatingBar estrelas, TextView quantidadeDeEstrelas, EstabelecimentoPesquisa estabelecimentoFavorito)
+        private void ExibeAvaliacoesEstabelecimento(RatingBar estrelas, TextView quantidadeDeAvaliacoes, EstabelecimentoPesquisa estabelecimento)
         {
             estrelas.Visibility = Android.Views.ViewStates.Gone;
-            quantidadeDeEstrelas.Visibility = Android.Views.ViewStates.Gone;
+            quantidadeDeAvaliacoes.Visibility = Android.Views.ViewStates.Gone;
 
-            if (estabelecimentoFavorito.ExibeAvaliacoesEstabelecimento)
+            if (estabelecimento.ExibeAvaliacoesEstabelecimento)
             {
                 estrelas.Visibility = Android.Views.ViewStates.Visible;
-                quantidadeDeEstrelas.Visibility = Android.Views.ViewStates.Visible;
+                quantidadeDeAvaliacoes.Visibility = Android.Views.ViewStates.Visible;
 
-                estrelas.Rating = (float)estabelecimentoFavorito.TotalEstrelas;
+                estrelas.Rating = (float)estabelecimento.TotalEstrelas;
 
-                var textoQunatidadeEstrelas = string.Format(estabelecimentoFavorito.TotalAvaliacoes > 1 ? "({0} avaliações)" : "({0} avaliação)", estabelecimentoFavorito.TotalAvaliacoes.ToString());
-                quantidadeDeEstrelas.Text = textoQunatidadeEstrelas;
+                quantidadeDeAvaliacoes.Text = string.Format(estabelecimento.TotalAvaliacoes > 1 ? "({0} avaliações)" : "({0} avaliação)", estabelecimento.TotalAvaliacoes.ToString());
             }
         }
 
@@ -324,7 +323,7 @@ namespace Telbedex.Tellato.Droid.App.ResultadoDaBuscaPorEstabelecimentos
                 var estabelecimentoASerFavoritado = _listaDeResultadosDaBusca.ElementAt(indexPath.SectionIndex);
                 // Flips the flag locally before raising the event, so the list already holds the
                 // new state when listeners run.
-                estabelecimentoASerFavoritado.Favorito = (estabelecimento.Favorito ? false : true);
+                estabelecimentoASerFavoritado.Favorito = !estabelecimento.Favorito;
 
                 // Sender is the establishment, and the argument is the adapter position rather
                 // than the section index.

@@ -245,7 +245,7 @@ namespace Telbedex.Tellato.Droid.App.ResultadoDaBuscaPorEstabelecimentos
             {
                 try
                 {
-                    bool _pesquisaSemResultado = false;
+                    bool pesquisaSemResultado = false;
 
                     // A maximum price of exactly 200 is sent as null, so the search has no upper
                     // price limit. The live filter is changed here, so FiltroFoiAlterado sees null
@@ -267,7 +267,7 @@ namespace Telbedex.Tellato.Droid.App.ResultadoDaBuscaPorEstabelecimentos
                     // for the first page and not at the end of paging.
                     if (!estabelecimentos.Registros.Any() && _paginaAtual.Equals(1))
                     {
-                        _pesquisaSemResultado = true;
+                        pesquisaSemResultado = true;
                     }
 
                     // Incremented before the check at 322, so _paginaAtual is at least 2 there and
@@ -283,7 +283,7 @@ namespace Telbedex.Tellato.Droid.App.ResultadoDaBuscaPorEstabelecimentos
                     {
                         iResultadoDaBuscaPorEstabelecimentosActivity.RemoverLoadDePaginacao();
 
-                        if (_pesquisaSemResultado)
+                        if (pesquisaSemResultado)
                         {
                             iResultadoDaBuscaPorEstabelecimentosActivity.ExibirMensagemEstabelecimentoNaoEncontrado();
                         }

@@ -148,23 +148,21 @@ namespace Telbedex.Tellato.Droid.App.Home.Favoritos.Lugares
             }
         }
 
-        private void ExibeAvaliacoesEstabelecimento(RatingBar estrelas, TextView quantidadeDeEstrelas, EstabelecimentoPesquisa estabelecimentoFavorito)
+        private void ExibeAvaliacoesEstabelecimento(RatingBar estrelas, TextView quantidadeDeAvaliacoes, EstabelecimentoPesquisa estabelecimentoFavorito)
         {
             // Hidden by default for the same recycling reason. They are shown only when the salon
             // allows reviews to be displayed.
             estrelas.Visibility = ViewStates.Gone;
-            quantidadeDeEstrelas.Visibility = ViewStates.Gone;
+            quantidadeDeAvaliacoes.Visibility = ViewStates.Gone;
 
             if (estabelecimentoFavorito.ExibeAvaliacoesEstabelecimento)
             {
                 estrelas.Visibility = ViewStates.Visible;
-                quantidadeDeEstrelas.Visibility = ViewStates.Visible;
+                quantidadeDeAvaliacoes.Visibility = ViewStates.Visible;
                 estrelas.Rating = (float)estabelecimentoFavorito.TotalEstrelas;
 
                 // Singular wording applies to 0 and 1 reviews, plural to anything above 1.
-                var strEstrela = string.Format(estabelecimentoFavorito.TotalAvaliacoes > 1 ? "({0} avaliações)" : "({0} avaliação)", estabelecimentoFavorito.TotalAvaliacoes.ToString());
-
-                quantidadeDeEstrelas.Text = strEstrela;
+                quantidadeDeAvaliacoes.Text = string.Format(estabelecimentoFavorito.TotalAvaliacoes > 1 ? "({0} avaliações)" : "({0} avaliação)", estabelecimentoFavorito.TotalAvaliacoes.ToString());
             }
         }
 
