@@ -35,11 +35,11 @@ namespace Telbedex.Tellato.Droid.App.Tutorial.Favoritos {
             // When the establishment id is positive, the subtitle and description use the _alt
             // strings. Otherwise the layout's own text stays.
             if (MainApplication.AppTheme.IdEstabelecimento > 0) {
-                var textViewTutorialCalendarioTitulo = FindViewById<TextView>(Resource.Id.textview_tutorial_favoritos_subtitulo);
-                var textViewTutorialCalendarioDescricao = FindViewById<TextView>(Resource.Id.textview_tutorial_favoritos_descricao);
+                var textViewTutorialFavoritosTitulo = FindViewById<TextView>(Resource.Id.textview_tutorial_favoritos_subtitulo);
+                var textViewTutorialFavoritosDescricao = FindViewById<TextView>(Resource.Id.textview_tutorial_favoritos_descricao);
 
-                textViewTutorialCalendarioTitulo?.SetText(Resource.String.tutorial_favoritos_titulo_alt);
-                textViewTutorialCalendarioDescricao?.SetText(Resource.String.tutorial_favoritos_descricao_alt);
+                textViewTutorialFavoritosTitulo?.SetText(Resource.String.tutorial_favoritos_titulo_alt);
+                textViewTutorialFavoritosDescricao?.SetText(Resource.String.tutorial_favoritos_descricao_alt);
             }
 
             buttonFavoritosAgendamentos.Click -= (send, e) => { NavegarTutorialAgendamentos(); };

@@ -46,18 +46,18 @@ namespace Telbedex.Tellato.Droid.App.Tutorial.PagamentoOnline
             FindViewById<TextView>(Resource.Id.tutorial_titulo).Text = GetString(Resource.String.cancelamento_apos_24_horas);
             FindViewById<TextView>(Resource.Id.tutorial_texto).Text = GetString(Resource.String.tutorialCancelamentoApos24Horas);
 
-            Button botao01 = FindViewById<Button>(Resource.Id.tutorial_pular);
-            botao01.Visibility = ViewStates.Visible;
-            botao01.Text = GetString(Resource.String.tutorialPagamentoVoltar);
+            Button botaoVoltar = FindViewById<Button>(Resource.Id.tutorial_pular);
+            botaoVoltar.Visibility = ViewStates.Visible;
+            botaoVoltar.Text = GetString(Resource.String.tutorialPagamentoVoltar);
             // Removing before adding keeps a single handler attached.
-            botao01.Click -= VoltarParaCancelamentoAte24Horas;
-            botao01.Click += VoltarParaCancelamentoAte24Horas;
+            botaoVoltar.Click -= VoltarParaCancelamentoAte24Horas;
+            botaoVoltar.Click += VoltarParaCancelamentoAte24Horas;
 
-            Button botao02 = FindViewById<Button>(Resource.Id.proximo);
-            botao02.Visibility = ViewStates.Visible;
-            botao02.Text = GetString(Resource.String.tutorialPagamentoConcluir);
-            botao02.Click -= FinalizarExibicaoDosTermosDeUso;
-            botao02.Click += FinalizarExibicaoDosTermosDeUso;
+            Button botaoConcluir = FindViewById<Button>(Resource.Id.proximo);
+            botaoConcluir.Visibility = ViewStates.Visible;
+            botaoConcluir.Text = GetString(Resource.String.tutorialPagamentoConcluir);
+            botaoConcluir.Click -= FinalizarExibicaoDosTermosDeUso;
+            botaoConcluir.Click += FinalizarExibicaoDosTermosDeUso;
 
             View view = FindViewById<View>(Resource.Id.leiam_se_o_estabelecimento_opera_online);
             // Swaps the content view for just this view from the tutorial layout.

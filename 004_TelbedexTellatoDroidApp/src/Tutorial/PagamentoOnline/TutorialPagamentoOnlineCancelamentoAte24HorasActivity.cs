@@ -46,18 +46,18 @@ namespace Telbedex.Tellato.Droid.App.Tutorial.PagamentoOnline
             FindViewById<TextView>(Resource.Id.tutorial_titulo).Text = GetString(Resource.String.cancelamento_ate_24_horas);
             FindViewById<TextView>(Resource.Id.tutorial_texto).Text = GetString(Resource.String.tutorialCancelamentoAte24Horas);
 
-            Button botao01 = FindViewById<Button>(Resource.Id.tutorial_pular);
-            botao01.Visibility = ViewStates.Visible;
-            botao01.Text = GetString(Resource.String.tutorialPagamentoVoltar);
+            Button botaoVoltar = FindViewById<Button>(Resource.Id.tutorial_pular);
+            botaoVoltar.Visibility = ViewStates.Visible;
+            botaoVoltar.Text = GetString(Resource.String.tutorialPagamentoVoltar);
             // Removing before adding keeps a single handler attached.
-            botao01.Click -= VoltarParaSeguranca;
-            botao01.Click += VoltarParaSeguranca;
+            botaoVoltar.Click -= VoltarParaSeguranca;
+            botaoVoltar.Click += VoltarParaSeguranca;
 
-            Button botao02 = FindViewById<Button>(Resource.Id.proximo);
-            botao02.Visibility = ViewStates.Visible;
-            botao02.Text = GetString(Resource.String.tutorialPagamentoProximo);
-            botao02.Click -= NavegarParaCancelamentoApos24Horas;
-            botao02.Click += NavegarParaCancelamentoApos24Horas;
+            Button botaoProximo = FindViewById<Button>(Resource.Id.proximo);
+            botaoProximo.Visibility = ViewStates.Visible;
+            botaoProximo.Text = GetString(Resource.String.tutorialPagamentoProximo);
+            botaoProximo.Click -= NavegarParaCancelamentoApos24Horas;
+            botaoProximo.Click += NavegarParaCancelamentoApos24Horas;
 
             View view = FindViewById<View>(Resource.Id.leiam_se_o_estabelecimento_opera_online);
             // Swaps the content view for just this view from the tutorial layout.
