@@ -11,6 +11,6 @@ namespace Telbedex.Tellato.Droid.App.HotSite.LocalizacaoEstabelecimento
         /// <summary>
         /// The link is built differently depending on whether the ride app is installed.
         /// </summary>
-        void ConstruirUrlUber(Boolean uberInstalado);
+        void ConstruirUrlUber(Boolean uberNaoInstalado);
     }
 }

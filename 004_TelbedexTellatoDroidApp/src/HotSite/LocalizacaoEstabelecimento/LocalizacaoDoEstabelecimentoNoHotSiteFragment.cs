@@ -34,7 +34,7 @@ namespace Telbedex.Tellato.Droid.App.HotSite.LocalizacaoEstabelecimento
             progressDialog = new ProgressDialog(Activity);
             view.FindViewById<MapView>(Resource.Id.hotsite_mapa).OnCreate(savedInstanceState);
             presenter = new LocalizacaoDoEstabelecimentoNoHotSitePresenter(this);
-            view.FindViewById<Button>(Resource.Id.hotsite_como_chegar_uber).Click += (s, e) => presenter.ConstruirUrlUber(MeusCompromissosDetalhesActivity.UberInstalado(Context));
+            view.FindViewById<Button>(Resource.Id.hotsite_como_chegar_uber).Click += (s, e) => presenter.ConstruirUrlUber(MeusCompromissosDetalhesActivity.UberNaoInstalado(Context));
             presenter.DefinirLocalizacaoEstabelecimento(idDoEstabelecimento);
             return view;
         }

@@ -51,10 +51,10 @@ namespace Telbedex.Tellato.Droid.App.HotSite.LocalizacaoEstabelecimento
         /// The value handed in is true when the ride app is NOT installed: then the web
         /// (universal) link is used, else the app link.
         /// </summary>
-        public void ConstruirUrlUber(bool uberInstalado)
+        public void ConstruirUrlUber(bool uberNaoInstalado)
         {
             if (estabelecimento != null)
-                view.AbrirUrlNoNavegador(new UberService().GerarLinkParaAplicativo(estabelecimento.Nome, estabelecimento.Latitude, estabelecimento.Longitude, uberInstalado));
+                view.AbrirUrlNoNavegador(new UberService().GerarLinkParaAplicativo(estabelecimento.Nome, estabelecimento.Latitude, estabelecimento.Longitude, uberNaoInstalado));
         }
     }
 }

@@ -8,7 +8,7 @@ namespace Telbedex.Tellato.Droid.App.MeusCompromisso.Detalhe
         /// <summary>
         /// Coordinates may be null, so the link has to cope without a location.
         /// </summary>
-        void ObterUrlDoUber(string nome, double? latitude, double? longitude, bool uberInstalado);
+        void ObterUrlDoUber(string nome, double? latitude, double? longitude, bool uberNaoInstalado);
         /// <summary>
         /// Tells the salon that the client is late for the appointment at the given time.
         /// </summary>

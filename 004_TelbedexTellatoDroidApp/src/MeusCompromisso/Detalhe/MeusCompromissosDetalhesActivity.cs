@@ -465,27 +465,27 @@ namespace Telbedex.Tellato.Droid.App.MeusCompromisso.Detalhe
 
 		void ComoChegarComOhUber(object sender, EventArgs e)
 		{
-            _iMeusCompromissosDetalhesPresenter.ObterUrlDoUber(_agendamentoEstabelecimento.Nome, _agendamentoEstabelecimento.Latitude, _agendamentoEstabelecimento.Longitude, UberInstalado(this));
+            _iMeusCompromissosDetalhesPresenter.ObterUrlDoUber(_agendamentoEstabelecimento.Nome, _agendamentoEstabelecimento.Latitude, _agendamentoEstabelecimento.Longitude, UberNaoInstalado(this));
 		}
 
 		/// <summary>
 		/// Returns true when the app is NOT installed. GetPackageInfo throws NameNotFoundException
 		/// for a missing package, which leaves the result at true.
 		/// </summary>
-		internal static bool UberInstalado(Android.Content.Context context)
+		internal static bool UberNaoInstalado(Android.Content.Context context)
 		{
 			var packageManager = context.PackageManager;
 
-			var showUpdate = true;
+			var naoInstalado = true;
 			try
 			{
 				packageManager.GetPackageInfo("com.ubercab", Android.Content.PM.PackageInfoFlags.Activities);
-				showUpdate = false;
+				naoInstalado = false;
 			}
 			catch (Android.Content.PM.PackageManager.NameNotFoundException)
 			{
 			}
-			return showUpdate;
+			return naoInstalado;
 		}
 
         void ConstruirOpcaoDeLigar(bool exibir)

@@ -22,12 +22,12 @@ namespace Telbedex.Tellato.Droid.App.MeusCompromisso.Detalhe
         }
 
         /// <summary>
-        /// The value handed in is the screen's UberInstalado(), true when the ride app is NOT
+        /// The value handed in is the screen's UberNaoInstalado(), true when the ride app is NOT
         /// installed: then the web (universal) link is used, else the app link.
         /// </summary>
-        public void ObterUrlDoUber(string nome, double? latitude, double? longitude, bool uberInstalado)
+        public void ObterUrlDoUber(string nome, double? latitude, double? longitude, bool uberNaoInstalado)
         {
-            view.AbrirUrlDoUber(new UberService().GerarLinkParaAplicativo(nome, latitude, longitude, uberInstalado));
+            view.AbrirUrlDoUber(new UberService().GerarLinkParaAplicativo(nome, latitude, longitude, uberNaoInstalado));
         }
 
         public async void NotificarOhEstabelecimentoSobreOhAtrasoDoCliente(DateTime dataDoAgendamentoDoServico, int idDoEstabelecimento)
