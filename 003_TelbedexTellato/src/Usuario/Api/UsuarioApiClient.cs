@@ -40,7 +40,7 @@ namespace Telbedex.Tellato.Usuario.Api
         {
             // AllowAnyHttpStatus stops error statuses from throwing; success is read from the
             // status code.
-            var result = (await Executar(ResourceUrl.AppendPathSegment("solicitacaoDeExclusao").AllowAnyHttpStatus().PostAsync(null)));
+            var result = await Executar(ResourceUrl.AppendPathSegment("solicitacaoDeExclusao").AllowAnyHttpStatus().PostAsync(null));
             return result.IsSuccessStatusCode;
         }
 
