@@ -29,32 +29,27 @@ namespace Telbedex.Tellato.Droid.Util
         /// <summary>
         /// An absent key gives null (or the type's default).
         /// </summary>
-        public static T GetExtra<T>(this Intent intent, string key)
-        {
-            var valor = intent?.GetStringExtra(key);
-            if (valor == null)
-                return default(T);
-            return typeof(T) == typeof(string) ? (T)(object)valor : JsonConvert.DeserializeObject<T>(valor);
-        }
+        public static T GetExtra<T>(this Intent intent, string key) => Ler<T>(intent?.GetStringExtra(key));
 
         public static void PutExtra<T>(Intent intent, string key, T value)
         {
-            intent.PutExtra(key, value as string ?? JsonConvert.SerializeObject(value));
+            intent.PutExtra(key, Escrever(value));
         }
 
         public static void PutArgument<T>(Bundle bundle, string key, T value)
         {
-            bundle.PutString(key, value as string ?? JsonConvert.SerializeObject(value));
+            bundle.PutString(key, Escrever(value));
         }
 
         /// <summary>
         /// Reads back what PutArgument stored; an absent key gives the type's default.
         /// </summary>
-        public static T GetArgument<T>(Bundle bundle, string key)
-        {
-            var valor = bundle?.GetString(key);
-            return valor == null ? default(T) : typeof(T) == typeof(string) ? (T)(object)valor : JsonConvert.DeserializeObject<T>(valor);
-        }
+        public static T GetArgument<T>(Bundle bundle, string key) => Ler<T>(bundle?.GetString(key));
+
+        private static string Escrever<T>(T value) => value as string ?? JsonConvert.SerializeObject(value);
+
+        private static T Ler<T>(string valor) =>
+            valor == null ? default(T) : typeof(T) == typeof(string) ? (T)(object)valor : JsonConvert.DeserializeObject<T>(valor);
 
         public static void ToIntent(this Activity activity, Intent intent)
         {
